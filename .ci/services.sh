@@ -61,7 +61,7 @@ SQL
 }
 
 stop_mariadb() {
-    if [ "$DB_STARTED" = 1 ] && [ -f "$DB_DIR/mysqld.pid" ]; then
+    if [ "${KEEP_DB:-0}" != 1 ] && [ "$DB_STARTED" = 1 ] && [ -f "$DB_DIR/mysqld.pid" ]; then
         kill "$(cat "$DB_DIR/mysqld.pid")" 2>/dev/null || true
         sleep 2
     fi
