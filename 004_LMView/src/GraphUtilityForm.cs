@@ -60,7 +60,7 @@ namespace LMView
                 ScrubNonNumericForGraph(alarmDataTable, 1);
 
                 // No marker table is passed; markers are drawn separately
-                Graph graph = new Graph();
+                GraphicsUtility.CLASS.Graph graph = new GraphicsUtility.CLASS.Graph();
                 chart = graph.getGraph(batchDataTable, alarmDataTable, null, "", GraphConstants.ChartType.LINE, false);
                 chart.Dock = DockStyle.Fill;
                 chartPanel.Controls.Add(chart);

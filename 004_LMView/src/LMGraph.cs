@@ -8,6 +8,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using LMView.Properties;
+using GraphicsUtility.UI;
 using ZedGraph;
 
 namespace LMView;

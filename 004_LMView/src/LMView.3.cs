@@ -1,13 +1,13 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
 using AuditTrail;
 using System.ComponentModel;
 using System.IO.Ports;
 using System.Linq;
 using ZedGraph;
 using DevComponents.DotNetBar;
-using LMView.Columns;
-using LMView.DisplayTexts;
 using LMView.UI;
-using LittleMaster;
 namespace LMView
 {
     public partial class LMView : Form, IMessageFilter
@@ -315,13 +315,13 @@ namespace LMView
                 {
                     AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks,
                         AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(),
-                        (long)enumActivity.SUMMARY_DOWNLOAD, "Error : C0005, Error Communicating With Device....", "", "");
+                        (int)enumActivity.SUMMARY_DOWNLOAD, "Error : C0005, Error Communicating With Device....", "", "");
                 }
                 else
                 {
                     AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks,
                     AuditTrail.UserADO.getInstance().getUser("svc_operator").getUid(),
-                    (long)enumActivity.SUMMARY_DOWNLOAD, "Error : C0005, Error Communicating With Device....", "", "");
+                    (int)enumActivity.SUMMARY_DOWNLOAD, "Error : C0005, Error Communicating With Device....", "", "");
                 }
                 // Rethrown after going offline, so the caller still sees the download as failed.
                 throw;
@@ -354,7 +354,7 @@ namespace LMView
                 }
                 catch (Exception) { }
                 AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(),
-                            (long)enumActivity.DEVICE_DISCONNECTION, serialNumber + " device disconnected by " + AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUserName(), "", "");
+                            (int)enumActivity.DEVICE_DISCONNECTION, serialNumber + " device disconnected by " + AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUserName(), "", "");
             }
 
         }

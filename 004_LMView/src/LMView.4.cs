@@ -1,7 +1,4 @@
-using AuditTrail.Report.Pdf;
 using DevComponents.DotNetBar.Controls;
-using LMView.Config;
-using LMView.Repository;
 using System;
 using System.Collections.Generic;
 using System.Data;

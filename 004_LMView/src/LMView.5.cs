@@ -1,12 +1,11 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
 using AuditTrail;
-using Comm;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Rendering;
 using GraphicsUtility;
-using GtekUtility;
-using LMSensorCalibration;
 using Manometers;
-using ModbusComm;
 using System.Data;
 using System.Diagnostics;
 using System.IO.Ports;

@@ -1,13 +1,6 @@
 using AuditTrail;
 using com.dalrodor.audittrail;
-using DigitalServicesIO;
 using Framework.Controls;
-using GraphGenerator;
-using Gtek.OPCRetentiveTags.Constants;
-using LMView.BusinessLogic;
-using MEITransferFunctions;
-using AlmeVel.Dradaria.CClientApplication.DataLogger;
-using Modbus.Interface;
 using System;
 using System.Collections.Generic;
 using System.Data;

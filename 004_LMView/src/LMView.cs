@@ -1,11 +1,6 @@
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Schedule;
 using GraphicsUtility;
-using DalrodorUtility;
 using HidSharp;
-using LMView.Calculation;
-using LMView.Report;
-using LMView.Setup;
 using Manometers;
 using System;
 using System.Collections.Generic;
@@ -19,10 +14,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using usbGenericHidCommunications;
 using AuditTrail;
 using com.dalrodor.audittrail;
-using static Constants;
 using System.Data.Common;
 using com.dalrodor.databaseutil;
 using com.dalrodor.lmview;
@@ -496,22 +489,37 @@ namespace LMView
 
             try
             {
-                var allHidDevices = DeviceList.Local.GetHidDevices();
+                var devicePaths = new List<string>();
+                try
+                {
+                    var allHidDevices = DeviceList.Local.GetHidDevices();
 
-                var hidList = allHidDevices
-                    .Where(device =>
-                        device.VendorID == Constants.VID &&
-                        device.ProductID == Constants.PID)
-                    .ToList();
+                    var hidList = allHidDevices
+                        .Where(device =>
+                            device.VendorID == Constants.VID &&
+                            device.ProductID == Constants.PID)
+                        .ToList();
 
-                foreach (var hidDevice in hidList)
+                    devicePaths.AddRange(hidList.Select(hidDevice => hidDevice.DevicePath ?? string.Empty));
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log("USB device scan failed : " + ex.Message);
+                }
+
+                // Device stand-ins (sim://HOST:PORT) listed in appSettings SimulatedDevices follow
+                // the USB devices.
+                string simulatedDevices = System.Configuration.ConfigurationManager.AppSettings["SimulatedDevices"] ?? "";
+                devicePaths.AddRange(simulatedDevices.Split(',').Select(path => path.Trim()).Where(path => path != ""));
+
+                foreach (var devicePath in devicePaths)
                 {
                     var info = new ConnectedDeviceInfo
                     {
-                        DevicePath = hidDevice.DevicePath ?? string.Empty,
-                        InstanceId = GetInstanceId(hidDevice.DevicePath),
-                        VendorId = hidDevice.VendorID,
-                        ProductId = hidDevice.ProductID
+                        DevicePath = devicePath,
+                        InstanceId = GetInstanceId(devicePath),
+                        VendorId = Constants.VID,
+                        ProductId = Constants.PID
                     };
 
                     modbus modbusTemp = null;
@@ -666,7 +674,7 @@ namespace LMView
             }
             else if (AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser() != null &&
                     !AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getActivitys().Contains(
-                        Constants.ToAuditActivity(com.dalrodor.lmview.enumActivity.DEVICE_CONNECTION)))
+                        ToAuditActivity(enumActivity.DEVICE_CONNECTION)))
             {
                 MyMessageBox.ShowBox("Not authorized for Device Connection. Please contact your admin.",
                     "Device Connection",

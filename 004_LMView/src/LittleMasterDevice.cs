@@ -2,7 +2,6 @@ using AuditTrail;
 using com.dalrodor.modbus.util;
 using com.dalrodor.util;
 using LMView.UI;
-using ModbusComm;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -216,9 +215,9 @@ namespace LMView
                 // The audit entry is credited to the logged-in user, or to a fixed fallback
                 // account when nobody is logged in.
                 if (AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser() != null)
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int) AuditTrailActivity.AuditTrailActivity.activity.Error, "Error : C0009, Error Communicating With Device....", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int)enumActivity.COMM_FAILURE, "Error : C0009, Error Communicating With Device....", "", "");
                 else
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int) AuditTrailActivity.AuditTrailActivity.activity.Error, "Error : C0009, Error Communicating With Device....", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)enumActivity.COMM_FAILURE, "Error : C0009, Error Communicating With Device....", "", "");
 
                 throw;
             }
@@ -236,9 +235,9 @@ namespace LMView
                     MyMessageBox.ShowBox("Error : C0009\nError Communicating With Device....\nSwitching To Offline Mode", "Warning", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Warning);
 
                 if (AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser() != null)
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int) AuditTrailActivity.AuditTrailActivity.activity.Error, "Error : C0009, Error Communicating With Device....", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int)enumActivity.COMM_FAILURE, "Error : C0009, Error Communicating With Device....", "", "");
                 else
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int) AuditTrailActivity.AuditTrailActivity.activity.Error, "Error : C0009, Error Communicating With Device....", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)enumActivity.COMM_FAILURE, "Error : C0009, Error Communicating With Device....", "", "");
 
                 throw;
             }
@@ -1914,9 +1913,9 @@ namespace LMView
 
                 Logger.Log("End : " + System.DateTime.Now.ToString("HH:mm:ss") + ":" + System.DateTime.Now.Millisecond.ToString());
                 if (AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser() != null)
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int)AuditTrailActivity.AuditTrailActivity.activity.Download, "< batch name:" + strBatchName + ";  storeinterval:" + iInterval.ToString() + ";  start time:" + (new DateTime(lStartTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ";  stop time:" + (new DateTime(lStopTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ">", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, AuditTrail.ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), (int)enumActivity.DOWNLOAD_BATCH, "< batch name:" + strBatchName + ";  storeinterval:" + iInterval.ToString() + ";  start time:" + (new DateTime(lStartTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ";  stop time:" + (new DateTime(lStopTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ">", "", "");
                 else
-                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)AuditTrailActivity.AuditTrailActivity.activity.Download, "< batch name:" + strBatchName + ";  storeinterval:" + iInterval.ToString() + ";  start time:" + (new DateTime(TimeSpan.FromMilliseconds(lStartTime).Ticks)).ToString(Constants.DATE_AND_TIME_FORMAT) + ";  stop time:" + (new DateTime(TimeSpan.FromMilliseconds(lStopTime).Ticks)).ToString(Constants.DATE_AND_TIME_FORMAT) + ">", "", "");
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)enumActivity.DOWNLOAD_BATCH, "< batch name:" + strBatchName + ";  storeinterval:" + iInterval.ToString() + ";  start time:" + (new DateTime(lStartTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ";  stop time:" + (new DateTime(lStopTime)).ToString(Constants.DATE_AND_TIME_FORMAT) + ">", "", "");
             }
             catch (System.Exception e)
             {

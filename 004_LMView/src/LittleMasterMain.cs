@@ -54,7 +54,7 @@ namespace LMView
             setObject();
             try 
             {
-                LMModbus.modbus device = new LMModbus.modbus(refObject.SelectedDevicePath);
+                modbus device = new modbus(refObject.SelectedDevicePath);
                 this.littleMasterDevice = new LittleMasterDevice(device);
                 Constants.OFFLINE = false;
             }
@@ -71,7 +71,7 @@ namespace LMView
             refObject.lmView = lmdisp;
             try
             {
-                LMModbus.modbus device = new LMModbus.modbus(devicePath);
+                modbus device = new modbus(devicePath);
                 this.littleMasterDevice = new LittleMasterDevice(device);
                 // The configuration is also published to refObject.objBatchConfiguration, which
                 // the start, stop and reading checks in setOffline read from.

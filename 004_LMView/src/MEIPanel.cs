@@ -1,4 +1,3 @@
-using CommTypeClass;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,10 +1,8 @@
-using LMView.Classes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using LMView.Forms;
 
 namespace LMView
 {

@@ -93,14 +93,14 @@ namespace LMView
                     string dirPath = @"\\server\allusers\RampTest\Downloaded File\" + pcbNo.Text;
                     try
                     {
-                        this.refObject.lmView.downloadStoredBatchFromLM(dirPath);
+                        refObject.lmView.downloadStoredBatchFromLM(dirPath);
                     }
                     catch (Exception)
                     {
                         // On a download failure the screen switches offline and returns, so no
                         // comparison runs on a partial download.
                         MyMessageBox.ShowBox("Error : C0005\nError Communicating With Device....\nSwitching To Offline Mode", "LittleMaster", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Warning);
-                        this.refObject.lmView.goOffline();
+                        refObject.lmView.goOffline();
                         return;
 
                     }

@@ -7,11 +7,7 @@ using System.IO.Ports;
 using System.Threading;
 using System.Linq;
 using System.Windows.Forms;
-using LMView.DataView;
-using Comm;
 using System.IO;
-using Microsoft.VisualBasic.Forms;
-using CommonUtility;
 namespace LMView
 {
     public partial class SetupBatchOnLM : Form

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
-using LittleMasterControl;
-using LMViewConstants;
-using MyMessageBoxControl;
 using LMView.UI;
 
 namespace LMView

@@ -15,7 +15,7 @@ namespace LMView.UI
         
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LMView.UI.DigitalDataPanel));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::LMView.UI.DigitalDataPanel));
             panel1 = new Panel();
             tableLayoutPanel1 = new TableLayoutPanel();
             digitalPanel = new Panel();

@@ -73,12 +73,12 @@ namespace LMView.UI
                     if (alarmSetting == null)
                         continue;
 
-                    if (alarmSetting.getAlarmType() == LMView.Constants.ALARM_TYPE.HIGH && !tempHiProcessed)
+                    if (alarmSetting.getAlarmType() == global::LMView.Constants.ALARM_TYPE.HIGH && !tempHiProcessed)
                     {
                         alarmsHigh[0] = alarmSetting.getSetPoint();
                         tempHiProcessed = true;
                     }
-                    else if (alarmSetting.getAlarmType() != LMView.Constants.ALARM_TYPE.HIGH && !tempLoProcessed)
+                    else if (alarmSetting.getAlarmType() != global::LMView.Constants.ALARM_TYPE.HIGH && !tempLoProcessed)
                     {
                         alarmsLow[0] = alarmSetting.getSetPoint();
                         tempLoProcessed = true;
@@ -98,12 +98,12 @@ namespace LMView.UI
                         if (alarmSetting == null)
                             continue;
 
-                        if (alarmSetting.getAlarmType() == LMView.Constants.ALARM_TYPE.HIGH && !rhHiProcessed)
+                        if (alarmSetting.getAlarmType() == global::LMView.Constants.ALARM_TYPE.HIGH && !rhHiProcessed)
                         {
                             alarmsHigh[1] = alarmSetting.getSetPoint();
                             rhHiProcessed = true;
                         }
-                        else if (alarmSetting.getAlarmType() != LMView.Constants.ALARM_TYPE.HIGH && !rhLoProcessed)
+                        else if (alarmSetting.getAlarmType() != global::LMView.Constants.ALARM_TYPE.HIGH && !rhLoProcessed)
                         {
                             alarmsLow[1] = alarmSetting.getSetPoint();
                             rhLoProcessed = true;
@@ -122,16 +122,16 @@ namespace LMView.UI
                 //CustomFonts 
 
                 byte[] resourceFont = Resources.DS_DIGIB;
-                IntPtr ptrFont = Marshal.AllocCoTaskMem(LMView.Properties.Resources.DS_DIGIB.Length);
+                IntPtr ptrFont = Marshal.AllocCoTaskMem(global::LMView.Properties.Resources.DS_DIGIB.Length);
                 Marshal.Copy(resourceFont, 0, ptrFont, resourceFont.Length);
 
                 uint dummy = 0;
-                fonts.AddMemoryFont(ptrFont, LMView.Properties.Resources.DS_DIGIB.Length);
+                fonts.AddMemoryFont(ptrFont, global::LMView.Properties.Resources.DS_DIGIB.Length);
 
               
 
                 // Also registers the font with GDI; dummy receives the number of fonts added.
-                AddFontMemResourceEx(ptrFont, (uint)LMView.Properties.Resources.DS_DIGIB.Length, IntPtr.Zero, ref dummy);
+                AddFontMemResourceEx(ptrFont, (uint)global::LMView.Properties.Resources.DS_DIGIB.Length, IntPtr.Zero, ref dummy);
                 Marshal.FreeCoTaskMem(ptrFont);
 
                 //Setting fonts generated from embedd resource
