@@ -1,5 +1,4 @@
 using LMView.Properties;
-using com.dalrodor.littlemaster2014.usb;
 using GraphicsUtility;
 using Microsoft.VisualBasic;
 using System;
@@ -9,8 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using com.dalrodor.lmview.ado;
-using com.dalrodor.lmview.iterator;
-using LM_View_2014.littlemaster;
 
 
 namespace LMView

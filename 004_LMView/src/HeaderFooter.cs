@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using System.Data.OleDb;
-using ModbusComm;
 using GraphicsUtility;
-using GtekUtility;
 using System.IO;
 
 

@@ -18,9 +18,6 @@ namespace LMView
         [STAThread]
         static void Main()
         {
-            // On high-DPI screens Windows stretches the forms as bitmaps instead of rescaling
-            // their fixed pixel layouts.
-            Application.SetHighDpiMode(HighDpiMode.DpiUnaware);
             try
             {
                 // InvariantCulture is read-only, so it is cloned before its date patterns are
