@@ -752,6 +752,13 @@ public partial class LMGraph : Form
         return true;
     }
 
+    // Tooltip of a point: its series, its time in the configured format and its value.
+    private string MyPointValueHandler(ZedGraphControl control, GraphPane pane, CurveItem curve, int iPt)
+    {
+        PointPair point = curve[iPt];
+        return curve.Label.Text + "\n" + XDate.XLDateToDateTime(point.X).ToString(Constants.DATE_AND_TIME_FORMAT) + "\n" + point.Y.ToString();
+    }
+
     private void MyContextMenuBuilder(
       ZedGraphControl control,
       ContextMenuStrip menuStrip,

@@ -65,7 +65,7 @@ namespace LMView
             {                
                 user = ApplicationSystem.getCurrentStatus().getLoggedInUser();
                 ApplicationSystem.logoff();
-                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.Logout, user.getLoginID() + " logged out.", "", "");
+                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.LOGOUT, user.getLoginID() + " logged out.", "", "");
             }
             lblUserName.Text = "";
             ApplicationSystem.logoff();
@@ -200,13 +200,13 @@ namespace LMView
             {
                 user = ApplicationSystem.getCurrentStatus().getLoggedInUser();
                 ApplicationSystem.getCurrentStatus().logoff();
-                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.Logout, user.getLoginID() + " logged out.", "", "");
-                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.Closed, "application closed by " + user.getLoginID(), "", "");
+                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.LOGOUT, user.getLoginID() + " logged out.", "", "");
+                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, user.getUid(), (int)com.dalrodor.audittrail.enumActivity.EXIT, "application closed by " + user.getLoginID(), "", "");
             }
             else
             {
                 // With no one logged in, the close is recorded under the "aqwire" account.
-                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)com.dalrodor.audittrail.enumActivity.Closed, "application closed by unknown user", "", "");
+                AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, UserADO.getInstance().getUser("aqwire").getUid(), (int)com.dalrodor.audittrail.enumActivity.EXIT, "application closed by unknown user", "", "");
 
             }
             if (littleMasterMain == null)

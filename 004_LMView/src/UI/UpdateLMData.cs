@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using DevComponents.DotNetBar.Controls;
+using com.dalrodor.util;
 
 namespace LMView.UI
 {
