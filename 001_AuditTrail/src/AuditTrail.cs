@@ -7,7 +7,6 @@ using MySql.Data.MySqlClient;
 using com.dalrodor.audittrail;
 using AuditTrail.db;
 using System.Resources;
-using AuditTrail.ADO;
 using com.dalrodor.util;
 using com.dalrodor.databaseutil;
 
@@ -50,10 +49,8 @@ namespace AuditTrail
                 sqlConnection = new MySqlConnection(
                    "SERVER=localhost; PORT=3307; DATABASE=lmaudittrailmd; UID=lmaudittrailmd; PASSWORD=YOUR_DB_PASSWORD;");
 
-                Uri uri = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
-                // Builds the driver path from the executing assembly's directory, turning "%20"
-                // back into spaces, so that MySql.Data.DLL is expected next to this assembly.
-                Type type = System.Reflection.Assembly.LoadFile(Path.GetDirectoryName(uri.AbsolutePath).Replace("%20", " ") + @"\" + "MySql.Data.DLL").GetType("MySql.Data.MySqlClient.MySqlConnection");
+                // The connection type of the referenced MySql.Data assembly.
+                Type type = typeof(MySqlConnection);
                 var connectionString = sqlConnection.ConnectionString;
                 // The reader and writer obtained here share the connection string above and target
                 // the "audit_trail" table.

@@ -23,7 +23,7 @@ namespace AuditTrail
         /**
          * Private Constructor.
          */
-        private System.Resources.ResourceManager sql = AuditTrail.db.ConfigurationSQL.ResourceManager;
+        private System.Resources.ResourceManager sql = global::AuditTrail.db.ConfigurationSQL.ResourceManager;
 
         private ConfigurationADO()
         {

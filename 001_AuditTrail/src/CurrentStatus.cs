@@ -48,7 +48,7 @@ namespace AuditTrail
                 {
                     loggedInUser = ApplicationSystem.getCurrentStatus().getLoggedInUser();
                     logoff();
-                    AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, loggedInUser.getUid(), com.dalrodor.audittrail.enumActivity.LOG_OFF, loggedInUser.getLoginID() + " logged out automatically", "-", "");
+                    AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, loggedInUser.getUid(), com.dalrodor.audittrail.enumActivity.LOGOUT, loggedInUser.getLoginID() + " logged out automatically", "-", "");
                     return true;
                 }
             }

@@ -28,7 +28,7 @@ namespace AuditTrail
         /**
          * Private Constructor.
          */
-        private System.Resources.ResourceManager sql = AuditTrail.db.CurrentStatusSQL.ResourceManager;
+        private System.Resources.ResourceManager sql = global::AuditTrail.db.CurrentStatusSQL.ResourceManager;
 
         private CurrentStatusADO()
         {

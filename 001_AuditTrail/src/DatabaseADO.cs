@@ -44,7 +44,6 @@ namespace AuditTrail
         {
             try
             {
-                StreamWriter sw = new StreamWriter(fileName);
                 ProcessStartInfo psi = new ProcessStartInfo();
                 string arg = "";
 
@@ -53,15 +52,20 @@ namespace AuditTrail
                 psi.FileName = getMySqlDumpPath();
                 psi.RedirectStandardInput = false;
                 psi.RedirectStandardOutput = true;
+                psi.RedirectStandardError = true;
                 psi.Arguments = arg;
                 psi.UseShellExecute = false;
                 psi.WindowStyle = ProcessWindowStyle.Normal;
 
                 using (Process process = Process.Start(psi))
+                using (StreamWriter sw = new StreamWriter(fileName))
                 {
+                    var error = process.StandardError.ReadToEndAsync();
                     string output = process.StandardOutput.ReadToEnd();
                     sw.WriteLine(output);
                     process.WaitForExit();
+                    if (process.ExitCode != 0)
+                        throw new Exception("mysqldump failed: " + error.Result);
 
                     sw.Close();
                     process.Close();
@@ -129,27 +133,7 @@ namespace AuditTrail
                 {
                     try
                     {
-                        string inStmt = File.ReadAllText(openFileDialog.FileName);
-
-                        ProcessStartInfo psi = new ProcessStartInfo();
-                        string arg = "";
-
-                        arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd -pYOUR_DB_PASSWORD lmaudittrailmd";
-
-                        psi.FileName = getMySqlPath();
-                        psi.RedirectStandardInput = true;
-                        psi.RedirectStandardOutput = true;
-                        psi.Arguments = arg;
-                        psi.UseShellExecute = false;
-
-                        using (Process process = Process.Start(psi))
-                        {
-                            process.StandardInput.Write(inStmt);
-                            process.StandardInput.Close();
-                            process.StandardOutput.ReadToEnd();
-                            process.WaitForExit();
-                            process.Close();
-                        }
+                        DatabaseRestore(openFileDialog.FileName);
 
                         AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), enumActivity.DATABASE_RESTORE, "attempt to restore database from : " + openFileDialog.FileName, "-", "");
                         MessageBox.Show("Database restore completed!!", "Database Restore", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -159,6 +143,35 @@ namespace AuditTrail
                         MessageBox.Show("Database restore not completed!!\r\n" + e.ToString(), "Database Restore", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
+            }
+        }
+
+        private void DatabaseRestore(string fileName)
+        {
+            string inStmt = File.ReadAllText(fileName);
+
+            ProcessStartInfo psi = new ProcessStartInfo();
+            string arg = "";
+
+            arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd -pYOUR_DB_PASSWORD lmaudittrailmd";
+
+            psi.FileName = getMySqlPath();
+            psi.RedirectStandardInput = true;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            psi.Arguments = arg;
+            psi.UseShellExecute = false;
+
+            using (Process process = Process.Start(psi))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                process.StandardInput.Write(inStmt);
+                process.StandardInput.Close();
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                    throw new Exception("mysql failed: " + error.Result);
+                process.Close();
             }
         }
 
@@ -207,8 +220,8 @@ namespace AuditTrail
             string path = getMySqlBinPathFromService("mysqldump.exe");
             if (!string.IsNullOrEmpty(path))
                 return path;
-            MessageBox.Show("Database executable path not found.", "Database Backup", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            return "";
+            // Neither the service nor Program Files names it (as on Linux): the client comes from PATH.
+            return "mysqldump";
         }
 
         private string getMySqlBinPathFromService(string exeName)
@@ -264,8 +277,8 @@ namespace AuditTrail
             string path = getMySqlBinPathFromService("mysql.exe");
             if (!string.IsNullOrEmpty(path))
                 return path;
-            MessageBox.Show("Database executable path not found.", "Database Restore", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            return "";
+            // Neither the service nor Program Files names it (as on Linux): the client comes from PATH.
+            return "mysql";
         }
     }
 }

@@ -112,7 +112,7 @@ namespace AuditTrail
             {
                 cell = new iTextSharp.text.Cell(auditTrailTableModel.getColumnName(i));
                 cell.Header = true;
-                cell.BackgroundColor = iTextSharp.text.Color.PINK;
+                cell.BackgroundColor = BaseColor.Pink;
                 cell.Border = 5;
                 cell.SetHorizontalAlignment("CENTER");
                 cell.SetVerticalAlignment("CENTER");

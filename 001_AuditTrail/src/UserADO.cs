@@ -66,7 +66,7 @@ namespace AuditTrail
         {
             objConfiguration = ConfigurationADO.getInstance().GetConfiguration();
             try {
-                sqlConnection = new MySql.Data.MySqlClient.MySqlConnection("SERVER=localhost; PORT=3307; DATABASE=lmaudittrailmd; UID=lmaudittrailmd; PASSWORD=<password>;");
+                sqlConnection = new MySql.Data.MySqlClient.MySqlConnection("SERVER=localhost; PORT=3307; DATABASE=lmaudittrailmd; UID=lmaudittrailmd; PASSWORD=YOUR_DB_PASSWORD;");
             }
 
             catch (MySql.Data.MySqlClient.MySqlException mySqlEx)
@@ -973,7 +973,7 @@ namespace AuditTrail
             return lstEnumActivity;
         }
 
-        private int getRoleIDFromName(string roleName)
+        public int getRoleIDFromName(string roleName)
         {
             MySql.Data.MySqlClient.MySqlDataReader dr = null;
             int roleID = 0;

@@ -1,0 +1,25 @@
+namespace AuditTrail.db {
+    /// <summary>
+    ///   A strongly-typed resource class for the SQL statements of ConfigurationSQL.resx.
+    /// </summary>
+    internal class ConfigurationSQL {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        internal ConfigurationSQL() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AuditTrail.db.ConfigurationSQL", typeof(ConfigurationSQL).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+    }
+}
