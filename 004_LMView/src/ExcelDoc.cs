@@ -16,7 +16,6 @@ namespace LMView
         private ExcelPackage package;
         private ExcelWorksheet mainSheet;
         private ExcelWorksheet newSheet;
-        private int chartCount = 0;
 
         /// <summary>Creates a new, time-stamped report folder under CsvFilePath and returns its path.</summary>
         public string CreateDirectory()
@@ -84,8 +83,7 @@ namespace LMView
         /// </summary>
         public void AddChart()
         {
-            chartCount++;
-            ExcelLineChart chart = (ExcelLineChart)mainSheet.Drawings.AddChart("FPY" + chartCount, eChartType.LineMarkers);
+            ExcelLineChart chart = (ExcelLineChart)mainSheet.Drawings.AddChart("FPY", eChartType.LineMarkers);
             chart.Title.Text = "FPY %";
             chart.SetPosition(4, 0, 10, 0);
             chart.SetSize(640, 360);
