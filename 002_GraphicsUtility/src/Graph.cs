@@ -53,6 +53,10 @@ GraphicsUtility.CLASS
         public ZedGraphControl getGraph(DataTable dataDataTable, DataTable alarmDataTable, DataTable markerDataTable, string graphTitle, GraphConstants.ChartType chartType, bool bAlarmOn)
         {
             ZedGraphControl chart = new ZedGraphControl();            
+            if (chartType == GraphConstants.ChartType.MULTIPLE_GRAPH)
+            {
+                chartType = GraphConstants.ChartType.LineChart;
+            }
             
             if (chartType == GraphConstants.ChartType.LineChart)
             {

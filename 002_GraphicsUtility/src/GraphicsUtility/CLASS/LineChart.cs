@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using GraphicsUtility.UI;
 
 namespace GraphicsUtility.CLASS
@@ -92,11 +93,11 @@ namespace GraphicsUtility.CLASS
                     PointPairList list = new PointPairList();
                     for (int row = 0; row < dataDataTable.Rows.Count; row++)
                     {
-                        // Each time cell is parsed from text, so a time column that does not parse
-                        // as a date throws and the constructor shows the error box.
-                        DateTime time = new DateTime(DateTime.Parse(dataDataTable.Rows[row][0].ToString()).Ticks);
+                        // Each time cell is parsed from text in DATE_AND_TIME_FORMAT, so a time
+                        // column in another form throws and the constructor shows the error box.
+                        DateTime time = new DateTime(DateTime.ParseExact(dataDataTable.Rows[row][0].ToString(), GraphConstants.DATE_AND_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks);
                         double x = (double)(XDate)time;
-                        double y = Double.Parse(dataDataTable.Rows[row][iCol].ToString());
+                        double y = Convert.ToDouble(dataDataTable.Rows[row][iCol], CultureInfo.InvariantCulture);
                         list.Add(x, y);
                     }
                     // The curve label is the column caption, and later lookups in CurveList go by
@@ -127,9 +128,9 @@ namespace GraphicsUtility.CLASS
                         // that channel at that time.
                         if (GraphConstants.IsNumeric(markerDataTable.Rows[row][iCol].ToString()))
                         {
-                            DateTime time = new DateTime(DateTime.Parse(markerDataTable.Rows[row][0].ToString()).Ticks);
+                            DateTime time = new DateTime(DateTime.ParseExact(markerDataTable.Rows[row][0].ToString(), GraphConstants.DATE_AND_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks);
                             double x = (double)(XDate)time;
-                            double y = (double)Double.Parse(markerDataTable.Rows[row][iCol].ToString());
+                            double y = Convert.ToDouble(markerDataTable.Rows[row][iCol], CultureInfo.InvariantCulture);
                             list.Add(x, y);
 
                             // X is in date units while Y runs from 0 to 1 as a fraction of the

@@ -1,5 +1,4 @@
 using GraphicsUtility.CLASS;
-using GraphicsUtility.UI.Utility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -538,6 +537,25 @@ namespace GraphicsUtility.UI
             editAlarmOnItems();
 
             this.chartControl.Refresh();
+        }
+
+        /// <summary>
+        /// Tooltip of the point under the mouse: the curve label, then the channel name on a bar
+        /// chart or the time on a line chart, then the value.
+        /// </summary>
+        private string MyPointValueHandler(ZedGraphControl control, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair point = curve[iPt];
+            string xText;
+            if (chartType == GraphConstants.ChartType.BarChart)
+            {
+                xText = pane.XAxis.Scale.TextLabels[iPt];
+            }
+            else
+            {
+                xText = XDate.XLDateToDateTime(point.X).ToString(GraphConstants.DATE_AND_TIME_FORMAT);
+            }
+            return curve.Label.Text + "\n" + xText + "\n" + point.Y;
         }
 
         /// <summary>

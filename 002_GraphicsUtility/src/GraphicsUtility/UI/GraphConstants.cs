@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Keyboard;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using ZedGraph;
-using DevComponents.DotNetBar.Metro;
 
 namespace GraphicsUtility.UI
 {
@@ -16,7 +14,10 @@ namespace GraphicsUtility.UI
         public enum ChartType
         {
             LineChart,
-            BarChart
+            BarChart,
+            // The PDF data graphs ask for this type; getGraph draws it as a line chart.
+            MULTIPLE_GRAPH,
+            LINE = LineChart
         }
 
         /// <summary>

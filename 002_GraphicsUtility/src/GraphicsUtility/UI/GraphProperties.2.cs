@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZedGraph;
-using GraphConstants;
+using static GraphicsUtility.UI.GraphConstants;
 
 namespace GraphicsUtility.UI
 {
@@ -123,7 +123,7 @@ namespace GraphicsUtility.UI
                 chartArea.Chart.Border.Color = GetColor(ckbChartAreaBorderColor.Text);
                 chartArea.Chart.Border.Width = (float)int.Parse(ckbChartAreaBorderWidth.Text);
 
-                if (chartType == ChartType.ScatterPlot)
+                if (chartType == ChartType.LineChart)
                 {
                     // Assumes arrTextBoxSeries and arrCmbSymbol each hold at least
                     // lineItems.Length entries in the same order as the series; the series colour

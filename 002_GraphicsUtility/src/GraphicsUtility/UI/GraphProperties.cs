@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
@@ -42,6 +43,8 @@ namespace GraphicsUtility.UI
             this.chart = chart;
             this.chartArea = chartArea;
             this.dataTable = dataTable;
+            // chartType stays LineChart here, so Load lists the pane's line curves.
+            this.lineItems = chartArea.CurveList.OfType<LineItem>().ToArray();
         }
 
         /// <summary>
