@@ -109,10 +109,8 @@ namespace GraphicsUtility.UI
                 chartArea.Fill = new Fill(Color.FromArgb(220, 220, 220), GetColor(ckbAppBackColor.Text), 45.0f);
                 chartArea.Border.Style = GetChartDashStyle(ckbAppBorderLineStyle.Text);
                 chartArea.Border.Color = GetColor(ckbAppBorderLineColor.Text);
-                // int.Parse accepts only whole numbers in the current culture, while IsNumeric
-                // also accepts text such as "1.5" or "1e2". Such text passes validation and then
-                // throws here.
-                chartArea.Border.Width = (float)int.Parse(ckbAppBorderLineWidth.Text);
+                // Parsed as IsNumeric checked it, so a width such as "1.5" is taken as it is.
+                chartArea.Border.Width = float.Parse(ckbAppBorderLineWidth.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
 
                 chartArea.Legend.IsVisible = ckbLegendDisplay.Checked;
                 chartArea.Legend.FontSpec = legendFont;
@@ -121,7 +119,7 @@ namespace GraphicsUtility.UI
                 chartArea.Chart.Fill = new Fill(Color.FromArgb(204, 204, 204), GetColor(ckbChartAreaBackColor.Text), 45.0f);
                 chartArea.Chart.Border.Style = GetChartDashStyle(ckbChartAreaBorderStyle.Text);
                 chartArea.Chart.Border.Color = GetColor(ckbChartAreaBorderColor.Text);
-                chartArea.Chart.Border.Width = (float)int.Parse(ckbChartAreaBorderWidth.Text);
+                chartArea.Chart.Border.Width = float.Parse(ckbChartAreaBorderWidth.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
 
                 if (chartType == ChartType.LineChart)
                 {
@@ -235,8 +233,9 @@ namespace GraphicsUtility.UI
         }
 
         /// <summary>
-        /// Maps a combo box colour name to a Color; any name not listed, including empty text,
-        /// falls back to White.
+        /// Maps a combo box colour name to a Color. A colour with no name is shown by Load as its
+        /// ARGB in hex (for example "ffc7c7c7") and maps back to itself; any other text, including
+        /// empty text, falls back to White.
         /// </summary>
         private Color GetColor(string color)
         {
@@ -279,6 +278,11 @@ namespace GraphicsUtility.UI
                 case "SlateGray":
                     return Color.SlateGray;
                 default:
+                    int argb;
+                    if (int.TryParse(color, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out argb))
+                    {
+                        return Color.FromArgb(argb);
+                    }
                     return Color.White;
             }
         }
@@ -321,6 +325,8 @@ namespace GraphicsUtility.UI
                 case "Square": return SymbolType.Square;
                 case "Star": return SymbolType.Star;
                 case "Triangle": return SymbolType.Triangle;
+                case "Triangle Down": return SymbolType.TriangleDown;
+                case "None": return SymbolType.None;
                 case "TriangleDown": return SymbolType.TriangleDown;
                 case "VDash": return SymbolType.VDash;
                 case "XCross": return SymbolType.XCross;
