@@ -114,11 +114,42 @@ namespace DevComponents.DotNetBar
     public class ButtonItem : BaseItem
     {
         private bool isChecked;
+        private Size fixedSize;
+        private Image image;
+        private eImagePosition imagePosition;
 
         public eButtonStyle ButtonStyle { get; set; }
-        public Size FixedSize { get; set; }
-        public Image Image { get; set; }
-        public eImagePosition ImagePosition { get; set; }
+
+        public Size FixedSize
+        {
+            get { return fixedSize; }
+            set
+            {
+                fixedSize = value;
+                UpdateView();
+            }
+        }
+
+        public Image Image
+        {
+            get { return image; }
+            set
+            {
+                image = value;
+                UpdateView();
+            }
+        }
+
+        public eImagePosition ImagePosition
+        {
+            get { return imagePosition; }
+            set
+            {
+                imagePosition = value;
+                UpdateView();
+            }
+        }
+
         public bool RibbonWordWrap { get; set; }
         public int SubItemsExpandWidth { get; set; }
 
@@ -172,18 +203,23 @@ namespace DevComponents.DotNetBar
 
         internal override Control CreateView()
         {
-            Button button = (Button)base.CreateView();
-            button.Image = Image;
-            if (ImagePosition == eImagePosition.Top)
-            {
-                button.TextImageRelation = TextImageRelation.ImageAboveText;
-            }
-            if (!FixedSize.IsEmpty)
+            base.CreateView();
+            UpdateView();
+            return View;
+        }
+
+        /// <summary>Designers set image and size after adding the item: the button follows.</summary>
+        private void UpdateView()
+        {
+            Button button = View as Button;
+            if (button == null) return;
+            button.Image = image;
+            button.TextImageRelation = (imagePosition == eImagePosition.Top) ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+            if (!fixedSize.IsEmpty)
             {
                 button.AutoSize = false;
-                button.Size = FixedSize;
+                button.Size = fixedSize;
             }
-            return button;
         }
     }
 
