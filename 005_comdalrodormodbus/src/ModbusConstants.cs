@@ -81,7 +81,20 @@ namespace com.dalrodor.modbus
             TransactionIndentifierError = 0x54,
             WrongFunctionCode = 0x55,
             PDULengthInvalid = 0x56,
-            SerialNumberError = 0x57
+            SerialNumberError = 0x57,
+            NoResponse = 0x58,
+            /// <summary>
+            /// The reply came from another device address; a local code, so it is not read as a
+            /// device's own IllegalDataAddress (0x02).
+            /// </summary>
+            DeviceAddressMissMatch = 0x59,
+            ASCII_FRAME_ERROR = ColonNotPresent,
+            LRCColonMissMatch = ColonNotPresent,
+            ASCII_CHECKSUM_ERROR = LRCError,
+            LRCMissMatch = LRCError,
+            RTU_CHECKSUM_ERROR = CRCError,
+            RtuCRC16MissMatch = CRCError,
+            TransactionIdentifierMissMatch = TransactionIndentifierError
         };
     }
 }

@@ -7,7 +7,6 @@ using log4net;
 
 using com.dalrodor.comm;
 using com.dalrodor.util;
-using com.dalrodor.modbus.util;
 
 namespace com.dalrodor.modbus
 {

@@ -33,7 +33,7 @@ namespace com.dalrodor.modbus
                     // The frame is changed in place so ExceptionResponse reads a substitute code
                     // at index 2 when the address does not match; frames shorter than 3 bytes
                     // throw here.
-                    byteArrResponseFrame[2] = 0x02;
+                    byteArrResponseFrame[2] = (byte)ModbusConstants.ExceptionCode.DeviceAddressMissMatch;
                     return new ExceptionResponse(byteArrResponseFrame, objDalrodorModbusPDU, _objConnectionInfo);
                 }
 

@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 using com.dalrodor.comm;
-using com.dalrodor.util;
 using log4net;
 
 namespace com.dalrodor.modbus

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using com.dalrodor.util;
 
 namespace com.dalrodor.modbus
 {

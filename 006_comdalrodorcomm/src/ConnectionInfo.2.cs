@@ -1,8 +1,3 @@
-using System.CodeDom.Compiler;
-using System.IO.Ports;
-using System.Windows.Forms;
-using uPLibrary.Networking.M2Mqtt;
-
 namespace com.dalrodor.comm
 {
     /// <summary>
@@ -15,7 +10,16 @@ namespace com.dalrodor.comm
         RTU,
         USB,
         FILE,
-        TCPIPWIFI
+        TCPIPWIFI,
+        /// <summary>
+        /// TCP with the serial-number and CRC wrapper of ModbusTcpIpSender; its own value.
+        /// </summary>
+        NextGen,
+        HID_DEVICE = USB,
+        SERIAL = ASCII,
+        TCP = TCPIP,
+        File = FILE,
+        MODBUS_IP = TCPIP
     }
     /// <summary>
     /// Whether a connection is idle or in use.
@@ -23,7 +27,10 @@ namespace com.dalrodor.comm
     public enum enumState
     {
         FREE,
-        BUSY
+        BUSY,
+        AVAILABLE = FREE,
+        IDEAL = FREE,
+        CONNECTION_BUSY = BUSY
     }
 
 }

@@ -107,7 +107,8 @@ namespace com.dalrodor.comm
                 // the five-second connect wait.
                 objSocketSyn.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, this.uWriteTimeout);
                 objSocketSyn.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, this.uReadTimeout);
-                objSocketSyn.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Debug, 1);
+                // SO_DEBUG needs CAP_NET_ADMIN on Linux; without it the option is skipped.
+                try { objSocketSyn.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Debug, 1); } catch (SocketException) { }
                 objSocketSyn.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 
                 // Linger of 10 seconds makes Close wait up to that long for unsent data before the

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using System.Windows.Forms;
 
 namespace com.dalrodor.comm.util
 {
@@ -10,12 +9,12 @@ namespace com.dalrodor.comm.util
         static readonly object locker = new object();
         public static void TraceService(string strFileName, string strContent)
         {
-            string path = Application.StartupPath + "\\Log";
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
 
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
 
-            path = path + "\\" + strFileName;
+            path = Path.Combine(path, strFileName);
             try
             {
                 // The static lock keeps threads in this process from appending to a log file at
