@@ -314,6 +314,10 @@ namespace com.dalrodor.modbus
                 {
                     senderLogger.Error("@SendData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Exception(InsideWhile) : " + ex.ToString());
                     objConnectionInfo.ReleaseOutputStream();
+                    // A HID link that failed (unplugged, timed out) is dropped, so the next
+                    // GetOutputStream opens the device again instead of reusing the dead stream.
+                    if (ex is IOException && objConnectionInfo.GetCommunicationType() == enumCommunicationType.USB)
+                        objConnectionInfo.ReleaseConnection();
                     // An exact type match is used, so subclasses of ModbusResponseCheckException
                     // are not handled here.
                     if (ex.GetType() == typeof(ModbusResponseCheckException))

@@ -120,6 +120,7 @@ namespace uPLibrary.Networking.M2Mqtt
         /// </summary>
         public void Disconnect()
         {
+            bool wasConnected = MarkClosed();
             try
             {
                 WritePacket(0xE0, new byte[0]);
@@ -127,7 +128,7 @@ namespace uPLibrary.Networking.M2Mqtt
             catch (Exception)
             {
             }
-            Close();
+            CloseLink(wasConnected);
         }
 
         private Stream OpenSslStream(Stream inner)
@@ -203,12 +204,22 @@ namespace uPLibrary.Networking.M2Mqtt
 
         private void Close()
         {
-            bool wasConnected;
+            CloseLink(MarkClosed());
+        }
+
+        /// <summary>Clears the connected flag; true only for the first caller.</summary>
+        private bool MarkClosed()
+        {
             lock (closeLock)
             {
-                wasConnected = isConnected;
+                bool wasConnected = isConnected;
                 isConnected = false;
+                return wasConnected;
             }
+        }
+
+        private void CloseLink(bool raiseClosed)
+        {
             keepAliveTimer?.Dispose();
             keepAliveTimer = null;
             try
@@ -219,7 +230,7 @@ namespace uPLibrary.Networking.M2Mqtt
             catch (Exception)
             {
             }
-            if (wasConnected)
+            if (raiseClosed)
                 ConnectionClosed?.Invoke(this, EventArgs.Empty);
         }
 

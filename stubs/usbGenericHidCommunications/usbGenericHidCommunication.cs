@@ -124,7 +124,7 @@ namespace usbGenericHidCommunications
                     client.Close();
                     throw new IOException("Simulated device " + hostPort + " not reachable", e);
                 }
-                client.ReceiveTimeout = ReadTimeout;
+                client.ReceiveTimeout = usbGenericHidCommunication.ReadTimeout;
                 network = client.GetStream();
             }
 
