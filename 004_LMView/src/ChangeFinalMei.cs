@@ -704,7 +704,7 @@ namespace LMView
             
             cmdSensor.DataSource = Enum.GetValues(typeof(JobCardConstants.enumOvalSensor));
 
-            cmdSensor.SelectedItem = sensorType;
+            cmdSensor.SelectedItem = (JobCardConstants.enumOvalSensor)sensorType;
             // The stored digit is cast to the enum and selected by its description, matching how
             // the items were added.
             cmbMemory.SelectedItem = CommonFunctions.GetEnumDescription((JobCardConstants.enumOvalMemory)memory);
@@ -732,7 +732,7 @@ namespace LMView
             }
             cmdSensor.DataSource = Enum.GetValues(typeof(JobCardConstants.enumTransitSensor));
 
-            cmdSensor.SelectedItem = sensorType;
+            cmdSensor.SelectedItem = (JobCardConstants.enumTransitSensor)sensorType;
             cmbMemory.SelectedItem = CommonFunctions.GetEnumDescription((JobCardConstants.enumTransitMemory)memory);
             cmbStoreInterval.SelectedItem = CommonFunctions.GetEnumDescription((JobCardConstants.enumTransitStoreInterval)storeInterval);
         }

@@ -42,6 +42,7 @@ namespace LMView
                 // 0x401 is 1025, so the 16 hash bytes fill offsets 1025 to 1040.
                 lmf.seek(0x401);
                 lmf.write(hash);
+                lmf.close();
 
             }
             catch (FileNotFoundException ex)

@@ -334,7 +334,7 @@ namespace LMView
 
                         // The defect form is modal, so the rework count is only updated after the
                         // defect entry is closed.
-                        LMJobCardDefect frm = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.JOBCARD);
+                        LMJobCardDefect frm = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.RAMP_TEST);
                         frm.ShowDialog();
 
                         // rework count

@@ -125,7 +125,7 @@ namespace LMView
                     dtChannelDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.CELCIUS_TEMPERATURE));
                     dtMinMaxDataTable.Columns.Add(device.SerialNumber + "\n" + dtMinMaxDataTable.getColumnName(Constants.CELCIUS_TEMPERATURE), Type.GetType("System.String"));
                     dtTagDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.CELCIUS_TEMPERATURE), Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
                                                                                                                                  + device.BatchConfiguration.getOperatorName() + "\n"
                                                                                                                                  + unitColumn;
                 }
@@ -140,7 +140,7 @@ namespace LMView
                     dtChannelDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.FAHRENHEIT_TEMPERATURE));
                     dtMinMaxDataTable.Columns.Add(device.SerialNumber + "\n" + dtMinMaxDataTable.getColumnName(Constants.FAHRENHEIT_TEMPERATURE), Type.GetType("System.String"));
                     dtTagDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.FAHRENHEIT_TEMPERATURE), Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
                                                                                                                                  + device.BatchConfiguration.getOperatorName() + "\n"
                                                                                                                                  + littleMasterDataTable.getColumnName(Constants.FAHRENHEIT_TEMPERATURE);
                 }
@@ -155,7 +155,7 @@ namespace LMView
                     dtChannelDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.HUMIDITY));
                     dtMinMaxDataTable.Columns.Add(device.SerialNumber + "\n" + dtMinMaxDataTable.getColumnName(Constants.HUMIDITY), Type.GetType("System.String"));
                     dtTagDataTable.Columns.Add(device.SerialNumber + "\n" + littleMasterDataTable.getColumnName(Constants.HUMIDITY), Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = device.SerialNumber + "\n"
                                                                                                                                  + device.BatchConfiguration.getOperatorName() + "\n"
                                                                                                                                  + littleMasterDataTable.getColumnName(Constants.HUMIDITY);
                 }

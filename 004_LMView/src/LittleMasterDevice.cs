@@ -1125,7 +1125,7 @@ namespace LMView
                         config.setRangeLow(readShort(sChannel) / valueOffset);
                         config.setSpan(readShort(sChannel) / valueOffset);
                         config.setOffset(readShort(sChannel) / valueOffset);
-                        config.setMultiplier(readShort(sChannel) / 1000);
+                        config.setMultiplier(readShort(sChannel) / 1000.0);
                     }
 
                     // Legacy probes carry only one low and one high set point per channel. Both
@@ -1247,7 +1247,7 @@ namespace LMView
                         config.setRangeLow(readShort(sChannel) / valueOffset);
                         config.setSpan(readShort(sChannel) / valueOffset);
                         config.setOffset(readShort(sChannel) / valueOffset);
-                        config.setMultiplier(readShort(sChannel) / 1000);
+                        config.setMultiplier(readShort(sChannel) / 1000.0);
                     }
 
                     // Non-legacy devices keep their alarms in a separate register block.
@@ -1802,12 +1802,12 @@ namespace LMView
                 // Write the Time Zone at 0x1CC
                 outFile.seek(0x1CC + lFileOffset);
                 // The stored time-zone index is mapped through the enum description to a Windows
-                // time-zone id. FindSystemTimeZoneById throws TimeZoneNotFoundException if this PC
-                // lacks that id, which aborts the download and deletes the file. DisplayName
+                // time-zone id, looked up through TimeZoneConverter so that hosts without Windows
+                // time-zone ids find it too. DisplayName
                 // follows the Windows display language, so the text written here can differ
                 // between PCs.
                 string timeZoneString = Constants.GetEnumDescription((Constants.enumTimeZone)config.getTimeZoneSelection());
-                TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(timeZoneString);
+                TimeZoneInfo timeZoneInfo = TimeZoneConverter.TZConvert.GetTimeZoneInfo(timeZoneString);
                 string timeZoneValueMNEMONIC = timeZoneInfo.DisplayName;
                 byte[] timeZoneBytes = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(timeZoneValueMNEMONIC);
                 outFile.write(timeZoneBytes);
@@ -2031,7 +2031,7 @@ namespace LMView
 		private string CreateTempFile (string sRefFileName)
 		{
 			FileStream fs = new FileStream(sRefFileName, FileMode.Open);
-			string sTempFileName = Path.GetDirectoryName(sRefFileName) + "\\" + Constants.TEMP_FILENAME + Path.GetExtension(sRefFileName);
+			string sTempFileName = Path.Combine(Path.GetDirectoryName(sRefFileName), Constants.TEMP_FILENAME + Path.GetExtension(sRefFileName));
 			using (FileStream file = System.IO.File.Create(sTempFileName, (int)fs.Length))
 			{
 				byte[] bytes = new byte[fs.Length];
@@ -2049,7 +2049,7 @@ namespace LMView
 		/// </summary>
 		private void DeleteTempFile(string sRefFileName, bool bIsDownloadSuccessfull)
 		{
-			string sTempFileName = Path.GetDirectoryName(sRefFileName) + "\\" + Constants.TEMP_FILENAME + Path.GetExtension(sRefFileName);
+			string sTempFileName = Path.Combine(Path.GetDirectoryName(sRefFileName), Constants.TEMP_FILENAME + Path.GetExtension(sRefFileName));
 			if (bIsDownloadSuccessfull)
 			{
 				FileStream fs = new FileStream(sTempFileName, FileMode.Open);

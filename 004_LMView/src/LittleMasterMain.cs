@@ -73,6 +73,11 @@ namespace LMView
             {
                 modbus device = new modbus(devicePath);
                 this.littleMasterDevice = new LittleMasterDevice(device);
+                // Published for the ramp-test and job-card forms, which reach the device through
+                // refObject.
+                objModbus = device;
+                objLittleMasterMain = this;
+                objLittleMasterDevice = this.littleMasterDevice;
                 // The configuration is also published to refObject.objBatchConfiguration, which
                 // the start, stop and reading checks in setOffline read from.
                 this.BatchConfiguration = this.littleMasterDevice.getBatchConfiguration();

@@ -106,7 +106,7 @@ namespace LMView
 
             // GetFiles throws if the folder does not exist. The caller's outer catch then reports
             // "File not saved."
-            string[] sfileNames = System.IO.Directory.GetFiles("E:\\Projects\\lmQcData\\Jobcard\\" + foldername + "\\", "*." + fileExtention);
+            string[] sfileNames = System.IO.Directory.GetFiles(JobCardConstants.CsvFilePath + foldername + "\\", "*." + fileExtention);
             int iVersion = 0;
             string filename = "";
             foreach (string f in sfileNames)
@@ -149,7 +149,7 @@ namespace LMView
         private bool isAvailable(string sPCBID, string foldername, string fileExtention)
         {
             bool isFNameAvailable = false;
-            string[] sfileNames = System.IO.Directory.GetFiles("E:\\Projects\\lmQcData\\Jobcard\\" + foldername + "\\", "*." + fileExtention);
+            string[] sfileNames = System.IO.Directory.GetFiles(JobCardConstants.CsvFilePath + foldername + "\\", "*." + fileExtention);
 
             foreach (string f in sfileNames)
             {

@@ -82,7 +82,7 @@ namespace LMView
                 string TimeZoneId = Constants.GetEnumDescription((Constants.enumTimeZone)TimeZoneIndex);
 
                 // Now we can use that TimeZoneid
-                timeZone = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneId);
+                timeZone = TimeZoneConverter.TZConvert.GetTimeZoneInfo(TimeZoneId);
 
                 txtBoxNumOfReadings.Enabled = false;
                 txtBoxNumOfReadings.BackColor = Color.White;
@@ -140,7 +140,7 @@ namespace LMView
                     // the load.
                     try
                     {
-                        TimeZoneInfo tz = TimeZoneInfo.FindSystemTimeZoneById(tzName);
+                        TimeZoneInfo tz = TimeZoneConverter.TZConvert.GetTimeZoneInfo(tzName);
                         availableTimeZones.Add((int)timeZone, tz.DisplayName);
                     }
                     catch (Exception)
@@ -158,7 +158,7 @@ namespace LMView
                 string selectedTimeZoneId = Constants.GetEnumDescription((Constants.enumTimeZone)TimeZoneIndex);
 
                 // Get TimeZoneInfo
-                TimeZoneInfo selectedTz = TimeZoneInfo.FindSystemTimeZoneById(selectedTimeZoneId);
+                TimeZoneInfo selectedTz = TimeZoneConverter.TZConvert.GetTimeZoneInfo(selectedTimeZoneId);
 
 
                 // Find the KeyValuePair that matches selectedTz.Id
@@ -973,7 +973,7 @@ namespace LMView
 
                 string TimeZoneId = Constants.GetEnumDescription((Constants.enumTimeZone)TimeZoneIndex);
 
-                timeZone = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneId);
+                timeZone = TimeZoneConverter.TZConvert.GetTimeZoneInfo(TimeZoneId);
 
                 // During Load the selection is set from code, and isPageload stops that from
                 // overwriting the times read from the device.

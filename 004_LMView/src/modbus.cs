@@ -634,6 +634,9 @@ namespace LMView {
             // The transport comes from a shared GetInstance, so this releases it for every modbus
             // instance, not just this one.
             objModbusTransportService.FlushInstance(); // Relaase Port (Transport)
+            // This instance's own sender thread and HID link are closed too.
+            modbusDevice.ShutdownSenderThread();
+            connectionInfo.ReleaseConnection();
         }
 
         /// <summary>

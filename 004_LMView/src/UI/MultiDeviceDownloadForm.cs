@@ -141,6 +141,7 @@ namespace LMView.UI
                 int totalDevices = selected.Count;
                 int completedDevices = 0;
                 ConcurrentBag<string> errors = new ConcurrentBag<string>();
+                ConcurrentBag<DeviceJob> jobs = new ConcurrentBag<DeviceJob>();
 
                 try
                 {
@@ -154,6 +155,7 @@ namespace LMView.UI
                             try
                             {
                                 LittleMasterMain main = new LittleMasterMain(lmView, localDevice.DevicePath);
+                                jobs.Add(new DeviceJob { Info = localDevice, Main = main });
                                 main.littleMasterDevice.readBatchConfiguration();
                                 main.BatchConfiguration = main.littleMasterDevice.getBatchConfiguration();
 
@@ -181,6 +183,7 @@ namespace LMView.UI
                     }
 
                     await Task.WhenAll(tasks);
+                    DisconnectAll(jobs.ToList());
                     // The bar ends at 100 even when some devices failed.
                     UpdateProgress(100);
 
@@ -589,6 +592,8 @@ namespace LMView.UI
                 // example, 3 merged files puts 3 at offset 16.
                 lmFile.seek(16);
                 lmFile.writeShort((short)orderedTempFiles.Count);
+                // The count changes the signed bytes, so the file is signed again.
+                lmFile.writeMD5();
             }
             finally
             {

@@ -114,7 +114,7 @@ namespace LMView.UI
                     littleMasterDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(1);
 
                     dtTagDataTable.Columns.Add(lMDevice.SerialNumber + "\n" + littleMasterDataTable.getColumnName(1), System.Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(1);
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(1);
 
                 }
                 if (lMDevice.BatchConfiguration.getUnit() == 'F')
@@ -123,7 +123,7 @@ namespace LMView.UI
                     littleMasterDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(3);
 
                     dtTagDataTable.Columns.Add(lMDevice.SerialNumber + "\n" + littleMasterDataTable.getColumnName(3), System.Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(3);
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(3);
 
                 }
                 // The header columns follow the file-level unit, while each device's columns
@@ -134,7 +134,7 @@ namespace LMView.UI
                     littleMasterDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(2);
 
                     dtTagDataTable.Columns.Add(lMDevice.SerialNumber + "\n" + littleMasterDataTable.getColumnName(2), System.Type.GetType("System.String"));
-                    dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(2);
+                    dtTagDataTable.Columns[dtTagDataTable.Columns.Count - 1].Caption = lMDevice.SerialNumber + "\n" + lMDevice.BatchConfiguration.getOperatorName() + "\n" + littleMasterDataTable.getColumnName(2);
 
                 }
             }
