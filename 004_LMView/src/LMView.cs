@@ -508,8 +508,10 @@ namespace LMView
                 }
 
                 // Device stand-ins (sim://HOST:PORT) listed in appSettings SimulatedDevices follow
-                // the USB devices.
-                string simulatedDevices = System.Configuration.ConfigurationManager.AppSettings["SimulatedDevices"] ?? "";
+                // the USB devices. The setting is read from the file at each scan, like
+                // Constants.UpdateAppSettings writes it.
+                var simulatedSetting = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["SimulatedDevices"];
+                string simulatedDevices = simulatedSetting == null ? "" : simulatedSetting.Value;
                 devicePaths.AddRange(simulatedDevices.Split(',').Select(path => path.Trim()).Where(path => path != ""));
 
                 foreach (var devicePath in devicePaths)
