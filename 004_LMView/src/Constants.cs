@@ -79,7 +79,20 @@ namespace LMView
         /// </summary>
         public const string TIME_FORMAT = "dd-MMM-yyyy  HH:mm:ss";
 
-        public enum LMType { LMDispo = 0, LM = 1, LMExternal = 2, LMPro = 3}
+        public enum LMType { LMDispo = 0, LM = 1, LMExternal = 2, LMPro = 3, LMInternal = 4, LMUndefined = 5 }
+
+        // Column indices of the data tables (same numbers as their getColumnName).
+        public const int DATE_AND_TIME = 0;
+        public const int CELCIUS_TEMPERATURE = 1;
+        public const int HUMIDITY = 2;
+        public const int FAHRENHEIT_TEMPERATURE = 3;
+        public const int TAG_DESCRIPTION = 7;
+
+        // Alarm type as stored in an AlarmConfiguration: 0 is High, anything else Low.
+        public class ALARM_TYPE
+        {
+            public const int HIGH = 0;
+        }
         public enum ReportFormat { CSV = 0, PDF = 1, HTML = 2 }
 
         public static readonly string DATE_FORMAT_KEY = "DATE_FORMAT";

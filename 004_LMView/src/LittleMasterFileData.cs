@@ -7,6 +7,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using com.dalrodor.modbus.util;
+using com.dalrodor.util;
 
 namespace LMView
 {
@@ -78,7 +79,7 @@ namespace LMView
             }
 
         }
-        List<LMView.LMDevice> lstLMDevice = new List<LMDevice>();
+        List<global::LMView.LMDevice> lstLMDevice = new List<LMDevice>();
         byte[] sByte = new byte[2];
         byte[] lByte = new byte[8];
         byte[] dtByte = new byte[6];
@@ -526,8 +527,13 @@ namespace LMView
                 }
 
 
-                // Only the last device's timestamps reach arrData.
+                // Only the last device's readings reach arrData: times, temperatures, humidities.
                 arrData.Add(arrDateTime);
+                if (lstLMDevice.Count > 0)
+                {
+                    arrData.Add(lstLMDevice[lstLMDevice.Count - 1].BatchData[0]);
+                    arrData.Add(lstLMDevice[lstLMDevice.Count - 1].BatchData[1]);
+                }
 
                 #endregion
             }

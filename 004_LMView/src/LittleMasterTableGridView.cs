@@ -259,7 +259,8 @@ public class LittleMasterTableGridView
             {
                 double tempDec = (double)littleMasterTableModel.getValueAt(i, column);
 
-                double temp = tempDec * TU;
+                //degrees C to kelvin
+                double temp = (tempDec + 273.15) * TU;
 
                 double denominPlus = (-deltaH);
                 double decVal = denominPlus / temp;
@@ -272,7 +273,7 @@ public class LittleMasterTableGridView
         
         double temporaryA = temporary / count;
         double divider = Math.Log(temporaryA);
-        double mktValue = beforeIntegral / divider;
+        double mktValue = beforeIntegral / divider - 273.15;
 
         mktValue = double.Parse(String.Format("{0:F}", mktValue));
 

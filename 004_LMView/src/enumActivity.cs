@@ -28,5 +28,7 @@ namespace LMView
         DATA_MODIFIED,
         USER_ACTIVATION,
         USER_DEACTIVATION,
+        SUMMARY_DOWNLOAD,
+        DEVICE_DISCONNECTION,
     }
 }

@@ -46,7 +46,16 @@ namespace LMView
         TYPE_0_20mA,
 
         [Description("U-1VOLT")]
-        TYPE_U_1VOLT
+        TYPE_U_1VOLT,
+
+        [Description("OIP-10 Bar")]
+        OIP_10_BAR,
+
+        [Description("OIP-16 Bar")]
+        OIP_16_BAR,
+
+        [Description("OIP-25 Bar")]
+        OIP_25_BAR
     }
     #endregion
 }
