@@ -30,6 +30,9 @@ public class LittleMasterUtils
             Logger.Log(e.StackTrace);
         }
 
+	    if (fIn == null)
+		    return false;
+
 	    byte[] inBytes = new byte[16];
 	    byte[] hashBytes = new byte[16];
 
