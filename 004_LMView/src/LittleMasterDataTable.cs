@@ -51,49 +51,23 @@ namespace LMView
             return columnList;
         }
 
+        // names by field number, 0 to 7
+        private static readonly string[] columnNames = { "Date And Time", "Temperature (C)", "Humidity (%RH)", "Temperature (F)",
+            "Temperature (K)", "Dew Point (C)", "Dew Point (F)", "Tag Name" };
+
+        // units by field number; the field numbers differ from enumDataUnit's values
+        private static readonly Constants.enumDataUnit[] dataUnits = { Constants.enumDataUnit.Temp_C, Constants.enumDataUnit.Temp_C,
+            Constants.enumDataUnit.Humidity_RH, Constants.enumDataUnit.Temp_F, Constants.enumDataUnit.Temp_K,
+            Constants.enumDataUnit.Dew_Point_C, Constants.enumDataUnit.Dew_Point_F };
+
         public string getColumnName(int column)
         {
-            switch (column)
-            {
-                case DATE_AND_TIME_FIELD:
-                    return "Date And Time";
-                case TEMPERATURE_DEGC_FIELD:
-                    return "Temperature (C)";
-                case HUMIDITY_FIELD:
-                    return "Humidity (%RH)";
-                case TEMPERATURE_DEGF_FIELD:
-                    return "Temperature (F)";
-                case TEMPERATURE_DEGK_FIELD:
-                    return "Temperature (K)";
-                case DEW_POINT_DEGC_FIELD:
-                    return "Dew Point (C)";
-                case DEW_POINT_DEGF_FIELD:
-                    return "Dew Point (F)";
-                case TAG_NAME_FIELD:
-                    return "Tag Name";
-                default:
-                    return "";
-            }
+            return column >= DATE_AND_TIME_FIELD && column <= TAG_NAME_FIELD ? columnNames[column] : "";
         }
 
-        //the unit of a field; the field numbers differ from enumDataUnit's values
         public static Constants.enumDataUnit getDataUnit(int column)
         {
-            switch (column)
-            {
-                case HUMIDITY_FIELD:
-                    return Constants.enumDataUnit.Humidity_RH;
-                case TEMPERATURE_DEGF_FIELD:
-                    return Constants.enumDataUnit.Temp_F;
-                case TEMPERATURE_DEGK_FIELD:
-                    return Constants.enumDataUnit.Temp_K;
-                case DEW_POINT_DEGC_FIELD:
-                    return Constants.enumDataUnit.Dew_Point_C;
-                case DEW_POINT_DEGF_FIELD:
-                    return Constants.enumDataUnit.Dew_Point_F;
-                default:
-                    return Constants.enumDataUnit.Temp_C;
-            }
+            return dataUnits[column];
         }
 
         //name of the device's column for a field, or null when the table has no such column
