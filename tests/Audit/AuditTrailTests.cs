@@ -7,11 +7,13 @@ using System.Linq;
 using AuditTrail;
 using com.dalrodor.audittrail;
 using Xunit;
-using Constants = AuditTrail.Constants;
 using static LMView.Tests.Audit.AuditTestHelper;
 
 namespace LMView.Tests.Audit
 {
+    using Constants = AuditTrail.Constants;
+    using enumActivity = com.dalrodor.audittrail.enumActivity;
+
     /// <summary>Audit rows, their view and reports, configuration, backup/restore and the 003 library.</summary>
     [Collection("Database")]
     public class AuditTrailTests

@@ -9,6 +9,9 @@ using static LMView.Tests.Audit.AuditTestHelper;
 
 namespace LMView.Tests.Audit
 {
+    using Constants = AuditTrail.Constants;
+    using enumActivity = com.dalrodor.audittrail.enumActivity;
+
     /// <summary>Login, lock-out, users, rights and passwords against lmaudittrailmd.</summary>
     [Collection("Database")]
     public class UserTests
