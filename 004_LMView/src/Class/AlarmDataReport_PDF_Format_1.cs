@@ -126,7 +126,7 @@ namespace LMView.Class
                         Chunk chunck = new Chunk(date, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phrase = new Phrase(chunck);
                         PdfPCell cell1 = new PdfPCell(phrase);
-                        cell1.BackgroundColor = new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                        cell1.BackgroundColor = new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                         cell1.Border = 0;
                         cell1.HorizontalAlignment = 1;
                         cell1.Colspan = columns;

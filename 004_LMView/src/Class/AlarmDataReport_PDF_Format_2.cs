@@ -163,7 +163,7 @@ namespace LMView.Class
                                 Chunk chunck = new Chunk(date, ReportConstants.DATA_TABLE_HEADER_FONT);
                                 Phrase phrase = new Phrase(chunck);
                                 PdfPCell cell1 = new PdfPCell(phrase);
-                                cell1.BackgroundColor = new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                                cell1.BackgroundColor = new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                                 cell1.Border = 0;
                                 cell1.HorizontalAlignment = 1;
                                 cell1.Colspan = columns + 1;
@@ -306,12 +306,14 @@ namespace LMView.Class
 
                 ZedGraph.ZedGraphControl mychart = null;
 
-                mychart = graph.getGraph(this.BatchAlarmDataTable, this.AlarmDataTable);
+                mychart = graph.getGraph(this.BatchAlarmDataTable, this.AlarmDataTable, "", GraphicsUtility.UI.GraphConstants.ChartType.LineChart);
                 // Size in pixels of the chart before it is rendered to an image.
                 mychart.Height = 350;
                 mychart.Width = 700;
 
-                iTextSharp.text.Image pdfImage = iTextSharp.text.Image.GetInstance(mychart.GetImage(), iTextSharp.text.Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                mychart.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                iTextSharp.text.Image pdfImage = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
 
 
                 Chapter chapter11 = new Chapter("", 1);

@@ -168,7 +168,7 @@ namespace LMView.Class
                                     ReportConstants.DATA_TABLE_HEADER_FONT);
                                 Phrase phraseText = new Phrase(chunckText);
                                 PdfPCell headerRow = new PdfPCell(phraseText);
-                                headerRow.BackgroundColor = new iTextSharp.text.Color(System.Drawing.Color.LightGray.R,
+                                headerRow.BackgroundColor = new iTextSharp.text.BaseColor(System.Drawing.Color.LightGray.R,
                                     System.Drawing.Color.LightGray.G,
                                     System.Drawing.Color.LightGray.B);
                                 headerRow.Border = 0;
@@ -311,7 +311,7 @@ namespace LMView.Class
             SetGraphMargins(document);
             try
             {
-                Graph graph = new Graph();
+                GraphicsUtility.CLASS.Graph graph = new GraphicsUtility.CLASS.Graph();
                 ZedGraph.ZedGraphControl graphControl = null;
                 if (MarkerDataTable == null || !IsGraphWithMarker || MarkerDataTable.Rows.Count == 0)
                 {
@@ -335,7 +335,9 @@ namespace LMView.Class
                 // The size is set before GetImage, so the image is always 700 by 350.
                 graphControl.Height = 350;
                 graphControl.Width = 700;
-                Image graphImage = Image.GetInstance(graphControl.GetImage(), iTextSharp.text.Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                graphControl.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                Image graphImage = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
 
                 Chapter chapter = new Chapter("", 1);
                 chapter.NumberDepth = 0;

@@ -20,7 +20,6 @@ namespace LMView.Class
         private string strReportName = "Alarm Report";
          
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         /// <summary>
         /// Chooses the template from the global REPORT_TEMPLATES. Returns null for any non-PDF
@@ -35,9 +34,9 @@ namespace LMView.Class
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_2)
                     return new AlarmReport_PDF_Format_2();
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_3)
-                    return new AlarmReport_PDF_Format_4();
+                    return new AlarmReport_PDF_Format_3();
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_4)
-                    return new AlarmReport_PDF_Format_4();
+                    return new AlarmReport_PDF_Format_3();
             }
             return null;
         }

@@ -20,7 +20,6 @@ namespace LMView.Class
 
         internal abstract override void Generate(Document document);
 
-        internal abstract override string Generate();
 
         /// <summary>
         /// Returns null for any format other than PDF and for templates not listed. FORMAT_3 and
@@ -409,7 +408,7 @@ namespace LMView.Class
                             Chunk chunk = new Chunk(colValue, ReportConstants.DATA_TABLE_HEADER_FONT);
                             Phrase phrase = new Phrase(chunk);
                             PdfPCell cell = new PdfPCell(phrase);
-                            cell.BackgroundColor = new iTextSharp.text.Color(System.Drawing.Color.LightGray.R,
+                            cell.BackgroundColor = new iTextSharp.text.BaseColor(System.Drawing.Color.LightGray.R,
                                 System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
                             cell.Border = 0;
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;

@@ -1,6 +1,5 @@
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using LMView.Classes;
 using System;
 using System.Drawing;
 using System.Globalization;
@@ -232,7 +231,7 @@ namespace LMView.Class
                             Chunk clientNameChunk = new Chunk(cellDataContent, ReportConstants.DATA_TABLE_HEADER_FONT);
                             Phrase clientNamePhrase = new Phrase(clientNameChunk);
                             PdfPCell cell = new PdfPCell(clientNamePhrase);
-                            cell.BackgroundColor = (iTextSharp.text.Color)new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                            cell.BackgroundColor = (iTextSharp.text.BaseColor)new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                             cell.Border = ReportConstants.NO_BORDER;
                             cell.HorizontalAlignment = ReportConstants.ALIGNED_CENTER;
                             cell.Colspan = columnCounts + 2;

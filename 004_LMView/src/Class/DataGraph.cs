@@ -1,5 +1,4 @@
 using iTextSharp.text;
-using LMView.Classes;
 using System.Data;
 using ZedGraph;
 
@@ -71,7 +70,6 @@ namespace LMView.Class
         }
 
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         /// <summary>
         /// Returns null for a non-PDF format or for a template not listed here. FORMAT_3 and

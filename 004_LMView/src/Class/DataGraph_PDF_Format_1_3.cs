@@ -65,7 +65,7 @@ namespace LMView.Class
                 }
 
                 #region [ Generation of ZedGraph Starts ]
-                Graph graphHandler = new Graph();
+                GraphicsUtility.CLASS.Graph graphHandler = new GraphicsUtility.CLASS.Graph();
 
                 ZedGraphControl grafik = null;
 
@@ -97,7 +97,9 @@ namespace LMView.Class
 
                 // Color here is the iTextSharp color, which is used in place of transparent
                 // pixels.
-                Image graphImage = iTextSharp.text.Image.GetInstance(grafik.GetImage(), Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                grafik.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                Image graphImage = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
                 #endregion
 
                 #region [ Generation of ZedGraph Ends ]

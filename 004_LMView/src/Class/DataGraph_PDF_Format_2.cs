@@ -1,7 +1,6 @@
 using GraphicsUtility.CLASS;
 using GraphicsUtility.UI;
 using iTextSharp.text;
-using LMView.Classes;
 using System;
 using System.Data;
 using ZedGraph;
@@ -71,7 +70,7 @@ namespace LMView.Class
 
                 /****** Generation of Graph Starts *********/
 
-                Graph graphHandler = new Graph();
+                GraphicsUtility.CLASS.Graph graphHandler = new GraphicsUtility.CLASS.Graph();
 
                 ZedGraphControl grafik = null;
 
@@ -103,7 +102,9 @@ namespace LMView.Class
 
                 // Color here is the iTextSharp color, which is used in place of transparent
                 // pixels.
-                Image graphImage = iTextSharp.text.Image.GetInstance(grafik.GetImage(), Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                grafik.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                Image graphImage = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
 
                 /****** Generation of Graph Ends *********/
 

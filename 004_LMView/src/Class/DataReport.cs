@@ -44,7 +44,6 @@ namespace LMView.Class
         }
 
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         /// <summary>
         /// Pharma and Tyre share a layout, and Rubber gets the _3 variant. Any other industry under

@@ -129,7 +129,7 @@ namespace LMView.Class
                         Chunk dayName = new Chunk(cellData, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phrase = new Phrase(dayName);
                         PdfPCell dayNameCell = new PdfPCell(phrase);
-                        dayNameCell.BackgroundColor = new iTextSharp.text.Color(System.Drawing.Color.LightGray.R, System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
+                        dayNameCell.BackgroundColor = new iTextSharp.text.BaseColor(System.Drawing.Color.LightGray.R, System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
                         dayNameCell.Border = 0;
                         dayNameCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         dayNameCell.Colspan = col + 2;

@@ -167,7 +167,7 @@ namespace LMView.Class
                             Chunk chunk = new Chunk(strTemp, ReportConstants.DATA_TABLE_HEADER_FONT);
                             Phrase phrase = new Phrase(chunk);
                             PdfPCell cell = new PdfPCell(phrase);
-                            cell.BackgroundColor = new iTextSharp.text.Color(System.Drawing.Color.LightGray.R, System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
+                            cell.BackgroundColor = new iTextSharp.text.BaseColor(System.Drawing.Color.LightGray.R, System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
                             cell.Border = 0;
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = columns + 1;

@@ -56,7 +56,6 @@ namespace LMView.Class
         /// <summary>
         /// Call EXCEL Report generation method
         /// </summary>
-        internal abstract override string Generate();
 
         /// <summary>
         /// Static method for creating instance of derived event report calss

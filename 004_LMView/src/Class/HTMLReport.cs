@@ -117,7 +117,7 @@ namespace LMView.Class
         /// <returns>an object of type ReportTypes</returns>
         public override ReportTypes ReportTypes(ReportConstants.ReportType reportType)
         {
-            return LMView.Class.ReportTypes.GetInstance(reportType, ReportConstants.ReportFormat.HTML);
+            return global::LMView.Class.ReportTypes.GetInstance(reportType, ReportConstants.ReportFormat.HTML);
         }
 
         /// <summary>

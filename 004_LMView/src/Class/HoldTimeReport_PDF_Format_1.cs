@@ -410,6 +410,7 @@ namespace LMView.Class
             try
             {
                 MemoryStream ms = new MemoryStream();
+                ReportConstants.WriteFormulaImage(ReportInputs.IsF0Report ? ReportConstants.strF0FormulaName : ReportConstants.strFhFormulaName, ms);
                 image = iTextSharp.text.Image.GetInstance(ms.GetBuffer());
             }
             catch (Exception ex)

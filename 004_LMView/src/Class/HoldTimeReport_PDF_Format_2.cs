@@ -103,7 +103,7 @@ namespace LMView.Class
 
             PdfPTable ptReportTable = new PdfPTable(iTableColumnCount);
             ptReportTable.WidthPercentage = 100;
-            ptReportTable.HorizontalAlignment = PdfPTable.ALIGN_CENTER;
+            ptReportTable.HorizontalAlignment = Element.ALIGN_CENTER;
             // iTextSharp repeats the single header row at the top of each page the table spans.
             ptReportTable.HeaderRows = 1;
             
@@ -230,7 +230,7 @@ namespace LMView.Class
 
             PdfPTable lastPageDataTable = new PdfPTable(iTableColumnCount);
             lastPageDataTable.WidthPercentage = 50;
-            lastPageDataTable.HorizontalAlignment = PdfPTable.ALIGN_CENTER;
+            lastPageDataTable.HorizontalAlignment = Element.ALIGN_CENTER;
             lastPageDataTable.SpacingBefore = 3f;
 
             // Maps the winning positions back to channel numbers in order: min hold, max hold, min
@@ -339,7 +339,7 @@ namespace LMView.Class
             // exactly three cells, or later cells shift into the wrong columns.
             PdfPTable conclusionTable = new PdfPTable(iNumberOfChannelsInTable);
             conclusionTable.WidthPercentage = 60;
-            conclusionTable.HorizontalAlignment = PdfPTable.ALIGN_CENTER;
+            conclusionTable.HorizontalAlignment = Element.ALIGN_CENTER;
             conclusionTable.SpacingBefore = 0;
             conclusionTable.HeaderRows = 1;
 
@@ -425,6 +425,7 @@ namespace LMView.Class
             try
             {
                 System.IO.MemoryStream stream = new System.IO.MemoryStream();
+                ReportConstants.WriteFormulaImage(ReportInputs.IsF0Report ? ReportConstants.strF0FormulaName : ReportConstants.strFhFormulaName, stream);
 
                 imag = iTextSharp.text.Image.GetInstance(stream.GetBuffer());
             }

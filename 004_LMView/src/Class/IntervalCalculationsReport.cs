@@ -15,7 +15,6 @@ namespace LMView.Class
         private string strReportName = "Interval Calculations";
        
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         /// <summary>
         /// Returns null for non-PDF formats and for templates other than FORMAT_1 to FORMAT_4, so

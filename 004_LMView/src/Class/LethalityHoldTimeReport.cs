@@ -24,7 +24,6 @@ namespace LMView.Class
             return null;
         }
         internal abstract override void Generate(iTextSharp.text.Document document);
-        internal abstract override string Generate();
 
         /// <summary>
         /// The getter returns this array itself, so a caller that changes its elements changes this

@@ -159,7 +159,7 @@ namespace LMView.Class
 
                         phraseKey = new iTextSharp.text.Chunk(strTimeStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                         PdfPCell dayCell = new PdfPCell(new Phrase(phraseKey));
-                        dayCell.BackgroundColor = new iTextSharp.text.Color(
+                        dayCell.BackgroundColor = new iTextSharp.text.BaseColor(
                             System.Drawing.Color.LightGray.R,
                             System.Drawing.Color.LightGray.G,
                             System.Drawing.Color.LightGray.B);
@@ -285,7 +285,9 @@ namespace LMView.Class
             iTextSharp.text.Image graphImage = null;
             try
             {
-                graphImage = iTextSharp.text.Image.GetInstance(zedGraphControl.GetImage(), iTextSharp.text.Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                zedGraphControl.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                graphImage = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
             }
             catch (Exception)
             {
@@ -349,6 +351,7 @@ namespace LMView.Class
             try
             {
                 MemoryStream formulaStream = new System.IO.MemoryStream();
+                ReportConstants.WriteFormulaImage(bISF0FhReport ? (ReportInputs.IsF0Report ? ReportConstants.strF0FormulaName : ReportConstants.strFhFormulaName) : ReportConstants.strFdFormulaName, formulaStream);
                 formulaImage = iTextSharp.text.Image.GetInstance(formulaStream.GetBuffer());
             }
             catch (Exception)

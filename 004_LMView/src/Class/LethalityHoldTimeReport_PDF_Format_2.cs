@@ -231,7 +231,7 @@ namespace LMView.Class
                             strTime = dtTime.ToString(ReportConstants.DATE_STAMP_FORMAT,CultureInfo.InvariantCulture);
                         Chunk chunk = new Chunk(strTime , ReportConstants.DATA_TABLE_HEADER_FONT);
                         PdfPCell cell = new PdfPCell(new Phrase(chunk));
-                        cell.BackgroundColor = new iTextSharp.text.Color(
+                        cell.BackgroundColor = new iTextSharp.text.BaseColor(
                             System.Drawing.Color.LightGray.R,
                             System.Drawing.Color.LightGray.G,
                             System.Drawing.Color.LightGray.B);
@@ -357,7 +357,9 @@ namespace LMView.Class
             try
             {
                 // Transparent pixels of the chart bitmap are filled with white.
-                image = iTextSharp.text.Image.GetInstance(zedGraphControl.GetImage(),iTextSharp.text.Color.WHITE);
+                System.IO.MemoryStream pngStream = new System.IO.MemoryStream();
+                zedGraphControl.GetImage().Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                image = iTextSharp.text.Image.GetInstance(pngStream.ToArray());
             }
             catch (Exception)
             {
@@ -420,6 +422,7 @@ namespace LMView.Class
             try
             {
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                ReportConstants.WriteFormulaImage(bISF0FhReport ? (ReportInputs.IsF0Report ? ReportConstants.strF0FormulaName : ReportConstants.strFhFormulaName) : ReportConstants.strFdFormulaName, ms);
                 LethalityFormula = iTextSharp.text.Image.GetInstance(ms.GetBuffer());
             }
             catch (Exception)

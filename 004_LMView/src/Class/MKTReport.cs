@@ -32,7 +32,6 @@ namespace LMView.Class
             return null;
         }
         //Function for generation of report
-        internal abstract override string Generate();
 
         public float[] Margins
         {

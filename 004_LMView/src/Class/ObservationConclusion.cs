@@ -17,7 +17,6 @@ namespace LMView.Class
         #region Virtual Functions
 
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         #endregion
 

@@ -62,7 +62,7 @@ namespace LMView.Class
         /// <returns>an object of type ReportTypes</returns>
         public override ReportTypes ReportTypes(ReportConstants.ReportType reportType)
         {
-            return LMView.Class.ReportTypes.GetInstance(reportType, ReportConstants.ReportFormat.PDF);
+            return global::LMView.Class.ReportTypes.GetInstance(reportType, ReportConstants.ReportFormat.PDF);
         }
 
         private bool ValidateInputs()
@@ -286,13 +286,13 @@ namespace LMView.Class
             // the index document is copied in front of the body.
             if (objReportInputs.IsCombineReport || objReportInputs.IsIndexSkip)
             {
-                pdfByteArray = msReport.GetBuffer();
+                pdfByteArray = msReport.ToArray();
             }
             else
             {
                 MemoryStream msIndex = generateIndexPage(dicIndexList);
                 MemoryStream msCombine = combinePdfFiles(msIndex, msReport);
-                pdfByteArray = msCombine.GetBuffer();
+                pdfByteArray = msCombine.ToArray();
             }
 
             if (pdfByteArray == null)
@@ -381,9 +381,9 @@ namespace LMView.Class
             MemoryStream msCombine = combinePdfFiles(msIndex, msReport);
             byte[] pdfByteArray = null;
             if (objReportInputs.IsCombineReport || objReportInputs.IsIndexSkip)
-                pdfByteArray = msReport.GetBuffer();
+                pdfByteArray = msReport.ToArray();
             else
-                pdfByteArray = msCombine.GetBuffer();
+                pdfByteArray = msCombine.ToArray();
 
             return pdfByteArray;
         }

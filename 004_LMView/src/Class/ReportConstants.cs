@@ -60,6 +60,18 @@ namespace LMView.Class
         public const string strFhFormulaName = "Fh.PNG";
         public const string strFdFormulaName = "Fd.PNG";
         public const string strF0FormulaName = "F0.PNG";
+
+        /// <summary>
+        /// Writes the formula image of that name (an embedded resource beside this class) into the
+        /// stream. A name with no resource writes nothing.
+        /// </summary>
+        internal static void WriteFormulaImage(string sImageName, System.IO.Stream stream)
+        {
+            using (System.IO.Stream resource = typeof(ReportConstants).Assembly.GetManifestResourceStream(typeof(ReportConstants).Namespace + "." + sImageName))
+            {
+                if (resource != null) resource.CopyTo(stream);
+            }
+        }
         /// <summary>
         /// These limits are plain mutable statics. ReportFormat overwrites some of them at run
         /// time, so a layout routine sees whatever was set last.
@@ -70,6 +82,17 @@ namespace LMView.Class
         internal static int REPORT_TABLE_FONT_SIZE = 7;
         internal static int REPORT_TABLE_HEADER_FONT_SIZE = 8;
         internal static float REPORT_TABLE_LEADING = 8f;
+        internal const float LEADING_8 = 8f;
+
+        /// <summary>
+        /// Cell settings named by the layouts: no border (Rectangle.NO_BORDER), a span of one and
+        /// centred text (both 1, Element.ALIGN_CENTER), a vertical alignment of 5
+        /// (Element.ALIGN_MIDDLE).
+        /// </summary>
+        internal const int NO_BORDER = 0;
+        internal const int SINGLE_COL_SPAN = 1;
+        internal const int ALIGNED_CENTER = 1;
+        internal const int COLSPAN_5 = 5;
 
         /// <summary>
         /// Each margin array is indexed by LEFT_MARGIN_INDEX to BOTTOM_MARGIN_INDEX, giving the
@@ -144,13 +167,13 @@ namespace LMView.Class
         #region ENUM
 
         /// <summary>
-        /// Writes one setting to ReportUtility.dll.config, which OpenExeConfiguration derives from
-        /// the path given. The existing entry is removed before the add, so the key ends up holding
-        /// only sValue. Save persists changes to disk immediately.
+        /// Writes one setting to the program's own config file (LMView.exe.config). The existing
+        /// entry is removed before the add, so the key ends up holding only sValue. Save persists
+        /// changes to disk immediately.
         /// </summary>
         public static void updateAppSettings(string sKey, string sValue)
         {
-            Configuration oConfigExe = ConfigurationManager.OpenExeConfiguration("ReportUtility.dll");
+            Configuration oConfigExe = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             oConfigExe.AppSettings.Settings.Remove(sKey);
             oConfigExe.AppSettings.Settings.Add(sKey, sValue);
             oConfigExe.Save(ConfigurationSaveMode.Modified);

@@ -127,6 +127,24 @@ namespace LMView.Class
         }
 
         /// <summary>
+        /// Plain cell: no background, no border, centred, default leading.
+        /// </summary>
+        internal void createCell(PdfPTable table, string value, bool header, Font font)
+        {
+            createCell(table, value, header, font, null);
+        }
+
+        internal void createCell(PdfPTable table, string value, bool header, Font font, Color? background)
+        {
+            createCell(table, value, header, font, background, Rectangle.NO_BORDER, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE);
+        }
+
+        internal void createCell(PdfPTable table, string value, bool header, Font font, Color? background, int border, int hAlign, int vAlign)
+        {
+            createCell(table, value, header, font, background, border, hAlign, vAlign, -1f);
+        }
+
+        /// <summary>
         /// Defaults are padding 0 and a column span of 1.
         /// </summary>
         internal void createCell(PdfPTable table, string value, bool header, Font font, Color? background, int border, int hAlign, int vAlign, float leading)
@@ -142,14 +160,15 @@ namespace LMView.Class
         /// <summary>
         /// A value of -1 for hAlign or vAlign, or -1f for leading, leaves the iTextSharp default in
         /// place. Header height is 15 per line of text: "Channel\nUnit" splits into 2 lines, which
-        /// gives 30. Only RGB is copied into the PDF colour, so alpha is dropped. A null value
+        /// gives 30. Only RGB is copied into the PDF colour; a fully transparent colour such as
+        /// Color.Empty means no background, like null. A null value
         /// throws at the Split, before any cell is added.
         /// </summary>
         internal void createCell(iTextSharp.text.pdf.PdfPTable table, string value, bool header, Font font, Color? background, int border, int hAlign, int vAlign, float leading, float padding, int colSpan)
         {
             int iHeaderLines = value.Split("\n".ToCharArray()).Length;
             PdfPCell cell = new PdfPCell(new Phrase(value, font));
-            if (background != null) cell.BackgroundColor = new iTextSharp.text.Color(background.Value.R, background.Value.G, background.Value.B);
+            if (background != null && background.Value.A != 0) cell.BackgroundColor = new iTextSharp.text.BaseColor(background.Value.R, background.Value.G, background.Value.B);
             cell.Border = border;
             if (hAlign > -1) cell.HorizontalAlignment = hAlign;
             if (vAlign > -1) cell.VerticalAlignment = vAlign;
@@ -182,7 +201,7 @@ namespace LMView.Class
             Chunk chunk = new iTextSharp.text.Chunk(value, font);
             Cell cell = new iTextSharp.text.Cell(chunk);
             if (header) cell.Header = header;
-            if (background != null) cell.BackgroundColor = new iTextSharp.text.Color(background.Value.R, background.Value.G, background.Value.B);
+            if (background != null && background.Value.A != 0) cell.BackgroundColor = new iTextSharp.text.BaseColor(background.Value.R, background.Value.G, background.Value.B);
             cell.Border = border;
             cell.HorizontalAlignment = hAlign;
             if (vAlign > -1) cell.VerticalAlignment = vAlign;
@@ -199,7 +218,7 @@ namespace LMView.Class
             Chunk chunk = new Chunk(value, font);
             Cell cell = new Cell(chunk);
             if (header) cell.Header = header;
-            if (background != null) cell.BackgroundColor = new iTextSharp.text.Color(background.Value.R, background.Value.G, background.Value.B);
+            if (background != null && background.Value.A != 0) cell.BackgroundColor = new iTextSharp.text.BaseColor(background.Value.R, background.Value.G, background.Value.B);
             cell.Border = border;
             cell.HorizontalAlignment = hAlign;
             if (vAlign > -1) cell.VerticalAlignment = vAlign;

@@ -41,6 +41,11 @@ namespace LMView.Class
                 strReportName = value;
             }
         }
+
+        public override ReportConstants.ReportType ReportType
+        {
+            get { return ReportConstants.ReportType.STABILITY_UNIFORMITY_REPORT; }
+        }
     }
 
     internal class StabilityUniformityReport_HTML_Format_1 : StabilityUniformityReport
@@ -163,7 +168,7 @@ namespace LMView.Class
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase dateCell = new Phrase(dateChunk);
                         PdfPCell datePdfCell = new PdfPCell(dateCell);
-                        datePdfCell.BackgroundColor = new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                        datePdfCell.BackgroundColor = new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                         datePdfCell.Border = 0;
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns + 1;

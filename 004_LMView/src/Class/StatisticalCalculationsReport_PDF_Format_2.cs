@@ -105,7 +105,7 @@ namespace LMView.Class
 
                         Chunk chunk = new Chunk(strTimestamp, ConfigParams.DATA_TABLE_HEADER_FONT);
                         PdfPCell cell = new PdfPCell(new Phrase(chunk));
-                        cell.BackgroundColor = new iTextSharp.text.Color(
+                        cell.BackgroundColor = new iTextSharp.text.BaseColor(
                                   System.Drawing.Color.LightGray.R,
                                   System.Drawing.Color.LightGray.G,
                                   System.Drawing.Color.LightGray.B);

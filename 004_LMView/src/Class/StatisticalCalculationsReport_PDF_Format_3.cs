@@ -134,7 +134,7 @@ namespace LMView.Class
                         Chunk chunk = new Chunk(strTimestamp, ConfigParams.DATA_TABLE_HEADER_FONT);
                         Phrase headphrase = new Phrase(chunk);
                         PdfPCell cell = new PdfPCell(headphrase);
-                        cell.BackgroundColor = new iTextSharp.text.Color(
+                        cell.BackgroundColor = new iTextSharp.text.BaseColor(
                                   System.Drawing.Color.LightGray.R,
                                   System.Drawing.Color.LightGray.G,
                                   System.Drawing.Color.LightGray.B);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using ConfigParams = LMView.Class.ReportConstants;
-using BRSingleton = LMView.Class.BatchRecordSingleton;
 
 namespace LMView.Class
 {
@@ -31,7 +30,6 @@ namespace LMView.Class
             return null;
         }
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         //Page Margins( Left,rgithtTop,Bottom)
         private float[] fPageMargins = { 0.08f, 0.03f, .02f, .02f };

@@ -5,7 +5,6 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 using ConfigParams = LMView.Class.ReportConstants;
-using BRSingleton = LMView.Class.BatchRecordSingleton;
 
 namespace LMView.Class
 {
@@ -131,7 +130,7 @@ namespace LMView.Class
                         Chunk chunk = new Chunk(strTimestamp, ConfigParams.DATA_TABLE_HEADER_FONT);
                         Phrase headphrase = new Phrase(chunk);
                         PdfPCell cell = new PdfPCell(headphrase);
-                        cell.BackgroundColor = new iTextSharp.text.Color(
+                        cell.BackgroundColor = new iTextSharp.text.BaseColor(
                                   System.Drawing.Color.LightGray.R,
                                   System.Drawing.Color.LightGray.G,
                                   System.Drawing.Color.LightGray.B);

@@ -112,7 +112,7 @@ namespace LMView.Class
                         Chunk weekDaten = new Chunk(weekDate, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phrase = new Phrase(weekDaten);
                         PdfPCell weekDayCell = new PdfPCell(phrase);
-                        weekDayCell.BackgroundColor = new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                        weekDayCell.BackgroundColor = new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                         weekDayCell.Border = Rectangle.NO_BORDER;
                         weekDayCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         weekDayCell.Colspan = totalClm + 2;

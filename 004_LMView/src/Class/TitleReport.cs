@@ -47,13 +47,13 @@ namespace LMView.Class
             if (reportFormat == ReportConstants.ReportFormat.PDF)
             {
                 // The template comes from the shared REPORT_TEMPLATES setting, not from the
-                // argument. FORMAT_3 and FORMAT_4 share one title page class.
+                // argument. Every template uses the one title page class there is.
                 if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_1)
-                    return new TitleReport_PDF_Format_1();
+                    return new TitleReport_PDF_Format_2();
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_2)
                     return new TitleReport_PDF_Format_2();
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_3 || ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_4)
-                    return new TitleReport_PDF_Format_3();
+                    return new TitleReport_PDF_Format_2();
             }
             return null;
         }
@@ -192,10 +192,12 @@ namespace LMView.Class
         internal abstract void Generate(iTextSharp.text.Document document);
 
         /// <summary>
-        /// Abstract function that is implemented by sub classes for generating
-        /// page and data information 
+        /// The title part as HTML; title pages without an HTML form throw NotSupportedException.
         /// </summary>
-        internal abstract string Generate();
+        internal virtual string Generate()
+        {
+            throw new NotSupportedException();
+        }
 
         #endregion
 
