@@ -21,8 +21,8 @@ namespace LMView.Class
         #endregion
 
         /// <summary>
-        /// Only PDF has an implementation, and any other format returns null, so callers must check
-        /// the result.
+        /// PDF and HTML have an implementation; any other format returns null, so callers must
+        /// check the result.
         /// </summary>
         internal static ObservationConclusion GetInstance(ReportConstants.ReportFormat reportFormat)
         {
@@ -30,6 +30,8 @@ namespace LMView.Class
             {
                 return new ObservationConclusion_PDF_Format_1();
             }
+            else if (reportFormat == ReportConstants.ReportFormat.HTML)
+                return new ObservationConclusion_HTML_Format_1();
             else
                 return null;
         }

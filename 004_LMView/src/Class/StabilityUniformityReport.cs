@@ -54,6 +54,35 @@ namespace LMView.Class
         {
 
         }
+
+        /// <summary>
+        /// One row per record: the time, each channel's reading, and the record's minimum,
+        /// maximum, average and standard deviation across the channels.
+        /// </summary>
+        internal override string Generate()
+        {
+            System.Text.StringBuilder html = new System.Text.StringBuilder();
+            html.AppendLine("<h2>" + System.Net.WebUtility.HtmlEncode(ReportName) + "</h2>");
+            html.AppendLine("<table border = 1>");
+            html.Append("<tr><td>Time</td>");
+            for (int i = 1; i < this.BatchDataTable.Columns.Count; i++)
+                html.Append("<td>" + System.Net.WebUtility.HtmlEncode(this.ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_DEVICE_INDEX][i - 1] + " " + this.ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][i - 1]) + "</td>");
+            html.AppendLine("<td>Min</td><td>Max</td><td>Average</td><td>Std. Dev.</td></tr>");
+
+            BatchRecordStatistics recordStatistics = new BatchRecordStatistics(this.BatchDataTable, this.ChannelDataTable, this.SelectedChannels);
+            for (int row = 0; row < this.BatchDataTable.Rows.Count; row++)
+            {
+                recordStatistics.compute(row);
+                html.Append("<tr><td>" + this.BatchDataTable.Rows[row][0] + "</td>");
+                for (int i = 1; i < this.BatchDataTable.Columns.Count; i++)
+                    html.Append("<td align=\"right\">" + this.BatchDataTable.Rows[row][i] + "</td>");
+                foreach (double value in new double[] { recordStatistics.getMinVal(), recordStatistics.getMaxVal(), recordStatistics.getAverage(), recordStatistics.getStdDev() })
+                    html.Append("<td align=\"right\">" + (double.IsNaN(value) ? "--" : string.Format(this.ReportInputs.GetPrecision, value)) + "</td>");
+                html.AppendLine("</tr>");
+            }
+            html.AppendLine("</table>");
+            return html.ToString();
+        }
     }
 
     internal class StabilityUniformityReport_PDF_Format_1 : StabilityUniformityReport

@@ -42,8 +42,8 @@ namespace LMView.Class
         /// <returns>An instance of type TitleReport</returns>
         internal static TitleReport GetInstance(ReportConstants.ReportFormat reportFormat)
         {
-            // Only PDF output has title pages. Any other format, or a template not listed, returns
-            // null, so callers must allow for null.
+            // PDF output has title pages, HTML a title part. Any other format, or a template not
+            // listed, returns null, so callers must allow for null.
             if (reportFormat == ReportConstants.ReportFormat.PDF)
             {
                 // The template comes from the shared REPORT_TEMPLATES setting, not from the
@@ -55,6 +55,8 @@ namespace LMView.Class
                 else if (ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_3 || ReportConstants.REPORT_TEMPLATES == ReportConstants.ReportTemplates.FORMAT_4)
                     return new TitleReport_PDF_Format_2();
             }
+            else if (reportFormat == ReportConstants.ReportFormat.HTML)
+                return new TitleReport_HTML_Format_1();
             return null;
         }
         #endregion

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The report tests reach the engine's internal statistics.
+[assembly: InternalsVisibleTo("LMView.Tests")]
