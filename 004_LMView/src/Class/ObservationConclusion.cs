@@ -17,13 +17,12 @@ namespace LMView.Class
         #region Virtual Functions
 
         internal abstract override void Generate(Document document);
-        internal abstract override string Generate();
 
         #endregion
 
         /// <summary>
-        /// Only PDF has an implementation, and any other format returns null, so callers must check
-        /// the result.
+        /// PDF and HTML have an implementation; any other format returns null, so callers must
+        /// check the result.
         /// </summary>
         internal static ObservationConclusion GetInstance(ReportConstants.ReportFormat reportFormat)
         {
@@ -31,6 +30,8 @@ namespace LMView.Class
             {
                 return new ObservationConclusion_PDF_Format_1();
             }
+            else if (reportFormat == ReportConstants.ReportFormat.HTML)
+                return new ObservationConclusion_HTML_Format_1();
             else
                 return null;
         }

@@ -41,6 +41,11 @@ namespace LMView.Class
                 strReportName = value;
             }
         }
+
+        public override ReportConstants.ReportType ReportType
+        {
+            get { return ReportConstants.ReportType.STABILITY_UNIFORMITY_REPORT; }
+        }
     }
 
     internal class StabilityUniformityReport_HTML_Format_1 : StabilityUniformityReport
@@ -48,6 +53,35 @@ namespace LMView.Class
         internal override void Generate(Document document)
         {
 
+        }
+
+        /// <summary>
+        /// One row per record: the time, each channel's reading, and the record's minimum,
+        /// maximum, average and standard deviation across the channels.
+        /// </summary>
+        internal override string Generate()
+        {
+            System.Text.StringBuilder html = new System.Text.StringBuilder();
+            html.AppendLine("<h2>" + System.Net.WebUtility.HtmlEncode(ReportName) + "</h2>");
+            html.AppendLine("<table border = 1>");
+            html.Append("<tr><td>Time</td>");
+            for (int i = 1; i < this.BatchDataTable.Columns.Count; i++)
+                html.Append("<td>" + System.Net.WebUtility.HtmlEncode(this.ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_DEVICE_INDEX][i - 1] + " " + this.ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][i - 1]) + "</td>");
+            html.AppendLine("<td>Min</td><td>Max</td><td>Average</td><td>Std. Dev.</td></tr>");
+
+            BatchRecordStatistics recordStatistics = new BatchRecordStatistics(this.BatchDataTable, this.ChannelDataTable, this.SelectedChannels);
+            for (int row = 0; row < this.BatchDataTable.Rows.Count; row++)
+            {
+                recordStatistics.compute(row);
+                html.Append("<tr><td>" + this.BatchDataTable.Rows[row][0] + "</td>");
+                for (int i = 1; i < this.BatchDataTable.Columns.Count; i++)
+                    html.Append("<td align=\"right\">" + this.BatchDataTable.Rows[row][i] + "</td>");
+                foreach (double value in new double[] { recordStatistics.getMinVal(), recordStatistics.getMaxVal(), recordStatistics.getAverage(), recordStatistics.getStdDev() })
+                    html.Append("<td align=\"right\">" + (double.IsNaN(value) ? "--" : string.Format(this.ReportInputs.GetPrecision, value)) + "</td>");
+                html.AppendLine("</tr>");
+            }
+            html.AppendLine("</table>");
+            return html.ToString();
         }
     }
 
@@ -163,7 +197,7 @@ namespace LMView.Class
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase dateCell = new Phrase(dateChunk);
                         PdfPCell datePdfCell = new PdfPCell(dateCell);
-                        datePdfCell.BackgroundColor = new iTextSharp.text.Color(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
+                        datePdfCell.BackgroundColor = new iTextSharp.text.BaseColor(Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                         datePdfCell.Border = 0;
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns + 1;
