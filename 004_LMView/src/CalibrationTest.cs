@@ -34,9 +34,7 @@ namespace LMView
         {
             InitializeComponent();
 
-            lblDeviceId.Text = JobCardConstants.SelectedProductCode;
-            objIdMapping = JobcardStage.GetSelectedDevice();
-            lblTrailCount.Text = new TestRecordADO().GetTestRecordForTestRecordId(objIdMapping.lmview_test_record_id).rework_number.ToString();
+            objIdMapping = JobcardStage.LoadSelectedDevice(lblDeviceId, lblTrailCount);
             enumProducts = CommonFunctions.GetDeviceTypeFrom(lblDeviceId.Text);
             lblDeviceType.Text = enumProducts.ToString();
             getTestStatus();
@@ -269,13 +267,8 @@ namespace LMView
             textBoxResult = FormLayout.AddTextBox(this, "textBoxResult", 110, 180, 120);
             textBoxResult.ReadOnly = true;
 
-            this.ClientSize = new Size(560, 220);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FormLayout.SetDialog(this, "CalibrationTest", "Calibration Test", 560, 220);
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Name = "CalibrationTest";
-            this.Text = "Calibration Test";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -105,12 +105,7 @@ namespace LMView
             this.AcceptButton = btnOK;
             this.CancelButton = btnCancel;
 
-            this.ClientSize = new Size(330, 245);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "ConfigurationBatchOnLM";
-            this.Text = "Configure Batch";
+            FormLayout.SetDialog(this, "ConfigurationBatchOnLM", "Configure Batch", 330, 245);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -32,9 +32,7 @@ namespace LMView
         {
             InitializeComponent();
 
-            lblDeviceId.Text = JobCardConstants.SelectedProductCode;
-            objIdMapping = JobcardStage.GetSelectedDevice();
-            lblTrailCount.Text = new TestRecordADO().GetTestRecordForTestRecordId(objIdMapping.lmview_test_record_id).rework_number.ToString();
+            objIdMapping = JobcardStage.LoadSelectedDevice(lblDeviceId, lblTrailCount);
             lblDeviceType.Text = CommonFunctions.GetDeviceTypeFrom(lblDeviceId.Text).ToString();
             get7DayTestStatus();
 
@@ -194,13 +192,8 @@ namespace LMView
             textBox7DayTestResult = FormLayout.AddTextBox(this, "textBox7DayTestResult", 230, 190, 120);
             textBox7DayTestResult.ReadOnly = true;
 
-            this.ClientSize = new Size(580, 230);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FormLayout.SetDialog(this, "Day7Test", "7-Day Test", 580, 230);
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Name = "Day7Test";
-            this.Text = "7-Day Test";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -50,5 +50,18 @@ namespace LMView
             parent.Controls.Add(checkBox);
             return checkBox;
         }
+
+        /// <summary>
+        /// A fixed-size dialog of the given client size.
+        /// </summary>
+        public static void SetDialog(Form form, string name, string text, int width, int height)
+        {
+            form.ClientSize = new Size(width, height);
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.Name = name;
+            form.Text = text;
+        }
     }
 }

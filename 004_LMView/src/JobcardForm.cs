@@ -37,9 +37,7 @@ namespace LMView
         {
             InitializeComponent();
 
-            lblDeviceId.Text = JobCardConstants.SelectedProductCode;
-            objIdMapping = JobcardStage.GetSelectedDevice();
-            lblTrailCount.Text = new TestRecordADO().GetTestRecordForTestRecordId(objIdMapping.lmview_test_record_id).rework_number.ToString();
+            objIdMapping = JobcardStage.LoadSelectedDevice(lblDeviceId, lblTrailCount);
 
             JobCardConstants.enumProducts enumProducts = CommonFunctions.GetDeviceTypeFrom(lblDeviceId.Text);
             lblDeviceType.Text = enumProducts.ToString();
@@ -161,13 +159,8 @@ namespace LMView
 
             btnSubmit = FormLayout.AddButton(this, "Submit", 320, 336, new EventHandler(btnSubmit_Click));
 
-            this.ClientSize = new Size(470, 378);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FormLayout.SetDialog(this, "JobcardForm", "Job Card", 470, 378);
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Name = "JobcardForm";
-            this.Text = "Job Card";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -21,6 +21,17 @@ namespace LMView
             return new IdMappingADO().GetDeviceRecord(productDetails[1].Trim(), productDetails[0].Trim());
         }
 
+        /// <summary>
+        /// GetSelectedDevice, with the code and the rework count shown on the labels.
+        /// </summary>
+        public static IdMapping LoadSelectedDevice(Label lblDeviceId, Label lblTrailCount)
+        {
+            lblDeviceId.Text = JobCardConstants.SelectedProductCode;
+            IdMapping objIdMapping = GetSelectedDevice();
+            lblTrailCount.Text = new TestRecordADO().GetTestRecordForTestRecordId(objIdMapping.lmview_test_record_id).rework_number.ToString();
+            return objIdMapping;
+        }
+
         public static void MoveToStage(int lmview_test_record_id, JobCardConstants.enumStage stage)
         {
             TestRecordADO objTestRecordADO = new TestRecordADO();

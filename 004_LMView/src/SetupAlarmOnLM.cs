@@ -165,12 +165,7 @@ namespace LMView
             btnCancel.DialogResult = DialogResult.Cancel;
             this.CancelButton = btnCancel;
 
-            this.ClientSize = new Size(504, y + 40);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "SetupAlarmOnLM";
-            this.Text = "Setup Alarm";
+            FormLayout.SetDialog(this, "SetupAlarmOnLM", "Setup Alarm", 504, y + 40);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
