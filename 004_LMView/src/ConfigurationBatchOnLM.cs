@@ -27,8 +27,8 @@ namespace LMView
             batchConfig = littleMasterDevice.getBatchConfiguration();
             InitializeComponent();
 
-            txtBoxID.Text = batchConfig.getOperatorName().TrimEnd();
-            txtBoxBatchName.Text = batchConfig.getBatchName().TrimEnd();
+            txtBoxID.Text = (batchConfig.getOperatorName() ?? "").TrimEnd();
+            txtBoxBatchName.Text = (batchConfig.getBatchName() ?? "").TrimEnd();
             DateTime now = DateTime.Now;
             dtpStartTime.Value = now;
             dtpStopTime.Value = now.AddDays(1);
