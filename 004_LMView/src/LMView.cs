@@ -19,6 +19,7 @@ using com.dalrodor.audittrail;
 using System.Data.Common;
 using com.dalrodor.databaseutil;
 using com.dalrodor.lmview;
+using LMView.Class;
 namespace LMView
 {
     public partial class LMView : System.Windows.Forms.Form, System.Windows.Forms.IMessageFilter
