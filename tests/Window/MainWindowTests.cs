@@ -17,7 +17,8 @@ namespace LMView.Tests.Window
     /// <summary>
     /// The program's own start path (Program.Main → SingleInstanceController → LMView) under Xvfb,
     /// with a user already logged in: the login dialog LMDisp_Load always shows is accepted, and
-    /// the main window is checked once it is shown, then closed.
+    /// the main window is checked once it is shown, then closed. It reads users and writes the
+    /// audit trail through the shared MariaDB connection, so it runs with the Database tests.
     /// </summary>
     [Collection("Database")]
     public class MainWindowTests
