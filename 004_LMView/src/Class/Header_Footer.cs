@@ -63,7 +63,7 @@ namespace LMView.Class
                     phrase.Add(new Chunk(sTitle + "\n", ReportConstants.PAGE_HEADER_TEXT_FONT));
                 phrase.Add(new Chunk(SectionName(), ReportConstants.PAGE_HEADER_TEXT_FONT));
             }
-            HeaderFooter header = new HeaderFooter(phrase, false);
+            iTextSharp.text.HeaderFooter header = new iTextSharp.text.HeaderFooter(phrase, false);
             header.Alignment = Element.ALIGN_CENTER;
             header.Border = Rectangle.BOTTOM_BORDER;
             document.Header = header;
@@ -75,11 +75,11 @@ namespace LMView.Class
         /// </summary>
         public void SetFooter(Document document)
         {
-            HeaderFooter footer;
+            iTextSharp.text.HeaderFooter footer;
             if (!string.IsNullOrEmpty(ReportConstants.FOOTER))
-                footer = new HeaderFooter(new Phrase(ReportConstants.FOOTER, ReportConstants.PAGE_FOOTER_FONT), false);
+                footer = new iTextSharp.text.HeaderFooter(new Phrase(ReportConstants.FOOTER, ReportConstants.PAGE_FOOTER_FONT), false);
             else
-                footer = new HeaderFooter(new Phrase("Page ", ReportConstants.PAGE_FOOTER_FONT), true);
+                footer = new iTextSharp.text.HeaderFooter(new Phrase("Page ", ReportConstants.PAGE_FOOTER_FONT), true);
             footer.Alignment = Element.ALIGN_CENTER;
             footer.Border = Rectangle.TOP_BORDER;
             document.Footer = footer;
