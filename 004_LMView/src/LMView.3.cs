@@ -137,7 +137,7 @@ namespace LMView
                     {
                         bool temperatureOnly = littleMasterMain.littleMasterDevice.getProductCode() == Constants.PQS_TEMP_PRODUCT_CODE ||
                                                littleMasterMain.littleMasterDevice.getProductCode() == Constants.NONPQS_TEMP_PRODUCT_CODE;
-                        SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, true, temperatureOnly, GetUserSelectedDevices());
+                        SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, false, temperatureOnly, GetUserSelectedDevices());
                         setupAlarm.StartPosition = FormStartPosition.CenterScreen;
                         setupAlarm.Text = "Setup Alarm";
                         setupAlarm.ShowDialog(this);

@@ -49,5 +49,117 @@ namespace LMView.Tests.DeviceJobs
             Assert.InRange(app.Ui(() => temperature.Value), device[0] - 0.2, device[0] + 0.2);
             Assert.InRange(app.Ui(() => humidity.Value), device[1] - 0.5, device[1] + 0.5);
         }
+    
+        [Fact]
+        public void SetupWritesBatchAndAlarmsToTheDevice()
+        {
+            app.Connect(app.Path1);
+            app.Click("setupBatchButton_Click");
+            SetupAlarmOnLM alarms = app.WaitFor<SetupAlarmOnLM>();
+            app.Ui(() =>
+            {
+                object row = ((System.Collections.IList)DeviceWindow.Field<object>(alarms, "tempAlarmRows"))[0];
+                DeviceWindow.Field<TextBox>(row, "txtSetPoint").Text = "12.5";
+            });
+            app.Post(() => DeviceWindow.All(alarms).OfType<Button>().First(b => b.Text == "Next >").PerformClick());
+            SetupBatchOnLM setup = app.WaitFor<SetupBatchOnLM>();
+            // Edit on a running batch: stop it, then the fields open.
+            List<string> boxes = app.Run(() => DeviceWindow.Field<Button>(setup, "cmdEdit").PerformClick(),
+                text => text.Contains("Will You Like To") ? DialogResult.Abort : text.Contains("?") ? DialogResult.Yes : DialogResult.OK);
+            Assert.Contains(boxes, t => t.Contains("Batch is Running"));
+            // Start in ten minutes, picked as the user picks it; then the names.
+            DateTime start = DateTime.Now.AddMinutes(10);
+            start = start.AddTicks(-(start.Ticks % TimeSpan.TicksPerSecond));
+            app.Post(() => DeviceWindow.Field<Button>(setup, "btnStartDateTime").PerformClick());
+            Form picker = null;
+            for (int i = 0; i < 100 && picker == null; i++, Thread.Sleep(100))
+                picker = app.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "SelectDateTime" && f.Visible));
+            Assert.NotNull(picker);
+            app.Ui(() =>
+            {
+                DeviceWindow.All(picker).OfType<DateTimePicker>().Single().Value = start;
+                DeviceWindow.All(picker).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+            app.WaitFor<SetupBatchOnLM>();
+            app.Ui(() =>
+            {
+                DeviceWindow.Field<TextBox>(setup, "txtBoxID").Text = "TESTOP01";
+                DeviceWindow.Field<TextBox>(setup, "txtBoxBatchName").Text = "TESTBAT01";
+            });
+            boxes = app.Run(() => DeviceWindow.Field<Button>(setup, "cmdConfigureBatch").PerformClick(),
+                text => text.Contains("?") ? DialogResult.Yes : DialogResult.OK);
+            Assert.Contains(boxes, t => t.Contains("Batch is Configured Successfully."));
+            app.Ui(() => setup.Close());
+            app.WaitIdle();
+
+            LittleMasterDevice probe = DeviceWindow.Probe(app.Path1);
+            try
+            {
+                BatchConfiguration config = probe.getBatchConfiguration();
+                Assert.Equal("TESTBAT01", config.getBatchName().Trim());
+                Assert.Equal("TESTOP01", config.getOperatorName().Trim());
+                Assert.Equal(start, new DateTime(config.getStartTime()));
+                Assert.Equal(12.5, config.getlstTempAlarmConfig()[0].getSetPoint());
+                Assert.Equal(4, config.getlstRHAlarmConfig().Count);
+            }
+            finally { probe.disconnectDevice(); }
+        }
+
+        [Fact]
+        public void StopBatchEndsTheRunningBatch()
+        {
+            app.Connect(app.Path3);
+            List<string> boxes = app.Click("stopBatchButton_Click", text => text.Contains("?") ? DialogResult.Yes : DialogResult.OK);
+            Assert.Contains(boxes, t => t.Contains("Sure You Want to Stop the batch?"));
+            LittleMasterDevice probe = DeviceWindow.Probe(app.Path3);
+            try
+            {
+                Assert.InRange(new DateTime(probe.getBatchConfiguration().getStopTime()), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            }
+            finally { probe.disconnectDevice(); }
+            Assert.False(app.Ui(() => DeviceWindow.Field<ToolStripItem>(app.Window, "stopBatchButton").Enabled));
+        }
+
+        [Fact]
+        public void DownloadGivesAFileWithTheDevicesReadings()
+        {
+            app.Connect(app.Path2);
+            string file = Path.Combine(Path.GetTempPath(), "LM_" + Guid.NewGuid().ToString("N") + ".lm");
+            try
+            {
+                app.Run(() => app.Window.downloadStoredBatchFromLM(file));
+                LMDevice device = Assert.Single(new LittleMasterFileData(file).getLMDevices());
+                Assert.Equal("SIM00002", device.SerialNumber);
+                Assert.Equal("SIMBATCH01", device.BatchConfiguration.getBatchName().Trim());
+                // Started an hour before the stand-in came up, one reading a minute.
+                Assert.InRange(device.BatchData[0].Length, 61, 70);
+                Assert.All(device.BatchData[0], t => Assert.InRange(t, 18.0, 26.0));
+                Assert.Equal(device.BatchDateTime[0].AddMinutes(1), device.BatchDateTime[1]);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void CalibrationRefusesAWrongPassword()
+        {
+            app.Connect(app.Path2);
+            app.Click("calibrateLMButton_Click");
+            CalibrationPassword form = app.WaitFor<CalibrationPassword>();
+            app.Ui(() => DeviceWindow.Field<TextBox>(form, "txtPassword").Text = "wrong");
+            List<string> boxes = app.Run(() => DeviceWindow.Field<Button>(form, "btnOK").PerformClick());
+            Assert.Equal(new[] { "Invalid password." }, boxes);
+            Assert.False(app.Ui(() => DeviceWindow.Field<Panel>(form, "pnlCalibration").Visible));
+            app.Ui(() => form.Close());
+            app.WaitIdle();
+        }
+
+        [Fact]
+        public void GoOfflineReleasesTheDeviceAndRescans()
+        {
+            app.Connect(app.Path2);
+            app.Click("goOfflineButton_Click", null);
+            Assert.True(Constants.OFFLINE);
+            Assert.Equal("3 device(s) found", app.Status());
+        }
     }
 }

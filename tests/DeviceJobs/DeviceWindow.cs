@@ -23,7 +23,7 @@ namespace LMView.Tests.DeviceJobs
     public sealed class DeviceWindow : IDisposable
     {
         public readonly global::LMView.LMView Window;
-        public readonly string Path1, Path2;
+        public readonly string Path1, Path2, Path3;
         private readonly List<Process> devices = new List<Process>();
         private readonly Thread ui;
 
@@ -31,7 +31,8 @@ namespace LMView.Tests.DeviceJobs
         {
             Path1 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00001");
             Path2 = "sim://127.0.0.1:" + StartDevice("99962", "SIM00002");
-            Constants.UpdateAppSettings("SimulatedDevices", Path1 + "," + Path2);
+            Path3 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00003");
+            Constants.UpdateAppSettings("SimulatedDevices", Path1 + "," + Path2 + "," + Path3);
             refObject.setActiveDevice(null, null);
             refObject.lmView = null;
             ApplicationSystem.getCurrentStatus().login(UserADO.getInstance().getUser("svc_operator"));
@@ -54,7 +55,7 @@ namespace LMView.Tests.DeviceJobs
                     if (login != null)
                         login.DialogResult = DialogResult.OK;
                     else
-                        ready = window.Visible && !Field<bool>(window, "isRefreshingDeviceList") && window.connectedDevices.Count == 2;
+                        ready = window.Visible && !Field<bool>(window, "isRefreshingDeviceList") && window.connectedDevices.Count == 3;
                 }));
                 if (ready)
                     Window = window;
@@ -73,11 +74,56 @@ namespace LMView.Tests.DeviceJobs
             Window.Invoke(a);
         }
 
+        /// <summary>Posts a to the UI thread, for a click that opens a modal dialog.</summary>
+        public void Post(Action a)
+        {
+            Window.BeginInvoke(a);
+        }
+
         /// <summary>Posts a click handler of the window; it runs on the UI thread while the test answers its dialogs.</summary>
         public void Click(string handler)
         {
             MethodInfo method = typeof(global::LMView.LMView).GetMethod(handler, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             Window.BeginInvoke((Action)(() => method.Invoke(Window, new object[] { Window, EventArgs.Empty })));
+        }
+
+        /// <summary>
+        /// Runs a on the UI thread and answers each MyMessageBox it shows (OK unless answer says
+        /// otherwise) until it returns; returns the boxes' texts.
+        /// </summary>
+        public List<string> Run(Action a, Func<string, DialogResult> answer = null)
+        {
+            bool done = false;
+            Exception error = null;
+            Window.BeginInvoke((Action)(() =>
+            {
+                try { a(); }
+                catch (Exception ex) { error = ex; }
+                finally { done = true; }
+            }));
+            List<string> texts = new List<string>();
+            DateTime end = DateTime.Now.AddSeconds(120);
+            while (!done)
+            {
+                Assert.True(DateTime.Now < end, "the job did not end");
+                MyMessageBox box = Ui(() => Application.OpenForms.OfType<MyMessageBox>().FirstOrDefault(b => b.Visible && b.Modal));
+                if (box != null)
+                {
+                    string text = Ui(() => string.Join("\n", All(box).OfType<Label>().Select(l => l.Text)));
+                    texts.Add(text);
+                    DialogResult result = answer == null ? DialogResult.OK : answer(text);
+                    Ui(() => box.DialogResult = result);
+                }
+                Thread.Sleep(100);
+            }
+            Assert.Null(error);
+            return texts;
+        }
+
+        public List<string> Click(string handler, Func<string, DialogResult> answer)
+        {
+            MethodInfo method = typeof(global::LMView.LMView).GetMethod(handler, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            return Run(() => method.Invoke(Window, new object[] { Window, EventArgs.Empty }), answer);
         }
 
         /// <summary>Waits for an open form of type T (shown, with a handle) and returns it.</summary>
@@ -135,21 +181,9 @@ namespace LMView.Tests.DeviceJobs
                 }
             });
             LittleMasterMain previous = Ui(() => Window.littleMasterMain);
-            Click("connectToLittleMasterMenuItem_Click");
-            List<string> texts = new List<string>();
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (Ui(() => Window.littleMasterMain) == previous || !Connected())
-            {
-                Assert.True(DateTime.Now < end, "not connected");
-                MyMessageBox box = Ui(() => Application.OpenForms.OfType<MyMessageBox>().FirstOrDefault(b => b.Visible));
-                if (box != null)
-                    texts.Add(Answer(DialogResult.OK));
-                Thread.Sleep(100);
-            }
-            Thread.Sleep(500);
-            while (Ui(() => Application.OpenForms.OfType<MyMessageBox>().Any(b => b.Visible)))
-                texts.Add(Answer(DialogResult.OK));
-            WaitIdle();
+            List<string> texts = Click("connectToLittleMasterMenuItem_Click", null);
+            Assert.True(Connected(), "not connected");
+            Assert.NotSame(previous, Ui(() => Window.littleMasterMain));
             return texts;
         }
 
