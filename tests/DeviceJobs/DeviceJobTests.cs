@@ -139,6 +139,36 @@ namespace LMView.Tests.DeviceJobs
             finally { File.Delete(file); }
         }
 
+        /// <summary>
+        /// The single-file download of several devices merges their files and writes the device
+        /// count into the header: the merged file must still pass the MD5 check that opening it
+        /// makes, and read back with both devices.
+        /// </summary>
+        [Fact]
+        public void MergedDownloadOfTwoDevicesOpens()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "LMmerge_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                List<string> files = new List<string>();
+                foreach (string path in new[] { app.Path2, app.Path3 })
+                {
+                    app.Connect(path);
+                    files.Add(Path.Combine(dir, files.Count + ".lm"));
+                    app.Run(() => app.Window.downloadStoredBatchFromLM(files[files.Count - 1]));
+                }
+                string merged = Path.Combine(dir, "merged.lm");
+                typeof(UI.MultiDeviceDownloadForm).GetMethod("MergeLmFiles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    .Invoke(null, new object[] { files, merged });
+                LittleMasterFile file = new LittleMasterFile(merged, "r");
+                try { Assert.True(file.checkMD5()); }
+                finally { file.close(); }
+                Assert.Equal(new[] { "SIM00002", "SIM00003" }, new LittleMasterFileData(merged).getLMDevices().Select(d => d.SerialNumber));
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
         [Fact]
         public void CalibrationRefusesAWrongPassword()
         {
