@@ -594,7 +594,7 @@ namespace LMView
         {
             textBoxThermistorCalibrationFileNo.Text = jobCardFile.getThermistorCalibrationFileNo();
             textBoxBVBeforeSwitchPressed.Text = jobCardFile.getBVBeforeSwitchPressed();
-            textBoxBVAfterSwitchPressed.Text = jobCardFile.getBVBeforeSwitchPressed();
+            textBoxBVAfterSwitchPressed.Text = jobCardFile.getBVAfterSwitchPressed();
             textBoxBVBeforeInsertInLM.Text = jobCardFile.getBVBeforeInsertInLM();
 
             textBoxThermistorCalibrationFileNo.Enabled = false;

@@ -76,6 +76,7 @@ namespace LMView
 
         public string getThermistorCalibrationFileNo() { return get("THERMISTOR_CALIBRATION_FILE_NO"); }
         public string getBVBeforeSwitchPressed() { return get("BV_BEFORE_SWITCH_PRESSED"); }
+        public string getBVAfterSwitchPressed() { return get("BV_AFTER_SWITCH_PRESSED"); }
         public string getBVBeforeInsertInLM() { return get("BV_BEFORE_INSERT_IN_LM"); }
 
         public void writeCurrentOfLMData(string current) { write("CURRENT_OF_LM", current); }

@@ -63,9 +63,10 @@ namespace LMView
                     MessageBox.Show("Error during batch configuration.", "Error", MessageBoxButtons.OK);
                 }
                 string result = refObject.objModbus.RampTest();
-                // Only this exact reply string counts as started; any other reply reports an error
-                // and returns.
-                if (result != ":604C54")
+                // Only the reply ":604C54" counts as started: UserDefinedFunction returns the hex of
+                // the reply from byte 2 (after address 60 and function code), zero padded, so it
+                // starts with "4C54". Any other reply reports an error and returns.
+                if (!result.StartsWith("4C54"))
                 {
                     MyMessageBox.ShowBox("Error during Ramp test. Try again.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
                     return;
