@@ -82,8 +82,13 @@ namespace LMView.Tests.AdminJobs
                             continue;
                         handled.Add(form);
                         seen.Add(TextOf(form));
-                        try { answer(form); }
-                        catch (Exception ex) { error = error ?? ex; form.Close(); }
+                        // Posted, so that a dialog the answer opens runs while the timer ticks on.
+                        Form current = form;
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            try { answer(current); }
+                            catch (Exception ex) { error = error ?? ex; current.Close(); }
+                        }));
                     }
                 };
                 try
@@ -164,6 +169,22 @@ namespace LMView.Tests.AdminJobs
             Type type = typeof(FileDialog);
             ((ComboBox)type.GetField("fileNameComboBox", Private).GetValue(dialog)).Text = path;
             ((Button)type.GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+        }
+
+        /// <summary>Types login and password into a dialog's text boxes and presses its OK; returns its message.</summary>
+        public static string Fill(Form form, params string[] fieldsAndTexts)
+        {
+            for (int i = 0; i < fieldsAndTexts.Length; i += 2)
+                Field<Control>(form, fieldsAndTexts[i]).Text = fieldsAndTexts[i + 1];
+            return form.Text;
+        }
+
+        /// <summary>Logs in through the Login dialog; returns its message when it stays open.</summary>
+        public static string LogIn(Form login, string loginId, string password)
+        {
+            Fill(login, "txtLoginID", loginId, "txtPassword", password);
+            Click(login, "btnOK_Click");
+            return Field<Label>(login, "lblMessage").Text;
         }
 
         public static object Field(object target, string name)
