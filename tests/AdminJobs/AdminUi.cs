@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AuditTrail;
 using com.dalrodor.databaseutil;
-using MySql.Data.MySqlClient;
+using LMView.Tests.Audit;
 
 namespace LMView.Tests.AdminJobs
 {
@@ -18,17 +18,8 @@ namespace LMView.Tests.AdminJobs
     /// </summary>
     internal static class AdminUi
     {
-        public static readonly Database Db = new Database(typeof(MySqlConnection),
-            "SERVER=localhost; PORT=3307; DATABASE=lmaudittrailmd; UID=lmaudittrailmd; PASSWORD=YOUR_DB_PASSWORD;");
+        public static readonly Database Db = AuditTestHelper.Db;
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        public static object Scalar(string sql, params object[] nameValues)
-        {
-            SortedList parameters = new SortedList();
-            for (int i = 0; i < nameValues.Length; i += 2)
-                parameters.Add(nameValues[i], nameValues[i + 1]);
-            return Db.ExecuteScalar(sql, parameters);
-        }
 
         /// <summary>Audit rows of a user and activity written since the time, newest first.</summary>
         public static List<string> AuditRows(User user, com.dalrodor.audittrail.enumActivity activity, DateTime since)

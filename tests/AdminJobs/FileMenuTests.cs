@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AuditTrail;
 using Xunit;
 using static LMView.Tests.AdminJobs.AdminUi;
+using LMView.Tests.Audit;
 
 namespace LMView.Tests.AdminJobs
 {
@@ -33,7 +34,7 @@ namespace LMView.Tests.AdminJobs
                 {
                     Click(window, "databaseBackupMenuItem_Click");
                     Db.ExecuteSQL("INSERT INTO audit_trail (activity_time, user_id, activity_id, remark) VALUES (NOW(), 1, 16, @r)", new SortedList { { "@r", marker } });
-                    Assert.Equal(1L, Convert.ToInt64(Scalar(count, "@r", marker)));
+                    Assert.Equal(1L, Convert.ToInt64(AuditTestHelper.Scalar(count, "@r", marker)));
                     Click(window, "databaseRestoreMenuItem_Click");
                 }, form =>
                 {
@@ -45,7 +46,7 @@ namespace LMView.Tests.AdminJobs
                 Assert.Contains("Database backup completed!!", seen);
                 Assert.Contains("Database restore completed!!", seen);
                 Assert.Contains("CREATE TABLE `users`", File.ReadAllText(backup));
-                Assert.Equal(0L, Convert.ToInt64(Scalar(count, "@r", marker)));
+                Assert.Equal(0L, Convert.ToInt64(AuditTestHelper.Scalar(count, "@r", marker)));
                 Assert.Single(AuditRows(Admin(), enumActivity.DATABASE_RESTORE, start));
             }
             finally
@@ -144,7 +145,7 @@ namespace LMView.Tests.AdminJobs
                             row.Cells["OPERATOR"].Value = false;
                     Click(form, "btnSave_Click");
                 });
-                Assert.False(Convert.ToBoolean(Scalar(right, "@a", viewOffline)));
+                Assert.False(Convert.ToBoolean(AuditTestHelper.Scalar(right, "@a", viewOffline)));
 
                 User operatorUser = NewUser("OPERATOR", "Str0ng!pass");
                 Assert.DoesNotContain(enumActivity.VIEW_OFFLINE_DATA, operatorUser.getActivitys());
