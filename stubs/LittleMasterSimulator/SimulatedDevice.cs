@@ -111,6 +111,8 @@ namespace LittleMasterSimulator
                     case 0x2B:
                         return ReadDeviceIdentification(request);
                 }
+                if (fc == 0x44 && Encoding.ASCII.GetString(request, 2, 5) == "DEBUG")
+                    return new byte[] { ADDRESS, fc, 0x4C, 0x54 }; // ramp test started
                 if ((fc >= 0x41 && fc <= 0x48) || (fc >= 0x64 && fc <= 0x6E))
                     return new byte[] { ADDRESS, fc, 0x01, 0x00 };
                 return ExceptionReply(fc, 0x01);
