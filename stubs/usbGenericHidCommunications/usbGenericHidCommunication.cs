@@ -95,7 +95,9 @@ namespace usbGenericHidCommunications
 
         private static string FirstSimulatedDevice()
         {
-            string list = ConfigurationManager.AppSettings["SimulatedDevices"] ?? "";
+            // Read from the file, as LMView's device scan does: the setting may change while running.
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["SimulatedDevices"];
+            string list = setting == null ? "" : setting.Value;
             return list.Split(',').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0) ?? "";
         }
 
