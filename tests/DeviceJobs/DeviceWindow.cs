@@ -26,6 +26,8 @@ namespace LMView.Tests.DeviceJobs
         public readonly string Path1, Path2, Path3;
         private readonly List<Process> devices = new List<Process>();
         private readonly Thread ui;
+        private static readonly FieldInfo contextControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object previousContextControl;
 
         public DeviceWindow()
         {
@@ -61,6 +63,21 @@ namespace LMView.Tests.DeviceJobs
                     Window = window;
             }
             Assert.NotNull(Window);
+            // Mono's WindowsFormsSynchronizationContext posts through one static control, made on
+            // the thread that built the process's first Control. A test that built a form on its
+            // own thread leaves it there, where no loop runs, and the window's BackgroundWorker
+            // never completes (connect then waits for it forever): the window's thread takes it
+            // over while the window runs.
+            if (contextControl != null)
+            {
+                previousContextControl = contextControl.GetValue(null);
+                Ui(() =>
+                {
+                    Control control = new Control();
+                    control.CreateControl();
+                    contextControl.SetValue(null, control);
+                });
+            }
         }
 
         /// <summary>Runs f on the UI thread and returns its result.</summary>
@@ -240,6 +257,8 @@ namespace LMView.Tests.DeviceJobs
             }
             finally
             {
+                if (contextControl != null)
+                    contextControl.SetValue(null, previousContextControl);
                 Constants.UpdateAppSettings("SimulatedDevices", "");
                 foreach (Process device in devices)
                 {
