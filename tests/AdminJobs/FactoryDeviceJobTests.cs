@@ -11,8 +11,8 @@ using Xunit;
 namespace LMView.Tests.AdminJobs
 {
     /// <summary>The hidden Factory menu's device jobs, in LMView started against the device stand-ins.</summary>
-    [Collection("Database")]
-    public class FactoryDeviceJobTests : IClassFixture<DeviceWindow>
+    [Collection("DeviceWindow")]
+    public class FactoryDeviceJobTests
     {
         private readonly DeviceWindow app;
 

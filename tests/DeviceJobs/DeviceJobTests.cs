@@ -14,8 +14,8 @@ namespace LMView.Tests.DeviceJobs
     /// as a user with the device activities runs them; the result is checked on the stand-in, in
     /// the window or in the downloaded file.
     /// </summary>
-    [Collection("Database")]
-    public class DeviceJobTests : IClassFixture<DeviceWindow>
+    [Collection("DeviceWindow")]
+    public class DeviceJobTests
     {
         private readonly DeviceWindow app;
 

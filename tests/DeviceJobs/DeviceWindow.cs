@@ -20,6 +20,12 @@ namespace LMView.Tests.DeviceJobs
     /// SimulatedDevices. The tests run the window's own handlers on its UI thread and answer the
     /// dialogs they open.
     /// </summary>
+    /// <summary>One program window for every test class that drives it: LMView starts once per process.</summary>
+    [CollectionDefinition("DeviceWindow")]
+    public class DeviceWindowCollection : ICollectionFixture<DeviceWindow>
+    {
+    }
+
     public sealed class DeviceWindow : IDisposable
     {
         public readonly global::LMView.LMView Window;
