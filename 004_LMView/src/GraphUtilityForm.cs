@@ -14,8 +14,8 @@ namespace LMView
     public class GraphUtilityForm : Form
     {
         /// <summary>
-        /// The batch and alarm tables passed in belong to the caller, yet they are scrubbed in
-        /// place on load. The caller sees the "NaN" rewrites.
+        /// Copies of the caller's batch and alarm tables, scrubbed on load, so the caller's
+        /// tables keep their OVER and UNDER text.
         /// </summary>
         private readonly DataTable batchDataTable;
         private readonly DataTable alarmDataTable;
@@ -34,8 +34,8 @@ namespace LMView
                                 DataTable markerDataTable,
                                 LittleMasterDataTable lmTableModel)
         {
-            this.batchDataTable  = batchDataTable;
-            this.alarmDataTable  = alarmDataTable;
+            this.batchDataTable  = batchDataTable == null ? null : batchDataTable.DefaultView.ToTable();
+            this.alarmDataTable  = alarmDataTable == null ? null : alarmDataTable.DefaultView.ToTable();
             this.markerDataTable = markerDataTable;
             this.lmTableModel    = lmTableModel;
 
@@ -213,7 +213,7 @@ namespace LMView
         {
             if (chart == null) return;
             GraphPane pane = chart.GraphPane;
-            pane.Title.Text = "Title";
+            pane.Title.Text = Text;
 
             pane.XAxis.Type = AxisType.Date;
             pane.XAxis.Title.Text = "Date And Time";

@@ -110,9 +110,7 @@ public partial class LMGraph : Form
 
     public LMGraph(LittleMasterMain littleMasterMain, LittleMasterDataTable lmTableMode)
     {
-        MessageBox.Show("Graph Start");
         this.InitializeComponent();
-        MessageBox.Show("Graph Init Done");
         this.littleMasterMain = littleMasterMain;
         this.littleMasterTableModel = lmTableMode;
         // In the code shown, this grid view serves only getMinimum and getMaximum for the axis
@@ -231,11 +229,9 @@ public partial class LMGraph : Form
 
     private void graphPropertiesButton_Click(object sender, EventArgs e)
     {
-        MessageBox.Show("Before GraphProperties");
         // Shown with Show, so the dialog is modeless and this window stays usable while it is
         // open.
         GraphProperties graphProperties = new GraphProperties(this.chart1, this.chartArea1, this.littleMasterTableModel);
-        MessageBox.Show("After GraphProperties");
         ((Control) graphProperties).Show();
     }
 

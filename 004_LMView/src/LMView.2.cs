@@ -655,7 +655,8 @@ namespace LMView
                     }
                     else
                     {
-                        showMKTdata(double.Parse(returnValue.Text));
+                        activationEnergy = double.Parse(returnValue.Text);
+                        showMKTdata(activationEnergy);
 
                         SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                         saveFileDialog1.Filter = "csv files (*.csv)|*.csv";
@@ -715,15 +716,14 @@ namespace LMView
             try
             {
                 var dtMain = littleMasterDataTable;
-                // Scrubbing changes the shared tables in place, so the grid and exports see the
-                // "NaN" values too. Column 0 of the main table is skipped.
-                ScrubNonNumericForGraph(dtMain, startColumn: 1);
 
-                var dtDataTag = dtTagDataTable;
+                // The graph scrubs a copy, so the grid and later exports keep OVER and UNDER.
                 // The first two columns of the tag table are skipped.
+                var dtDataTag = dtTagDataTable == null ? null : dtTagDataTable.DefaultView.ToTable();
                 ScrubNonNumericForGraph(dtDataTag, startColumn: 2);
 
                 GraphUtilityForm graphUtilityForm = new GraphUtilityForm(dtBatchAlarmDataTable, dtAlarmDataTable, dtDataTag, dtMain);
+                graphUtilityForm.Text = Path.GetFileName(openedLMFileName);
                 graphUtilityForm.Show();
             }
             catch (Exception exc)
