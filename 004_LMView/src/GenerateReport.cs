@@ -7,6 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using LMView.Class;
+using AuditTrail;
 
 namespace LMView
 {
@@ -31,7 +32,8 @@ namespace LMView
 
         private TextBox txtReportTitle, txtCompanyName, txtActivationEnergy, txtObservation, txtConclusion;
         private CheckedListBox lstSections;
-        private Button btnGenerate, btnCancel;
+        private Button btnGenerate, btnCancel, btnHeaderFooter;
+        private HeaderFooter frmHeaderFooter = new HeaderFooter();
 
         public GenerateReport(LittleMasterDataTable littleMasterDataTable, AlarmDataTable dtAlarmDataTable, DataTable dtBatchAlarmDataTable,
             ChannelDataTable dtChannelDataTable, MKTDataTable dtMKTDataTable, DataTable dtDataTagDataTable, TagDataTable dtTagDataTable,
@@ -86,6 +88,9 @@ namespace LMView
             btnGenerate = new Button { Text = "Generate", Location = new Point(270, 425), Size = new Size(85, 28) };
             btnGenerate.Click += new EventHandler(btnGenerate_Click);
             btnCancel = new Button { Text = "Cancel", Location = new Point(360, 425), Size = new Size(85, 28), DialogResult = DialogResult.Cancel };
+            btnHeaderFooter = new Button { Text = "Header / Footer...", Location = new Point(12, 425), Size = new Size(120, 28) };
+            btnHeaderFooter.Click += (s, e) => frmHeaderFooter.ShowDialog(this);
+            this.Controls.Add(btnHeaderFooter);
             this.Controls.Add(btnGenerate);
             this.Controls.Add(btnCancel);
             this.AcceptButton = btnGenerate;
@@ -155,6 +160,14 @@ namespace LMView
             ReportConstants.REPORT_TITLE = reportTitle;
             ReportConstants.COMPANY_NAME = companyName;
             ReportConstants.FOOTER = ConfigurationManager.AppSettings[Constants.FOOTER_KEY] ?? "";
+            // The page header and footer chosen in the HeaderFooter dialog.
+            if (frmHeaderFooter.Footer != "")
+                ReportConstants.FOOTER = frmHeaderFooter.Footer;
+            ReportConstants.HEADER = frmHeaderFooter.Header;
+            ReportConstants.CurrentHeaderType = frmHeaderFooter.IsFixedHeader ? ReportConstants.HeaderType.BLANK : ReportConstants.HeaderType.IMAGE;
+            Header_Footer.GetInstance().IsFixedPageFooterWithReportInfo = frmHeaderFooter.IsFixedFooterWithReportInfo;
+            Header_Footer.GetInstance().ReportInfoOnPage = frmHeaderFooter.ReportInfoOnPage == 1 ? ReportConstants.ReportInfoOn.LastPage : ReportConstants.ReportInfoOn.AllPage;
+            ReportConstants.sReportGeneratedBy = ApplicationSystem.getCurrentStatus().getLoggedInUser() != null ? ApplicationSystem.getCurrentStatus().getLoggedInUser().getUserName() : "-";
 
             List<LMDevice> lstEnabledDevices = littleMasterFileData.getEnableLMDevices();
             reportGenerator.BatchInfo = GetBatchInfo();
@@ -178,6 +191,7 @@ namespace LMView
             reportInputs.ReportTitle = reportTitle;
             reportInputs.CompanyName = companyName;
             reportInputs.ActivityEnergy = activationEnergy;
+            reportInputs.IsFixedHeader = frmHeaderFooter.IsFixedHeader;
 
             if (reportGenerator.GetStageInfo() != null)
             {

@@ -340,7 +340,7 @@ public partial class LMGraph : Form
         this.chart1 = new ZedGraphControl();
         this.chartArea1 = this.chart1.GraphPane;
         this.masterPane = new MasterPane("", (RectangleF) new Rectangle(0, 0, this.Size.Width, this.Size.Height));
-        this.chartArea1.Title.Text = Path.GetFileName(this.littleMasterMain.FILE_NAME);
+        this.chartArea1.Title.Text = Path.GetFileName(this.littleMasterMain == null ? "" : this.littleMasterMain.FILE_NAME);
         this.chartArea1.Title.FontSpec.Family = "Arial";
         this.chartArea1.Title.FontSpec.Size = 12f;
         this.chartArea1.Title.FontSpec.FontColor = Color.Black;

@@ -68,6 +68,9 @@ namespace LMView
         {
             try
             {
+                frmHTMLReport = new HTMLReport(this);
+                frmHTMLReport.StartPosition = FormStartPosition.CenterScreen;
+                frmHTMLReport.ShowDialog(this);
             }
             catch (Exception)
             {
