@@ -279,7 +279,7 @@ namespace LMView
         /// </summary>
         private static DataTable GetMKTDataTable(DataTable dtMKT)
         {
-            DataTable dtMKTReport = dtMKT.Copy();
+            DataTable dtMKTReport = dtMKT.DefaultView.ToTable();
             foreach (DataColumn column in dtMKTReport.Columns)
             {
                 string[] captions = column.Caption.Split('\n');

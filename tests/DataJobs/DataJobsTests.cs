@@ -1,0 +1,285 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LMView.Tests.DataJobs
+{
+    /// <summary>
+    /// The data, report and graph jobs of the main window on a loaded batch, each started by its
+    /// own handler as the menu or toolbar starts it. Each test reopens the batch first.
+    /// </summary>
+    [Collection("Database")]
+    public class DataJobsTests : IClassFixture<MainWindowFixture>
+    {
+        private const string T1 = "LM000001\nTemperature (C)", H1 = "LM000001\nHumidity (%RH)", T2 = "LM000002\nTemperature (C)", H2 = "LM000002\nHumidity (%RH)";
+        private readonly MainWindowFixture fx;
+        private readonly global::LMView.LMView window;
+
+        public DataJobsTests(MainWindowFixture fx)
+        {
+            this.fx = fx;
+            window = fx.Window;
+            fx.Open(fx.LmPath);
+        }
+
+        private DataTable Grid()
+        {
+            return fx.Run(() => window.littleMasterTable());
+        }
+
+        private static double Num(object cell)
+        {
+            return double.Parse(cell.ToString(), CultureInfo.CurrentCulture);
+        }
+
+        // ΔH/R over -ln(mean(exp(-ΔH/RT))), in °C, as the MKT of 10..13 °C.
+        private static double Mkt(double energy)
+        {
+            double r = 0.0083144;
+            double mean = new[] { 10.0, 11, 12, 13 }.Average(c => Math.Exp(-energy / (r * (c + 273.15))));
+            return energy / r / -Math.Log(mean) - 273.15;
+        }
+
+        [Fact]
+        public void OpenBatchFillsGridMinMaxAndDeviceTreeWhoseTicksAndOrderRebuildIt()
+        {
+            DataTable grid = Grid();
+            Assert.Equal(4, grid.Rows.Count);
+            Assert.Equal(new[] { "Sr.No", "Date And Time", T1, H1, T2, H2 }, grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(Start(1), grid.Rows[1]["Date And Time"]);
+            Assert.Equal(26.0, Num(grid.Rows[1][T1]));
+            Assert.Equal("OVER", grid.Rows[2][T1]);
+            Assert.Equal(42.0, Num(grid.Rows[2][H1]));
+            Assert.Equal(13.0, Num(grid.Rows[3][T2]));
+            DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
+            Assert.Equal(6, minMax.Rows.Count);
+            Assert.Equal(10.0, Num(minMax.Rows[0][T2]));
+            Assert.Equal(13.0, Num(minMax.Rows[2][T2]));
+
+            // The offline tree lists both devices ticked; unticking one and Update drops its column.
+            OfflinePanel panel = fx.Run(() => ((SplitContainer)MainWindowFixture.Field(window, "splitContainer2")).Panel1.Controls.OfType<OfflinePanel>().Single());
+            TreeView tree = (TreeView)MainWindowFixture.Field(panel, "advTree");
+            Assert.Equal(new[] { "LM000001", "LM000002" }, fx.Run(() => tree.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.Text).ToArray()));
+            fx.Run(() => tree.Nodes[1].Checked = false);
+            fx.Click(panel, "btnUpdate_Click");
+            Assert.Equal(new[] { "Sr.No", "Date And Time", T1, H1 }, Grid().Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+
+            // Select All ticks both again; dragging LM000002 to the top puts its column first.
+            fx.Run(() => ((CheckBox)MainWindowFixture.Field(panel, "chkAllDevice")).Checked = false);
+            fx.Run(() => ((CheckBox)MainWindowFixture.Field(panel, "chkAllDevice")).Checked = true);
+            fx.Run(() =>
+            {
+                TreeNode second = tree.Nodes[1];
+                tree.Nodes.Remove(second);
+                tree.Nodes.Insert(0, second);
+                typeof(OfflinePanel).GetMethod("ApplyTreeOrderToData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(panel, null);
+            });
+            Assert.Equal(new[] { "Sr.No", "Date And Time", T2, H2, T1, H1 }, Grid().Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        }
+
+        [Fact]
+        public void AlteredBatchFileIsRefusedAndTheLoadedBatchStays()
+        {
+            string altered = Path.Combine(fx.Dir, "altered.lm");
+            byte[] bytes = File.ReadAllBytes(fx.LmPath);
+            bytes[0x400 + 5] ^= 0x01;
+            File.WriteAllBytes(altered, bytes);
+            DataTable before = Grid();
+
+            fx.Run(() => window.BeginInvoke((Action)(() => window.openDownloadedBatch(altered))));
+            Assert.Contains("Can not open selected file. File is Altered.", fx.CloseMessageBox());
+            Assert.Same(before, Grid());
+        }
+
+        [Fact]
+        public void SelectUnitsRebuildsTheGridInTheUnitsChosen()
+        {
+            fx.Post(window, "selectUnitForm");
+            fx.WaitForm(f => f.Controls.Count > 0 && MainWindowFixture.Descendants(f).Any(c => c.Text == "Temperature (F)"), "the unit dialog");
+            fx.Run(() =>
+            {
+                ((RadioButton)MainWindowFixture.Field(window, "ckbTempF")).Checked = true;
+                ((Button)MainWindowFixture.Field(window, "btnOk")).PerformClick();
+            });
+            DataTable grid = Grid();
+            Assert.Equal(new[] { "Sr.No", "Date And Time", H1, "LM000001\nTemperature (F)", H2, "LM000002\nTemperature (F)" },
+                grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(77.0, Num(grid.Rows[0]["LM000001\nTemperature (F)"]));
+            Assert.Equal(55.4, Num(grid.Rows[3]["LM000002\nTemperature (F)"]), 2);
+        }
+
+        [Fact]
+        public void FilterTableDataKeepsOnlyTheReadingsInTheWindowChosen()
+        {
+            fx.Post(window, "filterTabularDataButton_Click");
+            Form filter = fx.WaitForm(f => f is FilterTableData, "the filter dialog");
+            fx.Run(() =>
+            {
+                ((DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker")).Value = MainWindowFixture.Start.AddMinutes(1);
+                ((DateTimePicker)MainWindowFixture.Field(filter, "endDateTimePicker")).Value = MainWindowFixture.Start.AddMinutes(2);
+                ((Button)MainWindowFixture.Field(filter, "buttonOK")).PerformClick();
+            });
+            DataTable grid = Grid();
+            Assert.Equal(new[] { Start(1), Start(2) }, grid.Rows.Cast<DataRow>().Select(r => r["Date And Time"]));
+            Assert.Equal(MainWindowFixture.Start.AddMinutes(1), fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
+        }
+
+        [Fact]
+        public void CalculateMktPutsTheMktOfTheEnergyTypedIntoTheMinMaxGrid()
+        {
+            fx.Post(window, "calculateMKTButton_Click");
+            Form dialog = fx.WaitForm(f => f is MKTCalculation, "the MKT dialog");
+            fx.Run(() =>
+            {
+                ((TextBox)MainWindowFixture.Field(dialog, "textBoxInputActEnergy")).Text = "100";
+                ((Button)MainWindowFixture.Field(dialog, "btnCalcMKT")).PerformClick();
+            });
+            DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
+            Assert.Equal(Mkt(100), Num(minMax.Rows[5][T2]), 2);
+            Assert.NotEqual(Num(minMax.Rows[5][T2]), Mkt(83.144), 2);
+        }
+
+        [Fact]
+        public void ExportToCsvWritesTheSectionsWithTheMktOfTheEnergyTyped()
+        {
+            string csv = Path.Combine(fx.Dir, "export.csv");
+            fx.Post(window, "exportMenuItem_Click");
+            Form input = fx.WaitForm(f => f.Text == "Mean Kinetic Temperature Calculation", "the activation energy prompt");
+            fx.Run(() =>
+            {
+                MainWindowFixture.Descendants(input).OfType<TextBox>().Single().Text = "100";
+                MainWindowFixture.Descendants(input).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            fx.Save(csv);
+            Assert.Contains("csv File Created", fx.CloseMessageBox());
+
+            string text = File.ReadAllText(csv);
+            Assert.StartsWith("Batch Name,BATCH1", text);
+            Assert.Contains("Temperature Alarm Config", text);
+            Assert.Contains("'" + Start(2) + ",OVER,", text);
+            // MKT row: header, blank, then one cell per column; LM000002's temperature is the fifth.
+            string mktLine = text.Split('\n').Single(l => l.StartsWith("MKT,"));
+            Assert.Equal(Mkt(100), double.Parse(mktLine.Split(',')[4].Trim('\''), CultureInfo.CurrentCulture), 2);
+        }
+
+        [Fact]
+        public void PdfReportWritesTheSectionsChosenWithTheBatchNumbersAndTheFooterSet()
+        {
+            string pdf = Path.Combine(fx.Dir, "report.pdf");
+            fx.Post(window, "PDFReportButton_Click");
+            Form report = fx.WaitForm(f => f is GenerateReport, "the report dialog");
+
+            // Header / Footer: the footer with the report information reaches the report's pages.
+            fx.Run(() => report.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(report, "btnHeaderFooter")).PerformClick())));
+            Form headerFooter = fx.WaitForm(f => f is HeaderFooter, "the header/footer dialog");
+            fx.Run(() =>
+            {
+                ((RadioButton)MainWindowFixture.Field(headerFooter, "rbtnFixedFooterWithReportGenInfo")).Checked = true;
+                ((Button)MainWindowFixture.Field(headerFooter, "btnSet")).PerformClick();
+            });
+            fx.Run(() =>
+            {
+                ((TextBox)MainWindowFixture.Field(report, "txtReportTitle")).Text = "Cold Room";
+                ((TextBox)MainWindowFixture.Field(report, "txtCompanyName")).Text = "Acme Labs";
+                ((TextBox)MainWindowFixture.Field(report, "txtActivationEnergy")).Text = "100";
+                CheckedListBox sections = (CheckedListBox)MainWindowFixture.Field(report, "lstSections");
+                for (int i = 0; i < sections.Items.Count; i++)
+                    sections.SetItemChecked(i, new[] { "Data Report", "MKT Calculation" }.Contains(sections.Items[i].ToString()));
+                report.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(report, "btnGenerate")).PerformClick()));
+            });
+            fx.Save(pdf);
+            Assert.Contains("Report saved to", fx.CloseMessageBox());
+
+            string text = Reports.ReportData.PdfText(File.ReadAllBytes(pdf));
+            Assert.Contains("Report generated by svc_operator", text);
+            Assert.DoesNotContain("Alarm Report", text);
+            Assert.Contains("OPERATOR2", text);
+            string lastRow = text.Split('\n').Single(l => l.Contains("10:03:00"));
+            Assert.Equal(new[] { "10:03:00", "27.00", "43.00", "13.00", "50.00" }, lastRow.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        [Fact]
+        public void GenerateHtmlReportWritesThePageWithMktAndGraph()
+        {
+            string html = Path.Combine(fx.Dir, "report.html");
+            fx.Run(() => window.BeginInvoke((Action)(() =>
+                ((ToolStripItem)MainWindowFixture.Field(window, "generatsHTMLReportToolStripMenuItem")).PerformClick())));
+            Form form = fx.WaitForm(f => f is HTMLReport, "the HTML report dialog");
+            fx.Run(() =>
+            {
+                ((TextBox)MainWindowFixture.Field(form, "txtBoxReportTitle")).Text = "Cold Room";
+                ((TextBox)MainWindowFixture.Field(form, "txtBoxCompanyName")).Text = "Acme Labs";
+                ((ComboBox)MainWindowFixture.Field(form, "cmbIsMKT")).SelectedIndex = 0;
+                ((TextBox)MainWindowFixture.Field(form, "txtBoxActivationEnergy")).Text = "100";
+                ((CheckBox)MainWindowFixture.Field(form, "ckbImportGraph")).Checked = true;
+                form.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(form, "btnSave")).PerformClick()));
+            });
+            fx.Save(html);
+            fx.Run(() => form.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(form, "btnReport")).PerformClick())));
+            Assert.Contains("html File Created", fx.CloseMessageBox());
+
+            string page = File.ReadAllText(html);
+            Assert.Contains("<title>Cold Room</title>", page);
+            Assert.Contains("<td>BATCH1", page);
+            Assert.Contains("<td align=\"right\">OVER</td>", page);
+            Assert.Contains("<td align=\"right\">" + Start(3) + "</td>", page);
+            Assert.Contains("<h2>Mean Kinetic Temperature</h2>", page);
+            Assert.Contains("<img src=\".\\report.png\"", page);
+            Assert.True(new FileInfo(Path.Combine(fx.Dir, "report.png")).Length > 1000);
+        }
+
+        [Fact]
+        public void ViewGraphDrawsACurvePerColumnAndLeavesOverInTheTables()
+        {
+            fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
+            Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
+            ZedGraph.ZedGraphControl chart = null;
+            MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
+            fx.Run(() =>
+            {
+                Assert.Equal("batch.lm", chart.GraphPane.Title.Text);
+                ZedGraph.CurveItem[] curves = chart.GraphPane.CurveList.Where(c => c.Points.Count == 4).ToArray();
+                Assert.Equal(4, curves.Length);
+                Assert.True(double.IsNaN(curves[0].Points[2].Y) || curves[0].Points[2].Y == ZedGraph.PointPair.Missing);
+                Assert.Equal(13.0, curves[2].Points[3].Y);
+                graph.Close();
+            });
+            Assert.Equal("OVER", Grid().Rows[2][T1]);
+            Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][T1]));
+        }
+
+        [Fact]
+        public void PdfTwinOfTheHtmlReportWritesSectionsDataAndMkt()
+        {
+            string pdf = Path.Combine(fx.Dir, "twin.pdf");
+            fx.Run(() =>
+            {
+                LittleMasterPDFReport report = new LittleMasterPDFReport(pdf, window);
+                report.setReportTitle("Cold Room");
+                report.setCompanyName("Acme Labs");
+                report.setMkt(100);
+                report.setActivationEnergy(100);
+                report.setMKT(true);
+                report.isEditFooter(true);
+                report.setReviewedBy("Rita");
+                report.setLittleMasterTable(window.littleMasterTable());
+                report.setMinMaxTable(window.minMaxTable());
+                report.print();
+            });
+            string text = Reports.ReportData.PdfText(File.ReadAllBytes(pdf));
+            foreach (string part in new[] { "Device Information", "Batch Parameters", "Alarm Set Points", "Observations", "Mean Kinetic Temperature", "Data Table", "Reviewed By : Rita" })
+                Assert.Contains(part, text);
+            Assert.Contains("10:02:00", text);
+            Assert.Contains("OVER", text);
+        }
+
+        private static string Start(int minutes)
+        {
+            return MainWindowFixture.Start.AddMinutes(minutes).ToString(Constants.DATE_AND_TIME_FORMAT);
+        }
+    }
+}

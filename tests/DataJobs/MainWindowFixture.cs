@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AuditTrail;
+using LMView.Tests.Model;
+using Xunit;
+
+namespace LMView.Tests.DataJobs
+{
+    /// <summary>
+    /// The program started once through Program.Main under Xvfb, an operator allowed offline data
+    /// and reports logged in, and a two-device batch file opened from the main window. The
+    /// tests drive the window's handlers on its UI thread and answer the dialogs they open.
+    /// </summary>
+    public class MainWindowFixture : IDisposable
+    {
+        public static readonly DateTime Start = new DateTime(2024, 3, 15, 10, 0, 0);
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "datajobs_" + Guid.NewGuid().ToString("N"));
+        public readonly string LmPath;
+        public global::LMView.LMView Window;
+        private readonly Thread ui;
+        private readonly CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+
+        public MainWindowFixture()
+        {
+            Directory.CreateDirectory(Dir);
+            LmPath = Path.Combine(Dir, "batch.lm");
+            // LM000001 (temperature and humidity) goes over range at its third reading;
+            // LM000002 reads 10..13 C.
+            TestDevice rh = new TestDevice { Temps = new short[] { 2500, 2600, 21845, 2700 }, Hums = new short[] { 4000, 4100, 4200, 4300 } };
+            rh.Alarms.Add(Tuple.Create(0, (short)0, 30.5));
+            rh.Alarms.Add(Tuple.Create(1, (short)1, 2.0));
+            TestDevice t = new TestDevice { Serial = "LM000002", Operator = "OPERATOR2",
+                Temps = new short[] { 1000, 1100, 1200, 1300 }, Hums = new short[] { 5000, 5000, 5000, 5000 } };
+            LmFileWriter.Write(LmPath, rh, t);
+
+            User user = UserADO.getInstance().getUser("svc_operator");
+            user.setActivitys(new List<com.dalrodor.audittrail.enumActivity> { com.dalrodor.audittrail.enumActivity.DEVICE_CONNECTION,
+                com.dalrodor.audittrail.enumActivity.VIEW_OFFLINE_DATA, com.dalrodor.audittrail.enumActivity.REPORT_GENERATED });
+            Constants.UpdateAppSettings("SimulatedDevices", "");
+            ApplicationSystem.getCurrentStatus().login(user);
+            refObject.lmView = null;
+
+            ui = new Thread(() => typeof(SingleInstanceController).Assembly.EntryPoint.Invoke(null, null));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+
+            bool hooked = false, shown = false;
+            Wait(() =>
+            {
+                global::LMView.LMView window = LMViewContainer.Get();
+                if (window == null || !window.IsHandleCreated)
+                    return false;
+                return (bool)window.Invoke((Func<bool>)(() =>
+                {
+                    if (!hooked)
+                    {
+                        window.Shown += (s, e) => shown = true;
+                        hooked = true;
+                    }
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                        if (form is Login)
+                            form.DialogResult = DialogResult.OK;
+                    if (!shown || (bool)Field(window, "isRefreshingDeviceList"))
+                        return false;
+                    Window = window;
+                    return true;
+                }));
+            }, "the main window was not shown");
+            Open(LmPath);
+        }
+
+        /// <summary>Opens a batch file as Open Downloaded Batch does and waits for its grid.</summary>
+        public void Open(string path)
+        {
+            System.Data.DataTable before = Window == null ? null : Run(() => Window.littleMasterTable());
+            Run(() => Window.openDownloadedBatch(path));
+            Wait(() => Run(() => Window.littleMasterTable() != before && !((Control)Field(Window, "loadingPicBox")).Visible),
+                "the batch was not loaded");
+        }
+
+        public void Dispose()
+        {
+            if (Window != null)
+                Window.BeginInvoke((Action)(() => Window.Close()));
+            ui.Join(20000);
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+            ApplicationSystem.getCurrentStatus().setLoggedInUser(null);
+            Directory.Delete(Dir, true);
+        }
+
+        public T Run<T>(Func<T> action)
+        {
+            return (T)Window.Invoke(action);
+        }
+
+        public void Run(Action action)
+        {
+            Window.Invoke(action);
+        }
+
+        /// <summary>Starts a handler that opens a modal dialog; the dialog is then answered from the test.</summary>
+        public void Post(object target, string handler)
+        {
+            MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            Window.BeginInvoke((Action)(() => method.Invoke(target, method.GetParameters().Length == 0 ? null : new object[] { this, EventArgs.Empty })));
+        }
+
+        /// <summary>Runs a control's click handler on the UI thread.</summary>
+        public void Click(object target, string handler)
+        {
+            MethodInfo method = target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            Run(() => method.Invoke(target, new object[] { this, EventArgs.Empty }));
+        }
+
+        /// <summary>Waits for an open form the predicate picks.</summary>
+        public Form WaitForm(Func<Form, bool> pick, string what)
+        {
+            Form found = null;
+            Wait(() => Run(() => (found = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && pick(f))) != null), what + " did not open");
+            return found;
+        }
+
+        /// <summary>Closes the next message box and returns its text.</summary>
+        public string CloseMessageBox()
+        {
+            Form box = WaitForm(f => f is MyMessageBox, "the message box");
+            return Run(() =>
+            {
+                string text = string.Join(" ", Descendants(box).Select(c => c.Text));
+                box.Close();
+                return text;
+            });
+        }
+
+        /// <summary>Answers the open save dialog with a file name (Mono's dialog: name box and Save button).</summary>
+        public void Save(string fileName)
+        {
+            Form dialog = WaitForm(f => f.GetType().Name == "DialogForm", "the save dialog");
+            Run(() =>
+            {
+                object owner = Field(dialog, "owner");
+                ((ComboBox)Field(owner, "fileNameComboBox")).Text = fileName;
+                ((Button)Field(owner, "openSaveButton")).PerformClick();
+            });
+            Wait(() => Run(() => !dialog.Visible), "the save dialog did not close");
+        }
+
+        public static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+
+        public static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        public static void Wait(Func<bool> done, string message)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, message);
+                Thread.Sleep(100);
+            }
+        }
+    }
+}
