@@ -12,6 +12,32 @@ using Xunit;
 
 namespace LMView.Tests.DataJobs
 {
+    /// <summary>Posts to the main window's thread.</summary>
+    internal class WindowContext : SynchronizationContext
+    {
+        private readonly Control window;
+
+        public WindowContext(Control window)
+        {
+            this.window = window;
+        }
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            window.BeginInvoke(d, state);
+        }
+
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            window.Invoke(d, state);
+        }
+
+        public override SynchronizationContext CreateCopy()
+        {
+            return this;
+        }
+    }
+
     /// <summary>
     /// The program started once through Program.Main under Xvfb, an operator allowed offline data
     /// and reports logged in, and a two-device batch file opened from the main window. The
@@ -51,6 +77,21 @@ namespace LMView.Tests.DataJobs
             ui.IsBackground = true;
             ui.Start();
 
+            try
+            {
+                Show();
+                Open(LmPath);
+            }
+            catch
+            {
+                // xunit does not dispose a fixture whose constructor threw: close the program here.
+                Dispose();
+                throw;
+            }
+        }
+
+        private void Show()
+        {
             bool hooked = false, shown = false;
             Wait(() =>
             {
@@ -73,22 +114,35 @@ namespace LMView.Tests.DataJobs
                     return true;
                 }));
             }, "the main window was not shown");
-            Open(LmPath);
         }
 
         /// <summary>Opens a batch file as Open Downloaded Batch does and waits for its grid.</summary>
         public void Open(string path)
         {
             System.Data.DataTable before = Window == null ? null : Run(() => Window.littleMasterTable());
-            Run(() => Window.openDownloadedBatch(path));
+            Run(() =>
+            {
+                // The batch loader's BackgroundWorker reports back through the UI thread's context.
+                // Mono's WinForms context posts through one control made by the first message
+                // loop of the process, which an earlier test may have ended: post to the window.
+                SynchronizationContext.SetSynchronizationContext(new WindowContext(Window));
+                Window.openDownloadedBatch(path);
+            });
             Wait(() => Run(() => Window.littleMasterTable() != before && !((Control)Field(Window, "loadingPicBox")).Visible),
-                "the batch was not loaded");
+                () => "the batch was not loaded; open: " + Run(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + ": " + string.Join(" ", Descendants(f).Select(c => c.Text).Take(5))))
+                    + " loading=" + ((Control)Field(Window, "loadingPicBox")).Visible + " data=" + (Window.getLittleMasterFileData() == null ? "null" : Window.getLittleMasterFileData().getProductCode())
+                    + " grid=" + (Window.littleMasterTable() == null ? "null" : Window.littleMasterTable().Rows.Count.ToString()) + " file=" + Field(Window, "openedLMFileName")));
         }
 
         public void Dispose()
         {
             if (Window != null)
-                Window.BeginInvoke((Action)(() => Window.Close()));
+                Window.BeginInvoke((Action)(() =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
+                        form.Close();
+                    Window.Close();
+                }));
             ui.Join(20000);
             CultureInfo.DefaultThreadCurrentCulture = culture;
             ApplicationSystem.getCurrentStatus().setLoggedInUser(null);
@@ -175,10 +229,16 @@ namespace LMView.Tests.DataJobs
 
         public static void Wait(Func<bool> done, string message)
         {
+            Wait(done, () => message);
+        }
+
+        public static void Wait(Func<bool> done, Func<string> message)
+        {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!done())
             {
-                Assert.True(DateTime.Now < end, message);
+                if (DateTime.Now >= end)
+                    Assert.True(false, message());
                 Thread.Sleep(100);
             }
         }
