@@ -276,32 +276,7 @@ namespace LMView.Tests.DeviceJobs
         /// <summary>Starts one device stand-in on a free loopback port and waits until it listens.</summary>
         private int StartDevice(string productCode, string serial)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "../../../../stubs/LittleMasterSimulator/bin/Release/net48/LittleMasterSimulator.exe"));
-            Process device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + productCode + " " + serial)
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true
-            });
-            devices.Add(device);
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", port)) return port;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new InvalidOperationException("device stand-in did not start on port " + port);
+            return global::LMView.Tests.Window.MainWindowTests.StartDevice(devices, productCode, serial);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace LMView.Tests.Window
         }
 
         /// <summary>Starts one device stand-in on a free loopback port and waits until it listens.</summary>
-        private static int StartDevice(List<Process> devices, string productCode, string serial)
+        internal static int StartDevice(List<Process> devices, string productCode, string serial)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
