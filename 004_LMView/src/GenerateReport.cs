@@ -179,6 +179,8 @@ namespace LMView
             reportGenerator.ChannelDataTable = dtChannelDataTable;
             reportGenerator.MKTDataTable = GetMKTDataTable(dtMKTDataTable);
             reportGenerator.lstEnabledDevice = lstEnabledDevices;
+            reportGenerator.lstBatchData1 = lstEnabledDevices.Count > 0 ? lstEnabledDevices[0].BatchData1 : new List<BatchData>();
+            reportGenerator.lstTaggedData1 = lstEnabledDevices.Count > 0 ? lstEnabledDevices[0].TaggedData1 : new List<BatchData>();
             reportGenerator.TempAlarmConfig = lstEnabledDevices.Count > 0 ? lstEnabledDevices[0].BatchConfiguration.getlstTempAlarmConfig() : new List<AlarmConfiguration>();
             reportGenerator.RHAlarmConfig = lstEnabledDevices.Count > 0 ? lstEnabledDevices[0].BatchConfiguration.getlstRHAlarmConfig() : new List<AlarmConfiguration>();
             reportGenerator.strTempUnitType = strTempType;

@@ -189,12 +189,15 @@ namespace LMView
             return getRowCount();
         }
 
-        //column 0: the reading time (DateTime); other columns: the value in that field's unit (double)
+        //column 0: the reading time (DateTime); other columns: the value in that field's unit (double),
+        //NaN for an OVER / UNDER reading
         public object getValueAt(int row, int col)
         {
             LMDevice lmDevice = getModelDevice();
             if (col == DATE_AND_TIME_FIELD)
                 return lmDevice.BatchDateTime[row];
+            if (getOutOfRange(lmDevice, lmDevice.BatchData[0][row], lmDevice.BatchData[1][row], col) != null)
+                return double.NaN;
             return Constants.ConvertToUnit(lmDevice.BatchData[0][row], lmDevice.BatchData[1][row], getDataUnit(col));
         }
 

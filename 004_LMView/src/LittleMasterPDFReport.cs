@@ -8,11 +8,11 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 /// <summary>
-/// The PDF twin of LittleMasterReport, driven by the PDFReport dialog: device, batch and alarm
+/// LittleMasterReport written as PDF, driven by the PDFReport dialog: device, batch and alarm
 /// sections, observations (min/max), MKT, the data table and the graph, with the reviewed and
 /// approved footer on every page.
 /// </summary>
-public class LittleMasterPDFReport
+public class LittleMasterPDFReport : LittleMasterReport
 {
     private static readonly Font titleFont = FontFactory.GetFont("Helvetica", 18, Font.BOLD);
     private static readonly Font sectionFont = FontFactory.GetFont("Helvetica", 13, Font.BOLD);
@@ -21,40 +21,19 @@ public class LittleMasterPDFReport
     private static readonly Font mktFont = FontFactory.GetFont("Helvetica", 10, Font.BOLD, BaseColor.Red);
 
     private string pdfPath;
-    private LittleMasterMain littleMasterMain;
-    private LittleMasterFileData littleMasterFileData;
-    private LittleMasterDataTable littleMasterTableModel;
-    private string reportTitle;
-    private string summary = "";
-    private string calibrationCertificateNumber;
-    private DateTime calibrationDueDate;
-    private string calibratedBy;
-    private string companyName;
-    private bool isMkt;
     private bool editFooter;
     private string reviewedBy = "";
     private DateTime reviewedDate;
     private string approvedBy = "";
     private DateTime approvedDate;
-    private DataTable littleMasterTable;
-    private DataTable minMaxTable;
-    private double activationEnergy;
-    private double mktC;
-    private double mktF;
-    private double mktK;
-    private string chartPath;
-    private bool importGraph;
 
-    public LittleMasterPDFReport(string pdfPath, LMView lmView)
+    public LittleMasterPDFReport(string pdfPath, LMView lmView) : base(lmView)
     {
         this.pdfPath = pdfPath;
-        this.littleMasterMain = lmView.littleMasterMain;
-        this.littleMasterFileData = lmView.getLittleMasterFileData();
-        this.littleMasterTableModel = lmView.getLittleMasterTableModel();
     }
 
     //print writes the sections, the data table and the graph into the PDF file
-    public void print()
+    public override void print()
     {
         Document document = new Document(PageSize.A4, 36, 36, 36, 36);
         using (FileStream stream = new FileStream(pdfPath, FileMode.Create))
@@ -77,7 +56,7 @@ public class LittleMasterPDFReport
         company.Alignment = Element.ALIGN_CENTER;
         document.Add(company);
         document.Add(new Paragraph(reportTitle, sectionFont));
-        if (!summary.Equals(""))
+        if (!string.IsNullOrEmpty(summary))
             document.Add(new Paragraph(summary, textFont));
 
         addSection(document, "Device Information");
@@ -234,32 +213,8 @@ public class LittleMasterPDFReport
             table.AddCell(new Phrase(cell ?? "", font));
     }
 
-    //getters and setters below this line
+    //getters and setters of the footer below this line
 
-    public void setReportTitle(string reportTitle)
-    {
-        this.reportTitle = reportTitle;
-    }
-    public void setSummary(string summary)
-    {
-        this.summary = summary;
-    }
-    public void setCompanyName(string companyName)
-    {
-        this.companyName = companyName;
-    }
-    public void setCalibrationCertificateNumber(string calibrationCertificateNumber)
-    {
-        this.calibrationCertificateNumber = calibrationCertificateNumber;
-    }
-    public void setCalibrationDueDate(DateTime calibrationDueDate)
-    {
-        this.calibrationDueDate = calibrationDueDate;
-    }
-    public void setCalibratedBy(string calibratedBy)
-    {
-        this.calibratedBy = calibratedBy;
-    }
     public void isEditFooter(bool editFooter)
     {
         this.editFooter = editFooter;
@@ -279,43 +234,5 @@ public class LittleMasterPDFReport
     public void setApprovedDate(DateTime approvedDate)
     {
         this.approvedDate = approvedDate;
-    }
-    public void setMKT(bool isMkt)
-    {
-        this.isMkt = isMkt;
-    }
-    public void setImportGraph(bool flag)
-    {
-        this.importGraph = flag;
-    }
-    public void setLittleMasterTable(DataTable littleMasterTable)
-    {
-        this.littleMasterTable = littleMasterTable;
-    }
-    public void setMinMaxTable(DataTable minMaxTable)
-    {
-        this.minMaxTable = minMaxTable;
-    }
-    public void setActivationEnergy(double activationEnergy)
-    {
-        this.activationEnergy = activationEnergy;
-    }
-    public void setChartPath(string path)
-    {
-        chartPath = path;
-    }
-    public void setMkt(double activationEnergy)
-    {
-        LittleMasterTableGridView viewTable = new LittleMasterTableGridView();
-        viewTable.setLittleMasterTableModel(littleMasterTableModel);
-        double temp = viewTable.calculateMKT(activationEnergy, 1);
-        mktC = temp;
-        mktF = (temp * 1.8) + 32;
-        mktK = (temp + 273.15);
-    }
-    public string getRowHeader(int row)
-    {
-        string[] headers = { "Minimum", "", "Maximum", "", "Average", "MKT" };
-        return row < headers.Length ? headers[row] : "";
     }
 }

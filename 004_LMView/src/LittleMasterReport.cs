@@ -9,29 +9,29 @@ using System.IO;
 
 public class LittleMasterReport
 {
-    private LittleMasterMain littleMasterMain;
-    private LittleMasterFileData littleMasterFileData;
-    private LittleMasterDataTable littleMasterTableModel;
+    protected LittleMasterMain littleMasterMain;
+    protected LittleMasterFileData littleMasterFileData;
+    protected LittleMasterDataTable littleMasterTableModel;
     private const int maxEntriesPerPage = 31;
     private int totalPages;
     private int lineNumber;
     private int pageNumber;
     private StreamWriter printWriter;
-    private string reportTitle;
-    private string summary;
-    private string calibrationCertificateNumber;
-    private DateTime calibrationDueDate;
-    private string calibratedBy;
-    private string companyName;
-    private Boolean isMkt;
-    private DataTable littleMasterTable;
-    private DataTable minMaxTable;
-    private double activationEnergy;
-    private double mktC;
-    private double mktF;
-    private double mktK;
-    private string chartPath;
-    private Boolean importGraph;
+    protected string reportTitle;
+    protected string summary;
+    protected string calibrationCertificateNumber;
+    protected DateTime calibrationDueDate;
+    protected string calibratedBy;
+    protected string companyName;
+    protected Boolean isMkt;
+    protected DataTable littleMasterTable;
+    protected DataTable minMaxTable;
+    protected double activationEnergy;
+    protected double mktC;
+    protected double mktF;
+    protected double mktK;
+    protected string chartPath;
+    protected Boolean importGraph;
 
     public LittleMasterReport(LMView lmView)
     {
@@ -41,7 +41,7 @@ public class LittleMasterReport
     }
 
     //print calls printReportHeader and printReportDetails
-    public void print()
+    public virtual void print()
     {
         printWriter.AutoFlush = true;
         printReportHeader();

@@ -72,13 +72,15 @@ namespace LMView.Tests.Model
         {
             TestDevice[] devices = BatchFileTests.TwoDevices();
             devices[0].Temps = new short[] { 2000, 3500, 2500 };
-            devices[1].Temps = new short[] { 1000, -500, 400 };
+            // LM000002's last reading is OVER: no figure, so the average and MKT have none either.
+            devices[1].Temps = new short[] { 1000, -500, 400, 21845 };
+            devices[1].Hums = new short[] { 0, 0, 0, 0 };
             LmFileWriter.Write(path, devices);
             LittleMasterFileData data = new LittleMasterFileData(path);
 
             LittleMasterDataTable table = new LittleMasterDataTable(data);
             table.filterMinDateTime = start;
-            table.filterMaxDateTime = start.AddMinutes(2);
+            table.filterMaxDateTime = start.AddMinutes(3);
             MinMaxDataTable minMax = new MinMaxDataTable(data, table);
             AddColumns(minMax, data, 1);
             minMax.setActivationEnergy(83.144);
@@ -95,12 +97,12 @@ namespace LMView.Tests.Model
             Assert.Equal(26.67, Num(minMax.Rows[4][c1]));
             Assert.Equal(-5.0, Num(minMax.Rows[0][c2]));
             Assert.Equal(10.0, Num(minMax.Rows[2][c2]));
-            Assert.Equal(3.0, Num(minMax.Rows[4][c2]));
+            Assert.Equal("NaN", minMax.Rows[4][c2]);
 
             // MKT = (dH/R) / -ln(mean(exp(-dH/(R*T)))) with T = t + 273.15 K, dH/R = 10000 K:
-            // 20, 35, 25 C give 28.717 C; 10, -5, 4 C give 5.069 C.
+            // 20, 35, 25 C give 28.717 C.
             Assert.Equal(28.71, Num(minMax.Rows[5][c1]), 1);
-            Assert.Equal(5.07, Num(minMax.Rows[5][c2]), 1);
+            Assert.Equal("NaN", minMax.Rows[5][c2]);
         }
     }
 }
