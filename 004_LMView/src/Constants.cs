@@ -557,12 +557,12 @@ namespace LMView
             }
             else if (Constants.DECIMAL_FORMAT == "0.1")
             {
-                value = System.Math.Truncate(value * 10) / 10;
+                value = System.Math.Truncate(System.Math.Round(value * 10, 9)) / 10;
                 return double.Parse(string.Format("{0:0.0}", value));
             }
             else
             {
-                value = System.Math.Truncate(value * 100) / 100;
+                value = System.Math.Truncate(System.Math.Round(value * 100, 9)) / 100;
                 return double.Parse(string.Format("{0:0.00}", value));
             }
         }
@@ -579,12 +579,12 @@ namespace LMView
                 }
                 else if (Constants.DECIMAL_FORMAT == "0.1")
                 {
-                    value = System.Math.Truncate(value * 10) / 10;
+                    value = System.Math.Truncate(System.Math.Round(value * 10, 9)) / 10;
                     return string.Format("{0:0.0}", value);
                 }
                 else
                 {
-                    value = System.Math.Truncate(value * 100) / 100;
+                    value = System.Math.Truncate(System.Math.Round(value * 100, 9)) / 100;
                     return string.Format("{0:0.00}", value);
                 }
             }

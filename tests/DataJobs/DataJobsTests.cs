@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -9,20 +10,24 @@ using Xunit;
 namespace LMView.Tests.DataJobs
 {
     /// <summary>
-    /// The data, report and graph jobs of the main window on a loaded batch, each started by its
-    /// own handler as the menu or toolbar starts it. Each test reopens the batch first.
+    /// The data, report and graph jobs of the main window on the stand-ins' batch, each started by
+    /// its own handler as the menu or toolbar starts it. Each test reopens the batch first; the
+    /// figures expected come from the file's own readings.
     /// </summary>
     [Collection("Database")]
     public class DataJobsTests : IClassFixture<MainWindowFixture>
     {
-        private const string T1 = "LM000001\nTemperature (C)", H1 = "LM000001\nHumidity (%RH)", T2 = "LM000002\nTemperature (C)", H2 = "LM000002\nHumidity (%RH)";
+        private const string T1 = "SIM00001\nTemperature (C)", H1 = "SIM00001\nHumidity (%RH)", T2 = "SIM00002\nTemperature (C)", H2 = "SIM00002\nHumidity (%RH)";
         private readonly MainWindowFixture fx;
         private readonly global::LMView.LMView window;
+        private readonly LMDevice d1, d2;
 
         public DataJobsTests(MainWindowFixture fx)
         {
             this.fx = fx;
             window = fx.Window;
+            d1 = fx.Devices[0];
+            d2 = fx.Devices[1];
             fx.Open(fx.LmPath);
         }
 
@@ -36,11 +41,34 @@ namespace LMView.Tests.DataJobs
             return double.Parse(cell.ToString(), CultureInfo.CurrentCulture);
         }
 
-        // ΔH/R over -ln(mean(exp(-ΔH/RT))), in °C, as the MKT of 10..13 °C.
-        private static double Mkt(double energy)
+        private static string Time(DateTime time)
+        {
+            return time.ToString(Constants.DATE_AND_TIME_FORMAT);
+        }
+
+        private static DataRow Row(DataTable grid, DateTime time)
+        {
+            return grid.Rows.Cast<DataRow>().Single(r => (string)r["Date And Time"] == Time(time));
+        }
+
+        // The reading times of both devices from..to, one row each, in order.
+        private List<string> Times(DateTime from, DateTime to)
+        {
+            return fx.Devices.SelectMany(d => d.BatchDateTime).Where(t => t >= from && t <= to).Distinct().OrderBy(t => t).Select(Time).ToList();
+        }
+
+        // The device's temperatures inside the data table's filter window.
+        private double[] Temperatures(LMDevice device)
+        {
+            DateTime from = fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime), to = fx.Run(() => window.getLittleMasterTableModel().filterMaxDateTime);
+            return device.BatchData[0].Where((t, k) => device.BatchDateTime[k] >= from && device.BatchDateTime[k] <= to).ToArray();
+        }
+
+        // ΔH/R over -ln(mean(exp(-ΔH/RT))), in °C.
+        private static double Mkt(double energy, double[] temperatures)
         {
             double r = 0.0083144;
-            double mean = new[] { 10.0, 11, 12, 13 }.Average(c => Math.Exp(-energy / (r * (c + 273.15))));
+            double mean = temperatures.Average(c => Math.Exp(-energy / (r * (c + 273.15))));
             return energy / r / -Math.Log(mean) - 273.15;
         }
 
@@ -48,27 +76,27 @@ namespace LMView.Tests.DataJobs
         public void OpenBatchFillsGridMinMaxAndDeviceTreeWhoseTicksAndOrderRebuildIt()
         {
             DataTable grid = Grid();
-            Assert.Equal(4, grid.Rows.Count);
+            DateTime from = fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime), to = fx.Run(() => window.getLittleMasterTableModel().filterMaxDateTime);
+            Assert.True(d1.BatchData[0].Length > 700, "13 hours of readings");
+            Assert.Equal(Times(from, to), grid.Rows.Cast<DataRow>().Select(r => (string)r["Date And Time"]));
             Assert.Equal(new[] { "Sr.No", "Date And Time", T1, H1, T2, H2 }, grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(Start(1), grid.Rows[1]["Date And Time"]);
-            Assert.Equal(26.0, Num(grid.Rows[1][T1]));
-            Assert.Equal("OVER", grid.Rows[2][T1]);
-            Assert.Equal(42.0, Num(grid.Rows[2][H1]));
-            Assert.Equal(13.0, Num(grid.Rows[3][T2]));
+            Assert.Equal(d1.BatchData[0][1], Num(Row(grid, d1.BatchDateTime[1])[T1]), 2);
+            Assert.Equal(d1.BatchData[1][1], Num(Row(grid, d1.BatchDateTime[1])[H1]), 2);
+            Assert.Equal(d2.BatchData[0][5], Num(Row(grid, d2.BatchDateTime[5])[T2]), 2);
             DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
             Assert.Equal(6, minMax.Rows.Count);
-            Assert.Equal(10.0, Num(minMax.Rows[0][T2]));
-            Assert.Equal(13.0, Num(minMax.Rows[2][T2]));
+            Assert.Equal(Temperatures(d2).Min(), Num(minMax.Rows[0][T2]), 2);
+            Assert.Equal(Temperatures(d2).Max(), Num(minMax.Rows[2][T2]), 2);
 
             // The offline tree lists both devices ticked; unticking one and Update drops its column.
             OfflinePanel panel = fx.Run(() => ((SplitContainer)MainWindowFixture.Field(window, "splitContainer2")).Panel1.Controls.OfType<OfflinePanel>().Single());
             TreeView tree = (TreeView)MainWindowFixture.Field(panel, "advTree");
-            Assert.Equal(new[] { "LM000001", "LM000002" }, fx.Run(() => tree.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.Text).ToArray()));
+            Assert.Equal(new[] { "SIM00001", "SIM00002" }, fx.Run(() => tree.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.Text).ToArray()));
             fx.Run(() => tree.Nodes[1].Checked = false);
             fx.Click(panel, "btnUpdate_Click");
             Assert.Equal(new[] { "Sr.No", "Date And Time", T1, H1 }, Grid().Columns.Cast<DataColumn>().Select(c => c.ColumnName));
 
-            // Select All ticks both again; dragging LM000002 to the top puts its column first.
+            // Select All ticks both again; dragging SIM00002 to the top puts its column first.
             fx.Run(() => ((CheckBox)MainWindowFixture.Field(panel, "chkAllDevice")).Checked = false);
             fx.Run(() => ((CheckBox)MainWindowFixture.Field(panel, "chkAllDevice")).Checked = true);
             fx.Run(() =>
@@ -106,10 +134,11 @@ namespace LMView.Tests.DataJobs
                 ((Button)MainWindowFixture.Field(window, "btnOk")).PerformClick();
             });
             DataTable grid = Grid();
-            Assert.Equal(new[] { "Sr.No", "Date And Time", H1, "LM000001\nTemperature (F)", H2, "LM000002\nTemperature (F)" },
+            Assert.Equal(new[] { "Sr.No", "Date And Time", H1, "SIM00001\nTemperature (F)", H2, "SIM00002\nTemperature (F)" },
                 grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(77.0, Num(grid.Rows[0]["LM000001\nTemperature (F)"]));
-            Assert.Equal(55.4, Num(grid.Rows[3]["LM000002\nTemperature (F)"]), 2);
+            // Converted readings are cut to two places.
+            double fahrenheit = d1.BatchData[0][1] * 1.8 + 32;
+            Assert.InRange(Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nTemperature (F)"]), fahrenheit - 0.01, fahrenheit);
         }
 
         [Fact]
@@ -119,13 +148,13 @@ namespace LMView.Tests.DataJobs
             Form filter = fx.WaitForm(f => f is FilterTableData, "the filter dialog");
             fx.Run(() =>
             {
-                ((DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker")).Value = MainWindowFixture.Start.AddMinutes(1);
-                ((DateTimePicker)MainWindowFixture.Field(filter, "endDateTimePicker")).Value = MainWindowFixture.Start.AddMinutes(2);
+                ((DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker")).Value = d1.BatchDateTime[1];
+                ((DateTimePicker)MainWindowFixture.Field(filter, "endDateTimePicker")).Value = d1.BatchDateTime[2];
                 ((Button)MainWindowFixture.Field(filter, "buttonOK")).PerformClick();
             });
             DataTable grid = Grid();
-            Assert.Equal(new[] { Start(1), Start(2) }, grid.Rows.Cast<DataRow>().Select(r => r["Date And Time"]));
-            Assert.Equal(MainWindowFixture.Start.AddMinutes(1), fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
+            Assert.Equal(Times(d1.BatchDateTime[1], d1.BatchDateTime[2]), grid.Rows.Cast<DataRow>().Select(r => (string)r["Date And Time"]));
+            Assert.Equal(d1.BatchDateTime[1], fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
         }
 
         [Fact]
@@ -135,12 +164,12 @@ namespace LMView.Tests.DataJobs
             Form dialog = fx.WaitForm(f => f is MKTCalculation, "the MKT dialog");
             fx.Run(() =>
             {
-                ((TextBox)MainWindowFixture.Field(dialog, "textBoxInputActEnergy")).Text = "100";
+                ((TextBox)MainWindowFixture.Field(dialog, "textBoxInputActEnergy")).Text = "1000";
                 ((Button)MainWindowFixture.Field(dialog, "btnCalcMKT")).PerformClick();
             });
             DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
-            Assert.Equal(Mkt(100), Num(minMax.Rows[5][T2]), 2);
-            Assert.NotEqual(Num(minMax.Rows[5][T2]), Mkt(83.144), 2);
+            Assert.Equal(Mkt(1000, Temperatures(d2)), Num(minMax.Rows[5][T2]), 2);
+            Assert.NotEqual(Num(minMax.Rows[5][T2]), Mkt(83.144, Temperatures(d2)), 2);
         }
 
         [Fact]
@@ -151,19 +180,20 @@ namespace LMView.Tests.DataJobs
             Form input = fx.WaitForm(f => f.Text == "Mean Kinetic Temperature Calculation", "the activation energy prompt");
             fx.Run(() =>
             {
-                MainWindowFixture.Descendants(input).OfType<TextBox>().Single().Text = "100";
+                MainWindowFixture.Descendants(input).OfType<TextBox>().Single().Text = "1000";
                 MainWindowFixture.Descendants(input).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
             });
             fx.Save(csv);
             Assert.Contains("csv File Created", fx.CloseMessageBox());
 
             string text = File.ReadAllText(csv);
-            Assert.StartsWith("Batch Name,BATCH1", text);
+            Assert.StartsWith("Batch Name,SIMBATCH01", text);
             Assert.Contains("Temperature Alarm Config", text);
-            Assert.Contains("'" + Start(2) + ",OVER,", text);
-            // MKT row: header, blank, then one cell per column; LM000002's temperature is the fifth.
+            Assert.Contains("'" + Time(d1.BatchDateTime[3]) + "," + d1.BatchData[0][3].ToString("0.00") + ",", text);
+            // MKT row: header, blank, then one cell per column; SIM00002's temperature is the fifth.
             string mktLine = text.Split('\n').Single(l => l.StartsWith("MKT,"));
-            Assert.Equal(Mkt(100), double.Parse(mktLine.Split(',')[4].Trim('\''), CultureInfo.CurrentCulture), 2);
+            Assert.Equal(Mkt(1000, Temperatures(d2)), double.Parse(mktLine.Split(',')[4].Trim('\''), CultureInfo.CurrentCulture), 2);
+            Assert.NotEqual(Mkt(83.144, Temperatures(d2)), double.Parse(mktLine.Split(',')[4].Trim('\''), CultureInfo.CurrentCulture), 2);
         }
 
         [Fact]
@@ -197,13 +227,14 @@ namespace LMView.Tests.DataJobs
 
             string text = Reports.ReportData.PdfText(File.ReadAllBytes(pdf));
             // The index lists each section chosen at its page, after it the title page.
-            Assert.Matches(@"1\s+Summary Report\s+2\s+2\s+Data Report\s+3\s+3\s+Data Graph\s+4", text);
+            Assert.Matches(@"1\s+Summary Report\s+2\s+2\s+Data Report\s+3\s+3\s+Data Graph\s+\d+", text);
             Assert.DoesNotContain("Alarm Report", text);
             Assert.Matches(@"Cold Room\s+Acme Labs\s+Temperature Alarm Config", text);
-            Assert.Matches(@"Data Points\s+Starting Time\s+Last Record Time\s+4\s+15-03-2024 10:00:00\s+15-03-2024 10:03:00", text);
-            Assert.Matches(@"LM000002\s+10.00\s+13.00\s+11.50", text);
-            Assert.Contains("OPERATOR2", text);
-            Assert.Matches(@"10:03:00\s+27.00\s+43.00\s+13.00\s+50.00", text);
+            DateTime first = d1.BatchDateTime.First(t => t >= fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
+            Assert.Matches(@"Data Points\s+Starting Time\s+Last Record Time\s+" + Temperatures(d1).Length + @"\s+" + first.ToString("dd-MM-yyyy HH:mm:ss"), text);
+            Assert.Matches(@"SIM00002\s+" + Temperatures(d2).Min().ToString("0.00") + @"\s+[^\n]*" + Temperatures(d2).Max().ToString("0.00"), text);
+            Assert.Contains("SIMOPER001", text);
+            Assert.Matches(d1.BatchDateTime[4].ToString("HH:mm:ss") + @"\s+" + d1.BatchData[0][4].ToString("0.00") + @"\s+" + d1.BatchData[1][4].ToString("0.00"), text);
             Assert.Contains("Stayed cold", text);
             Assert.Contains("Report generated by svc_operator", text);
         }
@@ -230,16 +261,14 @@ namespace LMView.Tests.DataJobs
 
             string page = File.ReadAllText(html);
             Assert.Contains("<title>Cold Room</title>", page);
-            Assert.Contains("<td>BATCH1", page);
-            Assert.Contains("<td align=\"right\">OVER</td>", page);
-            Assert.Contains("<td align=\"right\">" + Start(3) + "</td>", page);
+            Assert.Contains("<td>SIMBATCH01", page);
+            Assert.Contains("<td align=\"right\">" + Time(d1.BatchDateTime[3]) + "</td>", page);
             Assert.Contains("<h2>Mean Kinetic Temperature</h2>", page);
             Assert.Contains("<img src=\".\\report.png\"", page);
             Assert.True(new FileInfo(Path.Combine(fx.Dir, "report.png")).Length > 1000);
         }
 
-        [Fact]
-        public void ViewGraphDrawsACurvePerColumnAndLeavesOverInTheTables()
+        private void ViewGraph(Action<ZedGraph.ZedGraphControl> check)
         {
             fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
             Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
@@ -247,15 +276,30 @@ namespace LMView.Tests.DataJobs
             MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
             fx.Run(() =>
             {
-                Assert.Equal("batch.lm", chart.GraphPane.Title.Text);
-                ZedGraph.CurveItem[] curves = chart.GraphPane.CurveList.Where(c => c.Points.Count == 4).ToArray();
-                Assert.Equal(4, curves.Length);
-                Assert.True(double.IsNaN(curves[0].Points[2].Y) || curves[0].Points[2].Y == ZedGraph.PointPair.Missing);
-                Assert.Equal(13.0, curves[2].Points[3].Y);
+                check(chart);
                 graph.Close();
             });
-            Assert.Equal("OVER", Grid().Rows[2][T1]);
-            Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][T1]));
+        }
+
+        [Fact]
+        public void ViewGraphDrawsACurvePerColumnAndLeavesOverInTheTables()
+        {
+            DataTable grid = Grid();
+            int row = grid.Rows.IndexOf(Row(grid, d2.BatchDateTime[5]));
+            ViewGraph(chart =>
+            {
+                Assert.Equal("batch.lm", chart.GraphPane.Title.Text);
+                ZedGraph.CurveItem[] curves = chart.GraphPane.CurveList.Where(c => c.Points.Count == grid.Rows.Count).ToArray();
+                Assert.Equal(4, curves.Length);
+                Assert.Equal(d2.BatchData[0][5], curves[2].Points[row].Y, 2);
+            });
+
+            // On a file that went over range, the OVER reading is a gap and stays in the tables.
+            const string over = "LM000001\nTemperature (C)";
+            fx.Open(fx.OverPath);
+            ViewGraph(chart => Assert.True(double.IsNaN(chart.GraphPane.CurveList[0].Points[2].Y) || chart.GraphPane.CurveList[0].Points[2].Y == ZedGraph.PointPair.Missing));
+            Assert.Equal("OVER", Grid().Rows[2][over]);
+            Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][over]));
         }
 
         [Fact]
@@ -279,13 +323,7 @@ namespace LMView.Tests.DataJobs
             string text = Reports.ReportData.PdfText(File.ReadAllBytes(pdf));
             foreach (string part in new[] { "Device Information", "Batch Parameters", "Alarm Set Points", "Observations", "Mean Kinetic Temperature", "Data Table", "Reviewed By : Rita" })
                 Assert.Contains(part, text);
-            Assert.Contains("10:02:00", text);
-            Assert.Contains("OVER", text);
-        }
-
-        private static string Start(int minutes)
-        {
-            return MainWindowFixture.Start.AddMinutes(minutes).ToString(Constants.DATE_AND_TIME_FORMAT);
+            Assert.Contains(d1.BatchDateTime[2].ToString("HH:mm:ss"), text);
         }
     }
 }

@@ -40,14 +40,17 @@ namespace LMView.Tests.DataJobs
 
     /// <summary>
     /// The program started once through Program.Main under Xvfb, an operator allowed offline data
-    /// and reports logged in, and a two-device batch file opened from the main window. The
-    /// tests drive the window's handlers on its UI thread and answer the dialogs they open.
+    /// and reports logged in, and a batch file opened from the main window: the downloads of two
+    /// device stand-ins (411040, temperature and humidity, one reading a minute), merged as the
+    /// multi-device download merges them. The tests drive the window's handlers on its UI thread
+    /// and answer the dialogs they open.
     /// </summary>
     public class MainWindowFixture : IDisposable
     {
-        public static readonly DateTime Start = new DateTime(2024, 3, 15, 10, 0, 0);
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "datajobs_" + Guid.NewGuid().ToString("N"));
-        public readonly string LmPath;
+        public readonly string LmPath, OverPath;
+        /// <summary>The two devices of the batch file as it reads back.</summary>
+        public readonly List<LMDevice> Devices;
         public global::LMView.LMView Window;
         private readonly Thread ui;
         private readonly CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
@@ -56,14 +59,32 @@ namespace LMView.Tests.DataJobs
         {
             Directory.CreateDirectory(Dir);
             LmPath = Path.Combine(Dir, "batch.lm");
-            // LM000001 (temperature and humidity) goes over range at its third reading;
-            // LM000002 reads 10..13 C.
-            TestDevice rh = new TestDevice { Temps = new short[] { 2500, 2600, 21845, 2700 }, Hums = new short[] { 4000, 4100, 4200, 4300 } };
-            rh.Alarms.Add(Tuple.Create(0, (short)0, 30.5));
-            rh.Alarms.Add(Tuple.Create(1, (short)1, 2.0));
-            TestDevice t = new TestDevice { Serial = "LM000002", Operator = "OPERATOR2",
-                Temps = new short[] { 1000, 1100, 1200, 1300 }, Hums = new short[] { 5000, 5000, 5000, 5000 } };
-            LmFileWriter.Write(LmPath, rh, t);
+            List<System.Diagnostics.Process> standIns = new List<System.Diagnostics.Process>();
+            try
+            {
+                List<string> files = new List<string>();
+                foreach (string serial in new[] { "SIM00001", "SIM00002" })
+                {
+                    int port = global::LMView.Tests.Window.MainWindowTests.StartDevice(standIns, "411040", serial);
+                    files.Add(Path.Combine(Dir, serial + ".lm"));
+                    LittleMasterDevice device = new LittleMasterDevice(new modbus("sim://127.0.0.1:" + port));
+                    // The device clock set 12 hours ahead: the batch has logged 13 hours by then,
+                    // enough spread for the activation energy to move the MKT.
+                    typeof(LittleMasterDevice).GetMethod("setDeviceRTC", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(device, new object[] { DateTime.Now.AddHours(12) });
+                    device.downloadDataFromLittleMaster(files[files.Count - 1]);
+                }
+                typeof(UI.MultiDeviceDownloadForm).GetMethod("MergeLmFiles", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { files, LmPath });
+            }
+            finally
+            {
+                foreach (System.Diagnostics.Process standIn in standIns)
+                    standIn.Kill();
+            }
+            Devices = new LittleMasterFileData(LmPath).getLMDevices();
+
+            // A written file whose first device goes over range at its third reading.
+            OverPath = Path.Combine(Dir, "over.lm");
+            LmFileWriter.Write(OverPath, new TestDevice { Temps = new short[] { 2500, 2600, 21845, 2700 }, Hums = new short[] { 4000, 4100, 4200, 4300 } });
 
             User user = UserADO.getInstance().getUser("svc_operator");
             user.setActivitys(new List<com.dalrodor.audittrail.enumActivity> { com.dalrodor.audittrail.enumActivity.DEVICE_CONNECTION,

@@ -68,6 +68,16 @@ namespace LMView.Tests.Model
         }
 
         [Fact]
+        public void ReadingsKeepTheirPlacesAndConversionsAreCut()
+        {
+            // 6482 / 100 is stored as 64.8199..., which a bare cut shows as 64.81.
+            Assert.Equal(64.82, Constants.ConvertToUnit(0, 6482 / 100.0, Constants.enumDataUnit.Humidity_RH));
+            Assert.Equal((64.82).ToString("0.00"), Constants.GetFormatedValue((6482 / 100.0).ToString()));
+            // 21.42 C is 70.556 F, cut to 70.55.
+            Assert.Equal(70.55, Constants.ConvertToUnit(21.42, 0, Constants.enumDataUnit.Temp_F));
+        }
+
+        [Fact]
         public void MinMaxGivesMinimumMaximumAverageAndMkt()
         {
             TestDevice[] devices = BatchFileTests.TwoDevices();
