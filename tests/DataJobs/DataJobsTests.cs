@@ -302,6 +302,57 @@ namespace LMView.Tests.DataJobs
             Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][over]));
         }
 
+        /// <summary>The graph window's tools, each from its menu and ribbon button, on the stand-ins' batch.</summary>
+        [Fact]
+        public void GraphToolsZoomHideMoveChannelsSaveTheImageAndExit()
+        {
+            fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
+            Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
+            ZedGraph.ZedGraphControl chart = null;
+            MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
+            Func<string, string, ToolStripItem> tool = (menu, button) => fx.Run(() =>
+            {
+                graph.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == menu).PerformClick();
+                return ((Panel)MainWindowFixture.Field(graph, "ribbonPanel")).Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == button);
+            });
+            Action<string, Action<DataGridView>> dialog = (title, change) =>
+            {
+                ToolStripItem item = tool("Graph Utility", title);
+                fx.Run(() => graph.BeginInvoke((Action)(() => item.PerformClick())));
+                Form form = fx.WaitForm(f => f.Text == title, title);
+                fx.Run(() =>
+                {
+                    change(MainWindowFixture.Descendants(form).OfType<DataGridView>().Single());
+                    MainWindowFixture.Descendants(form).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                MainWindowFixture.Wait(() => fx.Run(() => !form.Visible), title + " did not close");
+            };
+
+            // Zoom in on X halves the time range about its centre.
+            double range = fx.Run(() => chart.GraphPane.XAxis.Scale.Max - chart.GraphPane.XAxis.Scale.Min);
+            fx.Run(() => tool("Zoom Option", "X Axis").PerformClick());
+            Assert.Equal(range / 2, fx.Run(() => chart.GraphPane.XAxis.Scale.Max - chart.GraphPane.XAxis.Scale.Min), 6);
+
+            // Select Channels switches the first channel off; Transfer Axis moves the second to Y2.
+            dialog("Select Channels", grid => grid.Rows[0].Cells["colOn"].Value = false);
+            dialog("Transfer Axis", grid => grid.Rows[1].Cells["colY2"].Value = true);
+            fx.Run(() =>
+            {
+                Assert.False(chart.GraphPane.CurveList[0].IsVisible);
+                Assert.True(chart.GraphPane.CurveList[1].IsY2Axis);
+                Assert.True(chart.GraphPane.Y2Axis.IsVisible);
+            });
+
+            // Save writes the chart as an image; Exit closes the window.
+            string png = Path.Combine(fx.Dir, "graph.png");
+            ToolStripItem save = tool("Graph Utility", "Save");
+            fx.Run(() => graph.BeginInvoke((Action)(() => save.PerformClick())));
+            fx.Save(png);
+            Assert.True(new FileInfo(png).Length > 1000);
+            fx.Run(() => tool("Graph Utility", "Exit").PerformClick());
+            Assert.False(fx.Run(() => graph.Visible));
+        }
+
         [Fact]
         public void PdfTwinOfTheHtmlReportWritesSectionsDataAndMkt()
         {
