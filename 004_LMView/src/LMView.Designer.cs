@@ -634,6 +634,7 @@ namespace LMView
             this.toolStripMenuItem1,
             this.exportToCSVToolStripMenuItem,
             this.generatePDFToolStripMenuItem,
+            this.generatsHTMLReportToolStripMenuItem,
             this.toolStripMenuItem3,
             this.filterTablToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";

@@ -243,8 +243,9 @@ namespace LMView.Tests.DataJobs
         public void GenerateHtmlReportWritesThePageWithMktAndGraph()
         {
             string html = Path.Combine(fx.Dir, "report.html");
-            fx.Run(() => window.BeginInvoke((Action)(() =>
-                ((ToolStripItem)MainWindowFixture.Field(window, "generatsHTMLReportToolStripMenuItem")).PerformClick())));
+            // From the grid's context menu.
+            fx.Run(() => window.BeginInvoke((Action)(() => ((ContextMenuStrip)MainWindowFixture.Field(window, "contextMenuStrip1")).Items
+                .Cast<ToolStripItem>().Single(i => i.Text == "Generate HTML Report").PerformClick())));
             Form form = fx.WaitForm(f => f is HTMLReport, "the HTML report dialog");
             fx.Run(() =>
             {
