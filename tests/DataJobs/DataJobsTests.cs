@@ -146,6 +146,17 @@ namespace LMView.Tests.DataJobs
         {
             fx.Post(window, "filterTabularDataButton_Click");
             Form filter = fx.WaitForm(f => f is FilterTableData, "the filter dialog");
+            DateTimePicker start = (DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker"), end = (DateTimePicker)MainWindowFixture.Field(filter, "endDateTimePicker");
+            DateTime batchStart = fx.Run(() => start.Value), batchEnd = fx.Run(() => end.Value);
+            // An end before the start is refused: both pickers go back to the whole batch.
+            fx.Run(() =>
+            {
+                start.Value = d1.BatchDateTime[2];
+                end.Value = d1.BatchDateTime[1];
+                filter.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(filter, "buttonOK")).PerformClick()));
+            });
+            Assert.Contains("End time can not be earlier than Start time.", fx.CloseMessageBox());
+            Assert.Equal(new[] { batchStart, batchEnd }, fx.Run(() => new[] { start.Value, end.Value }));
             fx.Run(() =>
             {
                 ((DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker")).Value = d1.BatchDateTime[1];
@@ -162,6 +173,14 @@ namespace LMView.Tests.DataJobs
         {
             fx.Post(window, "calculateMKTButton_Click");
             Form dialog = fx.WaitForm(f => f is MKTCalculation, "the MKT dialog");
+            // Text that is no number is refused, and the dialog stays open for another try.
+            fx.Run(() =>
+            {
+                ((TextBox)MainWindowFixture.Field(dialog, "textBoxInputActEnergy")).Text = "abc";
+                dialog.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(dialog, "btnCalcMKT")).PerformClick()));
+            });
+            Assert.Contains("Activation Energy value must be numeric.", fx.CloseMessageBox());
+            Assert.True(fx.Run(() => dialog.Visible));
             fx.Run(() =>
             {
                 ((TextBox)MainWindowFixture.Field(dialog, "textBoxInputActEnergy")).Text = "1000";
