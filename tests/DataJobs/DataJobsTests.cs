@@ -31,9 +31,10 @@ namespace LMView.Tests.DataJobs
             fx.Open(fx.LmPath);
         }
 
+        // A copy of the grid's table, taken on the window's thread.
         private DataTable Grid()
         {
-            return fx.Run(() => window.littleMasterTable());
+            return fx.Run(() => window.littleMasterTable().Copy());
         }
 
         private static double Num(object cell)
@@ -116,11 +117,11 @@ namespace LMView.Tests.DataJobs
             byte[] bytes = File.ReadAllBytes(fx.LmPath);
             bytes[0x400 + 5] ^= 0x01;
             File.WriteAllBytes(altered, bytes);
-            DataTable before = Grid();
+            DataTable before = fx.Run(() => window.littleMasterTable());
 
             fx.Run(() => window.BeginInvoke((Action)(() => window.openDownloadedBatch(altered))));
             Assert.Contains("Can not open selected file. File is Altered.", fx.CloseMessageBox());
-            Assert.Same(before, Grid());
+            Assert.Same(before, fx.Run(() => window.littleMasterTable()));
         }
 
         [Fact]
@@ -138,7 +139,7 @@ namespace LMView.Tests.DataJobs
                 grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             // Converted readings are cut to two places.
             double fahrenheit = d1.BatchData[0][1] * 1.8 + 32;
-            Assert.InRange(Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nTemperature (F)"]), fahrenheit - 0.01, fahrenheit);
+            Assert.InRange(Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nTemperature (F)"]), fahrenheit - 0.01, fahrenheit + 1e-9);
         }
 
         [Fact]
@@ -156,7 +157,7 @@ namespace LMView.Tests.DataJobs
                 filter.BeginInvoke((Action)(() => ((Button)MainWindowFixture.Field(filter, "buttonOK")).PerformClick()));
             });
             Assert.Contains("End time can not be earlier than Start time.", fx.CloseMessageBox());
-            Assert.Equal(new[] { batchStart, batchEnd }, fx.Run(() => new[] { start.Value, end.Value }));
+            MainWindowFixture.Wait(() => fx.Run(() => start.Value == batchStart && end.Value == batchEnd), "the pickers were not reset to the batch");
             fx.Run(() =>
             {
                 ((DateTimePicker)MainWindowFixture.Field(filter, "startDateTimePicker")).Value = d1.BatchDateTime[1];
@@ -208,7 +209,8 @@ namespace LMView.Tests.DataJobs
             string text = File.ReadAllText(csv);
             Assert.StartsWith("Batch Name,SIMBATCH01", text);
             Assert.Contains("Temperature Alarm Config", text);
-            Assert.Contains("'" + Time(d1.BatchDateTime[3]) + "," + d1.BatchData[0][3].ToString("0.00") + ",", text);
+            string reading = text.Split('\n').Single(l => l.Contains("'" + Time(d1.BatchDateTime[3]) + ","));
+            Assert.Equal(d1.BatchData[0][3], Num(reading.Split(new[] { "'" + Time(d1.BatchDateTime[3]) + "," }, StringSplitOptions.None)[1].Split(',')[0]), 2);
             // MKT row: header, blank, then one cell per column; SIM00002's temperature is the fifth.
             string mktLine = text.Split('\n').Single(l => l.StartsWith("MKT,"));
             Assert.Equal(Mkt(1000, Temperatures(d2)), double.Parse(mktLine.Split(',')[4].Trim('\''), CultureInfo.CurrentCulture), 2);

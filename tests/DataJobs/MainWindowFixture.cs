@@ -67,11 +67,13 @@ namespace LMView.Tests.DataJobs
                 {
                     int port = global::LMView.Tests.Window.MainWindowTests.StartDevice(standIns, "411040", serial);
                     files.Add(Path.Combine(Dir, serial + ".lm"));
-                    LittleMasterDevice device = new LittleMasterDevice(new modbus("sim://127.0.0.1:" + port));
+                    modbus link = new modbus("sim://127.0.0.1:" + port);
+                    LittleMasterDevice device = new LittleMasterDevice(link);
                     // The device clock set 12 hours ahead: the batch has logged 13 hours by then,
                     // enough spread for the activation energy to move the MKT.
                     typeof(LittleMasterDevice).GetMethod("setDeviceRTC", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(device, new object[] { DateTime.Now.AddHours(12) });
                     device.downloadDataFromLittleMaster(files[files.Count - 1]);
+                    link.closeCommPort();
                 }
                 typeof(UI.MultiDeviceDownloadForm).GetMethod("MergeLmFiles", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { files, LmPath });
             }
@@ -113,7 +115,6 @@ namespace LMView.Tests.DataJobs
 
         private void Show()
         {
-            bool hooked = false, shown = false;
             Wait(() =>
             {
                 global::LMView.LMView window = LMViewContainer.Get();
@@ -121,15 +122,10 @@ namespace LMView.Tests.DataJobs
                     return false;
                 return (bool)window.Invoke((Func<bool>)(() =>
                 {
-                    if (!hooked)
-                    {
-                        window.Shown += (s, e) => shown = true;
-                        hooked = true;
-                    }
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         if (form is Login)
                             form.DialogResult = DialogResult.OK;
-                    if (!shown || (bool)Field(window, "isRefreshingDeviceList"))
+                    if (!window.Visible || (bool)Field(window, "isRefreshingDeviceList"))
                         return false;
                     Window = window;
                     return true;
