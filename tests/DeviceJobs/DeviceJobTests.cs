@@ -50,6 +50,25 @@ namespace LMView.Tests.DeviceJobs
             Assert.InRange(app.Ui(() => humidity.Value), device[1] - 0.5, device[1] + 0.5);
         }
     
+        /// <summary>Picks a start in ten minutes through the setup form's date picker; returns it.</summary>
+        private DateTime PickStart(SetupBatchOnLM setup)
+        {
+            DateTime start = DateTime.Now.AddMinutes(10);
+            start = start.AddTicks(-(start.Ticks % TimeSpan.TicksPerSecond));
+            app.Post(() => DeviceWindow.Field<Button>(setup, "btnStartDateTime").PerformClick());
+            Form picker = null;
+            for (int i = 0; i < 100 && picker == null; i++, Thread.Sleep(100))
+                picker = app.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "SelectDateTime" && f.Visible));
+            Assert.NotNull(picker);
+            app.Ui(() =>
+            {
+                DeviceWindow.All(picker).OfType<DateTimePicker>().Single().Value = start;
+                DeviceWindow.All(picker).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+            app.WaitFor<SetupBatchOnLM>();
+            return start;
+        }
+
         [Fact]
         public void SetupWritesBatchAndAlarmsToTheDevice()
         {
@@ -68,19 +87,7 @@ namespace LMView.Tests.DeviceJobs
                 text => text.Contains("Will You Like To") ? DialogResult.Abort : text.Contains("?") ? DialogResult.Yes : DialogResult.OK);
             Assert.Contains(boxes, t => t.Contains("Batch is Running"));
             // Start in ten minutes, picked as the user picks it; then the names.
-            DateTime start = DateTime.Now.AddMinutes(10);
-            start = start.AddTicks(-(start.Ticks % TimeSpan.TicksPerSecond));
-            app.Post(() => DeviceWindow.Field<Button>(setup, "btnStartDateTime").PerformClick());
-            Form picker = null;
-            for (int i = 0; i < 100 && picker == null; i++, Thread.Sleep(100))
-                picker = app.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "SelectDateTime" && f.Visible));
-            Assert.NotNull(picker);
-            app.Ui(() =>
-            {
-                DeviceWindow.All(picker).OfType<DateTimePicker>().Single().Value = start;
-                DeviceWindow.All(picker).OfType<Button>().First(b => b.Text == "OK").PerformClick();
-            });
-            app.WaitFor<SetupBatchOnLM>();
+            DateTime start = PickStart(setup);
             app.Ui(() =>
             {
                 DeviceWindow.Field<TextBox>(setup, "txtBoxID").Text = "TESTOP01";
@@ -103,6 +110,58 @@ namespace LMView.Tests.DeviceJobs
                 Assert.Equal(4, config.getlstRHAlarmConfig().Count);
             }
             finally { probe.disconnectDevice(); }
+        }
+
+        /// <summary>
+        /// Setup Multiple: the alarms and the batch typed once go to each device of the session,
+        /// the next one picked from the remaining devices after each configure.
+        /// </summary>
+        [Fact]
+        public void SetupMultipleWritesTheBatchToEachDeviceOfTheSession()
+        {
+            app.Connect(app.Path4, app.Path5);
+            app.Click("setupBatchMultipleDeviceButton_Click");
+            SetupAlarmOnLM alarms = app.WaitFor<SetupAlarmOnLM>();
+            app.Post(() => DeviceWindow.All(alarms).OfType<Button>().First(b => b.Text == "Next >").PerformClick());
+            SetupBatchOnLM setup = app.WaitFor<SetupBatchOnLM>();
+            Func<string, DialogResult> answer = text => text.Contains("Will You Like To") ? DialogResult.Abort : text.Contains("?") ? DialogResult.Yes : DialogResult.OK;
+            app.Run(() => DeviceWindow.Field<Button>(setup, "cmdEdit").PerformClick(), answer);
+            DateTime start = PickStart(setup);
+            app.Ui(() =>
+            {
+                DeviceWindow.Field<TextBox>(setup, "txtBoxID").Text = "MULTOP01";
+                DeviceWindow.Field<TextBox>(setup, "txtBoxBatchName").Text = "MULTBAT01";
+            });
+            // The first configure writes the current device and offers the rest; the second
+            // writes the device picked and ends the setup.
+            List<string> picked = new List<string>();
+            Action<Form> pick = form =>
+            {
+                UI.SelectDeviceForBatch picker = form as UI.SelectDeviceForBatch;
+                if (picker == null)
+                    return;
+                ListBox devices = DeviceWindow.Field<ListBox>(picker, "lstDevices");
+                picked.AddRange(devices.Items.Cast<ConnectedDeviceInfo>().Select(d => d.DevicePath));
+                devices.SelectedIndex = 0;
+                DeviceWindow.Field<Button>(picker, "btnOK").PerformClick();
+            };
+            List<string> boxes = app.Run(() => DeviceWindow.Field<Button>(setup, "cmdConfigureBatch").PerformClick(), answer, pick);
+            Assert.Equal(new[] { app.Path5 }, picked);
+            boxes.AddRange(app.Run(() => DeviceWindow.Field<Button>(setup, "cmdConfigureBatch").PerformClick(), answer, pick));
+            Assert.Contains(boxes, t => t.Contains("All Devices Configured Successfully"));
+            app.WaitIdle();
+
+            foreach (string path in new[] { app.Path4, app.Path5 })
+            {
+                LittleMasterDevice probe = DeviceWindow.Probe(path);
+                try
+                {
+                    Assert.Equal("MULTBAT01", probe.getBatchConfiguration().getBatchName().Trim());
+                    Assert.Equal("MULTOP01", probe.getBatchConfiguration().getOperatorName().Trim());
+                    Assert.Equal(start, new DateTime(probe.getBatchConfiguration().getStartTime()));
+                }
+                finally { probe.disconnectDevice(); }
+            }
         }
 
         [Fact]
@@ -189,7 +248,7 @@ namespace LMView.Tests.DeviceJobs
             app.Connect(app.Path2);
             app.Click("goOfflineButton_Click", null);
             Assert.True(Constants.OFFLINE);
-            Assert.Equal("3 device(s) found", app.Status());
+            Assert.Equal("5 device(s) found", app.Status());
         }
     }
 }

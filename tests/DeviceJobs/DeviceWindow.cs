@@ -29,7 +29,7 @@ namespace LMView.Tests.DeviceJobs
     public sealed class DeviceWindow : IDisposable
     {
         public readonly global::LMView.LMView Window;
-        public readonly string Path1, Path2, Path3;
+        public readonly string Path1, Path2, Path3, Path4, Path5;
         private readonly List<Process> devices = new List<Process>();
         private readonly Thread ui;
         private static readonly FieldInfo contextControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
@@ -40,7 +40,10 @@ namespace LMView.Tests.DeviceJobs
             Path1 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00001");
             Path2 = "sim://127.0.0.1:" + StartDevice("99962", "SIM00002");
             Path3 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00003");
-            Constants.UpdateAppSettings("SimulatedDevices", Path1 + "," + Path2 + "," + Path3);
+            // Two more for the multi-device setup alone.
+            Path4 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00004");
+            Path5 = "sim://127.0.0.1:" + StartDevice("411040", "SIM00005");
+            Constants.UpdateAppSettings("SimulatedDevices", string.Join(",", Path1, Path2, Path3, Path4, Path5));
             refObject.setActiveDevice(null, null);
             refObject.lmView = null;
             ApplicationSystem.getCurrentStatus().login(UserADO.getInstance().getUser("svc_operator"));
@@ -63,7 +66,7 @@ namespace LMView.Tests.DeviceJobs
                     if (login != null)
                         login.DialogResult = DialogResult.OK;
                     else
-                        ready = window.Visible && !Field<bool>(window, "isRefreshingDeviceList") && window.connectedDevices.Count == 3;
+                        ready = window.Visible && !Field<bool>(window, "isRefreshingDeviceList") && window.connectedDevices.Count == 5;
                 }));
                 if (ready)
                     Window = window;
@@ -114,7 +117,7 @@ namespace LMView.Tests.DeviceJobs
         /// Runs a on the UI thread and answers each MyMessageBox it shows (OK unless answer says
         /// otherwise) until it returns; returns the boxes' texts.
         /// </summary>
-        public List<string> Run(Action a, Func<string, DialogResult> answer = null)
+        public List<string> Run(Action a, Func<string, DialogResult> answer = null, Action<Form> other = null)
         {
             bool done = false;
             Exception error = null;
@@ -137,6 +140,9 @@ namespace LMView.Tests.DeviceJobs
                     DialogResult result = answer == null ? DialogResult.OK : answer(text);
                     Ui(() => box.DialogResult = result);
                 }
+                // The other dialogs open are handed to other, which answers those the job opened.
+                if (other != null)
+                    Ui(() => { foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MyMessageBox) && f != Window).ToList()) other(dialog); });
                 Thread.Sleep(100);
             }
             Assert.Null(error);
@@ -187,8 +193,11 @@ namespace LMView.Tests.DeviceJobs
             Ui(() => 0);
         }
 
-        /// <summary>Connects the device at path as the current-device list does and answers the connect boxes.</summary>
-        public List<string> Connect(string path)
+        /// <summary>
+        /// Ticks the devices at paths in the current-device list and connects: the first becomes the
+        /// current device, and several stay as the session. Answers the connect boxes.
+        /// </summary>
+        public List<string> Connect(params string[] paths)
         {
             Ui(() =>
             {
@@ -198,13 +207,15 @@ namespace LMView.Tests.DeviceJobs
                 {
                     family.SelectedIndex = f;
                     for (int i = 0; i < list.Items.Count; i++)
-                        ((CheckedListBox)list).SetItemChecked(i, ((ConnectedDeviceInfo)list.Items[i]).DevicePath == path);
+                        ((CheckedListBox)list).SetItemChecked(i, paths.Contains(((ConnectedDeviceInfo)list.Items[i]).DevicePath));
                     if (((CheckedListBox)list).CheckedItems.Count > 0)
                         break;
                 }
             });
             LittleMasterMain previous = Ui(() => Window.littleMasterMain);
-            List<string> texts = Click("connectToLittleMasterMenuItem_Click", null);
+            // Several devices go through Connect Selected, which keeps them as the session.
+            List<string> texts = paths.Length > 1 ? Run(() => Field<Button>(Window, "connectSelectedButton").PerformClick())
+                : Click("connectToLittleMasterMenuItem_Click", null);
             Assert.True(Connected(), "not connected");
             Assert.NotSame(previous, Ui(() => Window.littleMasterMain));
             return texts;
