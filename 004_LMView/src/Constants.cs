@@ -571,22 +571,14 @@ namespace LMView
         {
             try
             {
-                double value = Convert.ToDouble(str);
+                // The cut is the double overload's; the text keeps its places.
+                double value = GetFormatedValue(Convert.ToDouble(str));
                 if (Constants.DECIMAL_FORMAT == "1")
-                {
-                    value = System.Math.Truncate(value * 1) / 1;
                     return string.Format("{0:0.#}", value);
-                }
                 else if (Constants.DECIMAL_FORMAT == "0.1")
-                {
-                    value = System.Math.Truncate(System.Math.Round(value * 10, 9)) / 10;
                     return string.Format("{0:0.0}", value);
-                }
                 else
-                {
-                    value = System.Math.Truncate(System.Math.Round(value * 100, 9)) / 100;
                     return string.Format("{0:0.00}", value);
-                }
             }
             catch (Exception)
             {

@@ -1,7 +1,6 @@
 namespace LMView;
 
 using System;
-using System.Data;
 using System.Drawing.Imaging;
 using System.IO;
 using iTextSharp.text;

@@ -290,12 +290,21 @@ namespace LMView.Tests.DataJobs
             Assert.True(new FileInfo(Path.Combine(fx.Dir, "report.png")).Length > 1000);
         }
 
-        private void ViewGraph(Action<ZedGraph.ZedGraphControl> check)
+        // View Graph from the toolbar: the graph window and its chart once drawn.
+        private Form OpenGraph(out ZedGraph.ZedGraphControl chart)
         {
             fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
             Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
-            ZedGraph.ZedGraphControl chart = null;
-            MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
+            ZedGraph.ZedGraphControl drawn = null;
+            MainWindowFixture.Wait(() => (drawn = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
+            chart = drawn;
+            return graph;
+        }
+
+        private void ViewGraph(Action<ZedGraph.ZedGraphControl> check)
+        {
+            ZedGraph.ZedGraphControl chart;
+            Form graph = OpenGraph(out chart);
             fx.Run(() =>
             {
                 check(chart);
@@ -328,10 +337,8 @@ namespace LMView.Tests.DataJobs
         [Fact]
         public void GraphToolsZoomHideMoveChannelsSaveTheImageAndExit()
         {
-            fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
-            Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
-            ZedGraph.ZedGraphControl chart = null;
-            MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
+            ZedGraph.ZedGraphControl chart;
+            Form graph = OpenGraph(out chart);
             Func<string, string, ToolStripItem> tool = (menu, button) => fx.Run(() =>
             {
                 graph.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == menu).PerformClick();
