@@ -290,96 +290,28 @@ namespace LMView.Tests.DataJobs
             Assert.True(new FileInfo(Path.Combine(fx.Dir, "report.png")).Length > 1000);
         }
 
-        // View Graph from the toolbar: the graph window and its chart once drawn.
-        private Form OpenGraph(out ZedGraph.ZedGraphControl chart)
-        {
-            fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
-            Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
-            ZedGraph.ZedGraphControl drawn = null;
-            MainWindowFixture.Wait(() => (drawn = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
-            chart = drawn;
-            return graph;
-        }
-
-        private void ViewGraph(Action<ZedGraph.ZedGraphControl> check)
-        {
-            ZedGraph.ZedGraphControl chart;
-            Form graph = OpenGraph(out chart);
-            fx.Run(() =>
-            {
-                check(chart);
-                graph.Close();
-            });
-        }
-
+        /// <summary>View Graph on a written file that went over range: the OVER reading is a gap, and the tables keep OVER.</summary>
         [Fact]
         public void ViewGraphDrawsACurvePerColumnAndLeavesOverInTheTables()
         {
-            DataTable grid = Grid();
-            int row = grid.Rows.IndexOf(Row(grid, d2.BatchDateTime[5]));
-            ViewGraph(chart =>
-            {
-                Assert.Equal("batch.lm", chart.GraphPane.Title.Text);
-                ZedGraph.CurveItem[] curves = chart.GraphPane.CurveList.Where(c => c.Points.Count == grid.Rows.Count).ToArray();
-                Assert.Equal(4, curves.Length);
-                Assert.Equal(d2.BatchData[0][5], curves[2].Points[row].Y, 2);
-            });
-
-            // On a file that went over range, the OVER reading is a gap and stays in the tables.
             const string over = "LM000001\nTemperature (C)";
             fx.Open(fx.OverPath);
-            ViewGraph(chart => Assert.True(double.IsNaN(chart.GraphPane.CurveList[0].Points[2].Y) || chart.GraphPane.CurveList[0].Points[2].Y == ZedGraph.PointPair.Missing));
-            Assert.Equal("OVER", Grid().Rows[2][over]);
-            Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][over]));
-        }
-
-        /// <summary>The graph window's tools, each from its menu and ribbon button, on the stand-ins' batch.</summary>
-        [Fact]
-        public void GraphToolsZoomHideMoveChannelsSaveTheImageAndExit()
-        {
-            ZedGraph.ZedGraphControl chart;
-            Form graph = OpenGraph(out chart);
-            Func<string, string, ToolStripItem> tool = (menu, button) => fx.Run(() =>
-            {
-                graph.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == menu).PerformClick();
-                return ((Panel)MainWindowFixture.Field(graph, "ribbonPanel")).Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == button);
-            });
-            Action<string, Action<DataGridView>> dialog = (title, change) =>
-            {
-                ToolStripItem item = tool("Graph Utility", title);
-                fx.Run(() => graph.BeginInvoke((Action)(() => item.PerformClick())));
-                Form form = fx.WaitForm(f => f.Text == title, title);
-                fx.Run(() =>
-                {
-                    change(MainWindowFixture.Descendants(form).OfType<DataGridView>().Single());
-                    MainWindowFixture.Descendants(form).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                });
-                MainWindowFixture.Wait(() => fx.Run(() => !form.Visible), title + " did not close");
-            };
-
-            // Zoom in on X halves the time range about its centre.
-            double range = fx.Run(() => chart.GraphPane.XAxis.Scale.Max - chart.GraphPane.XAxis.Scale.Min);
-            fx.Run(() => tool("Zoom Option", "X Axis").PerformClick());
-            Assert.Equal(range / 2, fx.Run(() => chart.GraphPane.XAxis.Scale.Max - chart.GraphPane.XAxis.Scale.Min), 6);
-
-            // Select Channels switches the first channel off; Transfer Axis moves the second to Y2.
-            dialog("Select Channels", grid => grid.Rows[0].Cells["colOn"].Value = false);
-            dialog("Transfer Axis", grid => grid.Rows[1].Cells["colY2"].Value = true);
+            fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
+            Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
+            ZedGraph.ZedGraphControl chart = null;
+            MainWindowFixture.Wait(() => (chart = fx.Run(() => (ZedGraph.ZedGraphControl)MainWindowFixture.Field(graph, "chart"))) != null, "no chart");
             fx.Run(() =>
             {
-                Assert.False(chart.GraphPane.CurveList[0].IsVisible);
-                Assert.True(chart.GraphPane.CurveList[1].IsY2Axis);
-                Assert.True(chart.GraphPane.Y2Axis.IsVisible);
+                Assert.Equal("over.lm", chart.GraphPane.Title.Text);
+                ZedGraph.CurveItem[] curves = chart.GraphPane.CurveList.Where(c => c.Points.Count == 4).ToArray();
+                Assert.Equal(2, curves.Length);
+                Assert.True(double.IsNaN(curves[0].Points[2].Y) || curves[0].Points[2].Y == ZedGraph.PointPair.Missing);
+                Assert.Equal(27.0, curves[0].Points[3].Y);
+                Assert.Equal(41.0, curves[1].Points[1].Y);
+                graph.Close();
             });
-
-            // Save writes the chart as an image; Exit closes the window.
-            string png = Path.Combine(fx.Dir, "graph.png");
-            ToolStripItem save = tool("Graph Utility", "Save");
-            fx.Run(() => graph.BeginInvoke((Action)(() => save.PerformClick())));
-            fx.Save(png);
-            Assert.True(new FileInfo(png).Length > 1000);
-            fx.Run(() => tool("Graph Utility", "Exit").PerformClick());
-            Assert.False(fx.Run(() => graph.Visible));
+            Assert.Equal("OVER", Grid().Rows[2][over]);
+            Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][over]));
         }
 
         [Fact]

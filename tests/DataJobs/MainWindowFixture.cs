@@ -59,6 +59,44 @@ namespace LMView.Tests.DataJobs
         {
             Directory.CreateDirectory(Dir);
             LmPath = Path.Combine(Dir, "batch.lm");
+            // A written file whose first device goes over range at its third reading.
+            OverPath = Path.Combine(Dir, "over.lm");
+            LmFileWriter.Write(OverPath, new TestDevice { Temps = new short[] { 2500, 2600, 21845, 2700 }, Hums = new short[] { 4000, 4100, 4200, 4300 } });
+
+            User user = UserADO.getInstance().getUser("svc_operator");
+            user.setActivitys(new List<com.dalrodor.audittrail.enumActivity> { com.dalrodor.audittrail.enumActivity.DEVICE_CONNECTION,
+                com.dalrodor.audittrail.enumActivity.VIEW_OFFLINE_DATA, com.dalrodor.audittrail.enumActivity.REPORT_GENERATED });
+            Constants.UpdateAppSettings("SimulatedDevices", "");
+            ApplicationSystem.getCurrentStatus().login(user);
+            refObject.lmView = null;
+
+            ui = new Thread(() => typeof(SingleInstanceController).Assembly.EntryPoint.Invoke(null, null));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+
+            try
+            {
+                // The download's merge is a form's method: it runs once the program has made
+                // its first controls, so Mono's WinForms stays on the program's thread.
+                Show();
+                Devices = Download();
+                Open(LmPath);
+            }
+            catch
+            {
+                // xunit does not dispose a fixture whose constructor threw: close the program here.
+                Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The batch file: each stand-in's download, merged as the multi-device download merges
+        /// them; returns its devices as they read back.
+        /// </summary>
+        private List<LMDevice> Download()
+        {
             List<System.Diagnostics.Process> standIns = new List<System.Diagnostics.Process>();
             try
             {
@@ -82,35 +120,7 @@ namespace LMView.Tests.DataJobs
                 foreach (System.Diagnostics.Process standIn in standIns)
                     standIn.Kill();
             }
-            Devices = new LittleMasterFileData(LmPath).getLMDevices();
-
-            // A written file whose first device goes over range at its third reading.
-            OverPath = Path.Combine(Dir, "over.lm");
-            LmFileWriter.Write(OverPath, new TestDevice { Temps = new short[] { 2500, 2600, 21845, 2700 }, Hums = new short[] { 4000, 4100, 4200, 4300 } });
-
-            User user = UserADO.getInstance().getUser("svc_operator");
-            user.setActivitys(new List<com.dalrodor.audittrail.enumActivity> { com.dalrodor.audittrail.enumActivity.DEVICE_CONNECTION,
-                com.dalrodor.audittrail.enumActivity.VIEW_OFFLINE_DATA, com.dalrodor.audittrail.enumActivity.REPORT_GENERATED });
-            Constants.UpdateAppSettings("SimulatedDevices", "");
-            ApplicationSystem.getCurrentStatus().login(user);
-            refObject.lmView = null;
-
-            ui = new Thread(() => typeof(SingleInstanceController).Assembly.EntryPoint.Invoke(null, null));
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-
-            try
-            {
-                Show();
-                Open(LmPath);
-            }
-            catch
-            {
-                // xunit does not dispose a fixture whose constructor threw: close the program here.
-                Dispose();
-                throw;
-            }
+            return new LittleMasterFileData(LmPath).getLMDevices();
         }
 
         private void Show()
@@ -145,7 +155,9 @@ namespace LMView.Tests.DataJobs
                 SynchronizationContext.SetSynchronizationContext(new WindowContext(Window));
                 Window.openDownloadedBatch(path);
             });
-            Wait(() => Run(() => Window.littleMasterTable() != before && !((Control)Field(Window, "loadingPicBox")).Visible),
+            // Done once the grid shows the new table: showBatchData fills it before binding it.
+            Wait(() => Run(() => Window.littleMasterTable() != before && !((Control)Field(Window, "loadingPicBox")).Visible
+                && Field(Window, "dataGrid") != null && ((DataGridView)Field(Window, "dataGrid")).DataSource == Window.littleMasterTable()),
                 () => "the batch was not loaded; open: " + Run(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + ": " + string.Join(" ", Descendants(f).Select(c => c.Text).Take(5))))
                     + " loading=" + ((Control)Field(Window, "loadingPicBox")).Visible + " data=" + (Window.getLittleMasterFileData() == null ? "null" : Window.getLittleMasterFileData().getProductCode())
                     + " grid=" + (Window.littleMasterTable() == null ? "null" : Window.littleMasterTable().Rows.Count.ToString()) + " file=" + Field(Window, "openedLMFileName")));
