@@ -44,6 +44,9 @@ namespace com.dalrodor.modbus
 
             this.SetFrame(byteArrResponseFrame);
 
+            // Read the byte count from the data stream
+            this.iByteCount = objDataStream.ReadByte();
+
             // Create register value array
             this.iArrRegisterValue = new int[iByteCount / 2];
 

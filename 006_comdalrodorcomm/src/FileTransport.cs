@@ -43,8 +43,7 @@ namespace com.dalrodor.comm
         }
 
         /// <summary>
-        /// Opens the file only on first use; after that the same stream is returned whatever the
-        /// keep-alive setting.
+        /// Opens the file on first use and again after a release.
         /// </summary>
         public override System.IO.Stream GetOutputStream()
         {
@@ -61,8 +60,7 @@ namespace com.dalrodor.comm
         }
 
         /// <summary>
-        /// Only closes when keep-alive is off; the stream field is not nulled, so a later
-        /// GetOutputStream returns the closed stream instead of reopening.
+        /// Only closes when keep-alive is off; the next GetOutputStream opens the file again.
         /// </summary>
         public override void ReleaseOutputStream()
         {
@@ -71,6 +69,7 @@ namespace com.dalrodor.comm
                 com.dalrodor.comm.util.GeneralUtility.TraceService("Aq_Sender.txt", "Relese Output string 2");
                 DisConnect();
                 objOutputStream.Close();
+                objInputStream = objOutputStream = null;
             }
         }
 

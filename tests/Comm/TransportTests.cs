@@ -56,20 +56,26 @@ namespace LMView.Tests.Comm
             }
         }
 
+        /// <summary>With keep-alive off the file is released after each reply and opened again for the next request.</summary>
         [Fact]
-        public void FileReplaysTheReplyOfTheMatchingRequestLine()
+        public void FileReplaysTheReplyOfEachMatchingRequestLine()
         {
             string file = Path.GetTempFileName();
+            ConnectionInfo connection = ConnectionInfo.GetInstance(enumCommunicationType.FILE, file, 1, 1000, 1000, false);
+            ModbusDevice device = new ModbusDevice(0x60, connection, 0, 0, "", 0);
             try
             {
                 File.WriteAllText(file, "600600300001,60060030000F\r\n600300300002,60030401020304\r\n");
-                ConnectionInfo connection = ConnectionInfo.GetInstance(enumCommunicationType.FILE, file, 1, 1000, 1000, true);
-                ReadMultipleRegisterResponse registers = Assert.IsType<ReadMultipleRegisterResponse>(
-                    Ask(connection, 0x60, d => d.ReadMultipleRegister(0x30, 2)));
-                Assert.Equal(new[] { 258, 772 }, registers.GetRegisterValues());
+                for (int request = 0; request < 3; request++)
+                {
+                    ReadMultipleRegisterResponse registers = Assert.IsType<ReadMultipleRegisterResponse>(
+                        device.ReadMultipleRegister(0x30, 2).GetModbusResponseWithTimeout(10000));
+                    Assert.Equal(new[] { 258, 772 }, registers.GetRegisterValues());
+                }
             }
             finally
             {
+                device.ShutdownSenderThread();
                 File.Delete(file);
             }
         }

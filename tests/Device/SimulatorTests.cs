@@ -67,6 +67,7 @@ namespace LMView.Tests.Device
                     .Concat(new byte[] { 0, 0, 47, 0xFF }).ToArray();
                 Assert.IsType<WriteMultipleRegisterResponse>(Ask(device.WriteMultipleRegister(48, 23, batch)));
                 Assert.Equal(batch, Registers(device, 48, 23).GetByteValues());
+                Assert.Equal(Registers(device, 48, 23).GetRegisterValues(), Assert.IsType<ReadInputRegisterResponse>(Ask(device.ReadInputRegister(48, 23))).GetRegisterValues());
 
                 // Stop batch: the stop time becomes the device's now.
                 Assert.IsType<WriteSingleRegisterResponse>(Ask(device.WriteSingleRegister(184, new byte[] { 0, 0 })));
