@@ -11,6 +11,8 @@ install_missing() {
     command -v mosquitto >/dev/null || [ -x /usr/sbin/mosquitto ] || need+=(mosquitto)
     command -v socat >/dev/null || need+=(socat)
     command -v pdftotext >/dev/null || need+=(poppler-utils)
+    command -v xdg-open >/dev/null || need+=(xdg-utils)
+    command -v xpdf >/dev/null || need+=(xpdf)
     [ -d /usr/share/fonts/truetype/dejavu ] || need+=(fonts-dejavu-core)
     if [ ${#need[@]} -gt 0 ]; then
         local sudo=""; [ "$(id -u)" = 0 ] || sudo=sudo

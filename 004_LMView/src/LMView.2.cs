@@ -293,7 +293,7 @@ namespace LMView
             this.fileMenuItem.Visible = true;
             lblUserName.Visible = true;
 
-            Login login = new Login();
+            using Login login = new Login();
             login.StartPosition = FormStartPosition.CenterScreen;
 
             // Any result other than OK ends the application.
@@ -703,7 +703,7 @@ namespace LMView
                 try
                 {
                     // The report covers only the current filter window of the data table.
-                    GenerateReport generateReport = new GenerateReport(littleMasterDataTable, dtAlarmDataTable, dtBatchAlarmDataTable, dtChannelDataTable, dtMKTDataTable, dtDataTagDataTable, dtTagDataTable, littleMasterFileData, Constants.ReportFormat.PDF,
+                    using GenerateReport generateReport = new GenerateReport(littleMasterDataTable, dtAlarmDataTable, dtBatchAlarmDataTable, dtChannelDataTable, dtMKTDataTable, dtDataTagDataTable, dtTagDataTable, littleMasterFileData, Constants.ReportFormat.PDF,
                     strTempType, strRHType, littleMasterDataTable.filterMinDateTime, littleMasterDataTable.filterMaxDateTime);
                     generateReport.ShowDialog();
                 }

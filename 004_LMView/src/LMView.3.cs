@@ -131,7 +131,7 @@ namespace LMView
                     // codes.
                     if (Constants.UsesLegacyExternalTransitMap(this.littleMasterMain.littleMasterDevice.getProductCode()))
                     {
-                        SetupBatchOnLMExternal setupBatchOnLMExternal = new SetupBatchOnLMExternal(this, false);
+                        using SetupBatchOnLMExternal setupBatchOnLMExternal = new SetupBatchOnLMExternal(this, false);
                         setupBatchOnLMExternal.StartPosition = FormStartPosition.CenterScreen;
                         setupBatchOnLMExternal.Text = "Setup Batch";
                         setupBatchOnLMExternal.ShowDialog(this);
@@ -140,7 +140,7 @@ namespace LMView
                     {
                         bool temperatureOnly = littleMasterMain.littleMasterDevice.getProductCode() == Constants.PQS_TEMP_PRODUCT_CODE ||
                                                littleMasterMain.littleMasterDevice.getProductCode() == Constants.NONPQS_TEMP_PRODUCT_CODE;
-                        SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, false, temperatureOnly, GetUserSelectedDevices());
+                        using SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, false, temperatureOnly, GetUserSelectedDevices());
                         setupAlarm.StartPosition = FormStartPosition.CenterScreen;
                         setupAlarm.Text = "Setup Alarm";
                         setupAlarm.ShowDialog(this);
@@ -201,7 +201,7 @@ namespace LMView
 
             if (Constants.UsesLegacyExternalTransitMap(this.littleMasterMain.littleMasterDevice.getProductCode()))
             {
-                SetupBatchOnLMExternal setupBatchOnLMExternal = new SetupBatchOnLMExternal(this, true, GetUserSelectedDevices());
+                using SetupBatchOnLMExternal setupBatchOnLMExternal = new SetupBatchOnLMExternal(this, true, GetUserSelectedDevices());
                 setupBatchOnLMExternal.StartPosition = FormStartPosition.CenterScreen;
                 setupBatchOnLMExternal.Text = "Setup Batch";
                 setupBatchOnLMExternal.ShowDialog(this);
@@ -210,7 +210,7 @@ namespace LMView
             {
                 bool temperatureOnly = littleMasterMain.littleMasterDevice.getProductCode() == Constants.PQS_TEMP_PRODUCT_CODE ||
                                        littleMasterMain.littleMasterDevice.getProductCode() == Constants.NONPQS_TEMP_PRODUCT_CODE;
-                SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, true, temperatureOnly, GetUserSelectedDevices());
+                using SetupAlarmOnLM setupAlarm = new SetupAlarmOnLM(this, true, temperatureOnly, GetUserSelectedDevices());
                 setupAlarm.StartPosition = FormStartPosition.CenterScreen;
                 setupAlarm.Text = "Setup Alarm";
                 setupAlarm.ShowDialog(this);

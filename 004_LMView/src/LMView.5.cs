@@ -589,7 +589,7 @@ namespace LMView
         }
         private void aboutLittleMasterMenuItem_Click(object sender, System.EventArgs e)
         {
-            LMAboutBox about = new LMAboutBox();
+            using LMAboutBox about = new LMAboutBox();
             about.StartPosition = FormStartPosition.CenterScreen;
             about.ShowDialog();
         }
@@ -614,11 +614,14 @@ namespace LMView
             try
             {
                 // On .NET 8 UseShellExecute defaults to false. It must be true for a PDF to open
-                // through its associated program.
+                // through its associated program. Mono's shell execute opens no document, so there
+                // the file is handed to the desktop's opener, xdg-open.
+                bool mono = Type.GetType("Mono.Runtime") != null;
                 Process.Start(new ProcessStartInfo
                 {
-                    FileName = helpFile,
-                    UseShellExecute = true
+                    FileName = mono ? "xdg-open" : helpFile,
+                    Arguments = mono ? "\"" + helpFile + "\"" : "",
+                    UseShellExecute = !mono
                 });
             }
             catch (Exception ex)
@@ -650,7 +653,7 @@ namespace LMView
         private void viewAuditTrailMenuItem_Click(object sender, System.EventArgs e)
         {
             // The audit trail opens modally and blocks the main form until it is closed.
-            AuditTrail.AuditTrail auditTrail = new AuditTrail.AuditTrail();
+            using AuditTrail.AuditTrail auditTrail = new AuditTrail.AuditTrail();
             auditTrail.StartPosition = FormStartPosition.CenterScreen;
             auditTrail.ShowDialog();
         }

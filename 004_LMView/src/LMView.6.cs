@@ -30,7 +30,7 @@ namespace LMView
         }
         private void usersMenuItem_Click(object sender, EventArgs e)
         {
-            ManageUser manageUser = new ManageUser();
+            using ManageUser manageUser = new ManageUser();
             manageUser.StartPosition = FormStartPosition.CenterParent;
             manageUser.ShowDialog();
         }
@@ -45,14 +45,14 @@ namespace LMView
                     audits.Add(audit);
             }
 
-            var activityAuth = new ActivityAuthorization(audits);
+            using var activityAuth = new ActivityAuthorization(audits);
             activityAuth.StartPosition = FormStartPosition.CenterParent;
             activityAuth.ShowDialog();
         }
 
         private void changePasswordMenuItem_Click(object sender, EventArgs e)
         {
-            UpdatePassword updatePassword = new UpdatePassword();
+            using UpdatePassword updatePassword = new UpdatePassword();
             updatePassword.StartPosition = FormStartPosition.CenterParent;
             updatePassword.ShowDialog();
         }
@@ -271,7 +271,7 @@ namespace LMView
 
         private void configurationMenuItem_Click(object sender, EventArgs e)
         {
-            var config = new UpdateConfiguration();
+            using var config = new UpdateConfiguration();
             config.ShowDialog();
         }
 

@@ -167,6 +167,7 @@ namespace LMView.Tests.AdminJobs
             DateTime start = DateTime.Now;
             User user = NewUser("OPERATOR", "Str0ng!pass");
             bool loginAsked = false;
+            Form config = null;
             try
             {
                 Run(Admin(), window => Click(window, "configurationMenuItem_Click"), form =>
@@ -176,12 +177,15 @@ namespace LMView.Tests.AdminJobs
                         Accept(form);
                         return;
                     }
+                    config = form;
                     Fill(form, "txtBoxAutoLogoutInterval", "16");
                     Click(form, "btnSave_Click");
                     if (!form.IsDisposed)
                         form.Close();
                 });
                 Assert.Equal(16, ConfigurationADO.getInstance().GetConfiguration().AutoLogoutTimeInterval);
+                // Disposed when closed: left to the finalizer, Mono lays it out again with its fonts freed and the program dies.
+                Assert.True(config.IsDisposed);
 
                 Run(user, window =>
                 {

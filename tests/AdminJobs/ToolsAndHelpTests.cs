@@ -69,6 +69,7 @@ namespace LMView.Tests.AdminJobs
         public void AboutAndHelpOpen()
         {
             string about = null;
+            Form aboutBox = null;
             var seen = Run(null, window =>
             {
                 Click(window, "aboutLittleMasterMenuItem_Click");
@@ -76,10 +77,14 @@ namespace LMView.Tests.AdminJobs
             }, form =>
             {
                 if (form is LMAboutBox)
+                {
+                    aboutBox = form;
                     about = form.Text + " " + Field<Label>(form, "versionLabel").Text;
+                }
                 Accept(form);
             });
             Assert.StartsWith("About LMView Version ", about);
+            Assert.True(aboutBox.IsDisposed);
             Assert.Equal("Help file not found.\n\n" + Path.Combine(Application.StartupPath, "LMView Help File Secure.pdf"), seen[1]);
             string shipped = Path.Combine(Path.GetDirectoryName(new Uri(typeof(global::LMView.LMView).Assembly.CodeBase).LocalPath), "LMView Help File Secure.pdf");
             Assert.StartsWith("%PDF", File.ReadAllText(shipped));
