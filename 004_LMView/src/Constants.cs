@@ -665,12 +665,12 @@ namespace LMView
         /// <summary>
         /// Converts a Celsius temperature and a %RH reading to the requested unit. Every branch
         /// returns through GetFormatedValue, so results are truncated, not rounded, to
-        /// DECIMAL_FORMAT. Kelvin adds 273.14, the same offset the dew point formula uses as zero.
+        /// DECIMAL_FORMAT. Kelvin adds 273.15, the same offset the dew point formula uses as zero.
         /// </summary>
         public static double ConvertToUnit(double Tempvalue, double RHValue, enumDataUnit strUnit)
         {
             double a, b, d, e, f, g, i, j, m, p, s;
-            double zero = 273.14;
+            double zero = 273.15;
             int x = 5420;
             switch (strUnit)
             {
@@ -679,14 +679,14 @@ namespace LMView
                 case enumDataUnit.Temp_F:
                     return GetFormatedValue((Tempvalue * 1.8) + 32);
                 case enumDataUnit.Temp_K:
-                    return GetFormatedValue((Tempvalue) + 273.14);
+                    return GetFormatedValue((Tempvalue) + 273.15);
                 case enumDataUnit.Humidity_RH:
                     return GetFormatedValue(RHValue);
-                // Dew point is 1 / (1/(T + 273.14) - ln(RH/100)/5420) - 273.14. Example: T = 25
-                // and RH = 50 give 1/298.14 = 0.0033541 and ln(0.5)/5420 = -0.0001279. Their
-                // difference is 0.0034820, whose inverse is 287.19, so the result is 14.05. At RH
+                // Dew point is 1 / (1/(T + 273.15) - ln(RH/100)/5420) - 273.15. Example: T = 25
+                // and RH = 50 give 1/298.15 = 0.0033540 and ln(0.5)/5420 = -0.0001279. Their
+                // difference is 0.0034819, whose inverse is 287.20, so the result is 14.05. At RH
                 // = 100 the log is 0 and the result equals T. At RH = 0 the log is negative
-                // infinity and the result is -273.14.
+                // infinity and the result is -273.15.
                 case enumDataUnit.Dew_Point_C:
                     a = 1;
                     float c = 1;
@@ -704,10 +704,9 @@ namespace LMView
                 case enumDataUnit.Dew_Point_F:
                     a = 1;
                     float cc = 1;
-                    // The temperature fed into the formula is the Fahrenheit value from the Temp_F
-                    // branch, already truncated by GetFormatedValue. The rest of the calculation
-                    // matches Dew_Point_C.
-                    m = ConvertToUnit(Tempvalue, RHValue, enumDataUnit.Temp_F);
+                    // The calculation matches Dew_Point_C; its Celsius result is then converted
+                    // to Fahrenheit.
+                    m = Tempvalue;
                     e = m + zero;
                     f = cc / e;
                     p = RHValue;
@@ -717,7 +716,7 @@ namespace LMView
                     b = f - g;
                     j = a / b;
                     i = j - zero;
-                    return GetFormatedValue((i));
+                    return GetFormatedValue((i * 1.8) + 32);
                 default: return GetFormatedValue(Tempvalue);
             }
         }

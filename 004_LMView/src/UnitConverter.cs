@@ -37,7 +37,7 @@ namespace LMView
             switch (unitCombo.SelectedIndex)
             {
                 case 1: celsius = (value - 32) / 1.8; break;
-                case 2: celsius = value - 273.14; break;
+                case 2: celsius = value - 273.15; break;
                 default: celsius = value; break;
             }
             celsiusLabel.Text = Constants.ConvertToUnit(celsius, 0, Constants.enumDataUnit.Temp_C) + " °C";

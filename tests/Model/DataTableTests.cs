@@ -58,7 +58,7 @@ namespace LMView.Tests.Model
             Assert.Equal(25.0, Num(table.Rows[0]["LM000001\nTemperature (C)"]));
             Assert.Equal(50.0, Num(table.Rows[0]["LM000001\nHumidity (%RH)"]));
             Assert.Equal(77.0, Num(table.Rows[0]["LM000001\nTemperature (F)"]));
-            Assert.Equal(298.14, Num(table.Rows[0]["LM000001\nTemperature (K)"]), 1);
+            Assert.Equal(298.15, Num(table.Rows[0]["LM000001\nTemperature (K)"]));
             Assert.Equal("UNDER", table.Rows[0]["LM000002\nTemperature (C)"]);
             Assert.Equal("UNDER", table.Rows[0]["LM000002\nTemperature (F)"]);
 

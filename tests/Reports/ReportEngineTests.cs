@@ -82,6 +82,7 @@ namespace LMView.Tests.Reports
             Assert.Matches(@"10:04:00\s+28.00\s+25.00", text);
             Assert.Matches(@"10:00:00\s+20.00\s+Ch 1\s+25.00\s+Ch 2\s+5.00\s+22.50\s+2.50", text);
             Assert.Contains(string.Format("{0:0.00}", ReportData.HandMKT(ReportData.Channel1)), text);
+            Assert.Contains(string.Format("{0:0.00}", ReportData.HandMKT(ReportData.Channel1) + 273.15), text);
         }
 
         [Fact]

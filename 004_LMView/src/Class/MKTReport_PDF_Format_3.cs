@@ -80,9 +80,9 @@ namespace LMView.Class
 
 
                     double mktDegC = mkt;
-                    // Example: 25 °C gives 77.00 °F here and 298.14 K on the next line.
+                    // Example: 25 °C gives 77.00 °F here and 298.15 K on the next line.
                     double mktDegF = (mkt * 1.8) + 32;
-                    double mktDegK = mkt + 273.14;
+                    double mktDegK = mkt + 273.15;
 
 
                     // Set MKT precision
