@@ -427,13 +427,11 @@ namespace LMView
 
                     RHAlarmConfig = lstAlarm2Config;
 
-                    // alarmTempHigh
-                    fs.Seek(114 + length, SeekOrigin.Begin);
-                    alarmTempHigh = readDouble();
-
-                    // alarmTempLow
-                    fs.Seek(122 + length, SeekOrigin.Begin);
-                    alarmTempLow = readDouble();
+                    // The set points of the first high and the first low alarm of each list.
+                    alarmTempHigh = TempAlarmConfig.Where(a => a.getAlarmType() == Constants.ALARM_TYPE.HIGH).Select(a => a.getSetPoint()).FirstOrDefault();
+                    alarmTempLow = TempAlarmConfig.Where(a => a.getAlarmType() != Constants.ALARM_TYPE.HIGH).Select(a => a.getSetPoint()).FirstOrDefault();
+                    alarmHumHigh = RHAlarmConfig.Where(a => a.getAlarmType() == Constants.ALARM_TYPE.HIGH).Select(a => a.getSetPoint()).FirstOrDefault();
+                    alarmHumLow = RHAlarmConfig.Where(a => a.getAlarmType() != Constants.ALARM_TYPE.HIGH).Select(a => a.getSetPoint()).FirstOrDefault();
 
                     // unitSize
                     fs.Seek(434 + length, SeekOrigin.Begin);
@@ -710,12 +708,13 @@ namespace LMView
 
         /// <summary>
         /// Uses the reader's default UTF-8 decoding, so one char per byte only holds for
-        /// single-byte text. Callers reseek before each field.
+        /// single-byte text. Callers reseek before each field. The text ends at the field's NUL
+        /// padding.
         /// </summary>
         private string readString(int length)
         {
             char[] chars = br.ReadChars(length);
-            return new string(chars);
+            return new string(chars).Split('\0')[0];
         }
 
         private char readChar()
