@@ -194,6 +194,8 @@ namespace LMView
             reportInputs.CompanyName = companyName;
             reportInputs.ActivityEnergy = activationEnergy;
             reportInputs.IsFixedHeader = frmHeaderFooter.IsFixedHeader;
+            reportInputs.IsBatchInfoInReport = true;
+            reportInputs.IsDeviceInfoInReport = true;
 
             if (reportGenerator.GetStageInfo() != null)
             {
@@ -232,7 +234,7 @@ namespace LMView
             batchInfo.Field2 = new KeyValuePair<string, string>("Product Code", littleMasterFileData.getProductCode());
             batchInfo.Field3 = new KeyValuePair<string, string>("Serial Number", littleMasterFileData.getSerialNumber());
             batchInfo.Field4 = new KeyValuePair<string, string>("Version", littleMasterFileData.getVersionNumber());
-            batchInfo.Field5 = new KeyValuePair<string, string>("Store Interval", littleMasterFileData.getInterval().ToString() + " s");
+            batchInfo.Field5 = new KeyValuePair<string, string>("Batch Name", littleMasterFileData.getBatchName());
             batchInfo.Field6 = new KeyValuePair<string, string>("Unit", Constants.GetUnitLabel(littleMasterFileData.getUnit()));
             return batchInfo;
         }
