@@ -530,15 +530,17 @@ namespace LMView
         }
         public void openDownloadedBatch(string fileName)
         {
-            openedLMFileName = fileName;
             LittleMasterFile littleMasterFile = new LittleMasterFile(fileName, "r");
             // The file's checksum is checked before anything is loaded, and altered files are
-            // refused.
-            if (!littleMasterFile.checkMD5())
+            // refused: only an accepted file becomes the one opened.
+            bool accepted = littleMasterFile.checkMD5();
+            littleMasterFile.close();
+            if (!accepted)
             {
                 MyMessageBox.ShowBox("Can not open selected file. File is Altered.", "Error", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Error);
                 return;
             }
+            openedLMFileName = fileName;
             downloadedBatches();
         }
 
