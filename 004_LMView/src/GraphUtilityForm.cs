@@ -423,7 +423,7 @@ namespace LMView
             foreach (CurveItem curve in chart.GraphPane.CurveList)
             {
                 int rowIndex = grid.Rows.Add();
-                grid.Rows[rowIndex].Cells["colCh"].Value = curve.Label.Text;
+                grid.Rows[rowIndex].Cells["colCh"].Value = curve.Label.Text.Replace("\n", " ");
                 grid.Rows[rowIndex].Cells["colY2"].Value = curve.IsY2Axis;
                 // The row keeps a reference to its curve, so OK maps each row back to the right
                 // curve even when two labels are the same.
@@ -535,7 +535,7 @@ namespace LMView
             foreach (CurveItem curve in chart.GraphPane.CurveList)
             {
                 int rowIndex = grid.Rows.Add();
-                grid.Rows[rowIndex].Cells["colCh"].Value = curve.Label.Text;
+                grid.Rows[rowIndex].Cells["colCh"].Value = curve.Label.Text.Replace("\n", " ");
                 grid.Rows[rowIndex].Cells["colOn"].Value = curve.IsVisible;
                 grid.Rows[rowIndex].Tag = curve;
 

@@ -31,7 +31,8 @@ namespace LMView
             dataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
             dataGridView.HighlightSelectedColumnHeaders = false;
             // Wrapping and an auto-sized header height let the newline in each column caption show
-            // as separate lines.
+            // as separate lines. Mono sizes the header only when asked, and draws its text 2 pixels
+            // inside it: each column added makes room for its caption's lines.
             dataGridView.ColumnHeadersDefaultCellStyle = new DataGridViewCellStyle
             {
                 Alignment = DataGridViewContentAlignment.MiddleCenter,
@@ -40,6 +41,7 @@ namespace LMView
                 BackColor = Color.Maroon,
             };
             dataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            dataGridView.ColumnAdded += (sender, e) => dataGridView.ColumnHeadersHeight = Math.Max(dataGridView.ColumnHeadersHeight, e.Column.HeaderCell.PreferredSize.Height + 2);
             // With header visual styles on, the header is drawn by the system theme and BackColor
             // is ignored. It must be false for the maroon header to show.
             dataGridView.EnableHeadersVisualStyles = false;
