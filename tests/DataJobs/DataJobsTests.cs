@@ -73,6 +73,12 @@ namespace LMView.Tests.DataJobs
             return energy / r / -Math.Log(mean) - 273.15;
         }
 
+        // The dew point in °C: 1 / (1/(T + 273.15) - ln(RH/100)/5420) - 273.15.
+        private static double DewPoint(double celsius, double humidity)
+        {
+            return 1 / (1 / (celsius + 273.15) - Math.Log(humidity / 100) / 5420) - 273.15;
+        }
+
         [Fact]
         public void OpenBatchFillsGridMinMaxAndDeviceTreeWhoseTicksAndOrderRebuildIt()
         {
@@ -84,6 +90,14 @@ namespace LMView.Tests.DataJobs
             Assert.Equal(d1.BatchData[0][1], Num(Row(grid, d1.BatchDateTime[1])[T1]), 2);
             Assert.Equal(d1.BatchData[1][1], Num(Row(grid, d1.BatchDateTime[1])[H1]), 2);
             Assert.Equal(d2.BatchData[0][5], Num(Row(grid, d2.BatchDateTime[5])[T2]), 2);
+            // Each column is headed serial, operator and unit, and the header row holds the three
+            // lines inside its border (Mono draws the text 2 pixels inside the row).
+            fx.Run(() =>
+            {
+                DataGridView dataGrid = (DataGridView)MainWindowFixture.Field(window, "dataGrid");
+                Assert.Equal(new[] { "SIM00001", "SIMOPER001", "Humidity (%RH)" }, dataGrid.Columns[H1].HeaderText.Split('\n'));
+                Assert.True(dataGrid.ColumnHeadersHeight - 2 >= dataGrid.Columns[H1].HeaderCell.PreferredSize.Height, "the header is " + dataGrid.ColumnHeadersHeight + " high");
+            });
             DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
             Assert.Equal(6, minMax.Rows.Count);
             Assert.Equal(Temperatures(d2).Min(), Num(minMax.Rows[0][T2]), 2);
@@ -110,17 +124,22 @@ namespace LMView.Tests.DataJobs
             Assert.Equal(new[] { "Sr.No", "Date And Time", T2, H2, T1, H1 }, Grid().Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
-        [Fact]
-        public void AlteredBatchFileIsRefusedAndTheLoadedBatchStays()
+        // Opens a copy of the batch file with a reading's byte changed, which is refused.
+        private void OpenAltered()
         {
             string altered = Path.Combine(fx.Dir, "altered.lm");
             byte[] bytes = File.ReadAllBytes(fx.LmPath);
             bytes[0x400 + 5] ^= 0x01;
             File.WriteAllBytes(altered, bytes);
-            DataTable before = fx.Run(() => window.littleMasterTable());
-
             fx.Run(() => window.BeginInvoke((Action)(() => window.openDownloadedBatch(altered))));
             Assert.Contains("Can not open selected file. File is Altered.", fx.CloseMessageBox());
+        }
+
+        [Fact]
+        public void AlteredBatchFileIsRefusedAndTheLoadedBatchStays()
+        {
+            DataTable before = fx.Run(() => window.littleMasterTable());
+            OpenAltered();
             Assert.Same(before, fx.Run(() => window.littleMasterTable()));
         }
 
@@ -131,15 +150,17 @@ namespace LMView.Tests.DataJobs
             fx.WaitForm(f => f.Controls.Count > 0 && MainWindowFixture.Descendants(f).Any(c => c.Text == "Temperature (F)"), "the unit dialog");
             fx.Run(() =>
             {
-                ((RadioButton)MainWindowFixture.Field(window, "ckbTempF")).Checked = true;
+                ((RadioButton)MainWindowFixture.Field(window, "ckbTempK")).Checked = true;
+                ((RadioButton)MainWindowFixture.Field(window, "chkDewPointF")).Checked = true;
                 ((Button)MainWindowFixture.Field(window, "btnOk")).PerformClick();
             });
             DataTable grid = Grid();
-            Assert.Equal(new[] { "Sr.No", "Date And Time", H1, "SIM00001\nTemperature (F)", H2, "SIM00002\nTemperature (F)" },
+            Assert.Equal(new[] { "Sr.No", "Date And Time", "SIM00001\nTemperature (K)", "SIM00001\nDew Point (F)", "SIM00002\nTemperature (K)", "SIM00002\nDew Point (F)" },
                 grid.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            // Converted readings are cut to two places.
-            double fahrenheit = d1.BatchData[0][1] * 1.8 + 32;
-            Assert.InRange(Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nTemperature (F)"]), fahrenheit - 0.01, fahrenheit + 1e-9);
+            // Kelvin is °C + 273.15; the dew point in °F is the °C dew point converted, cut to two places.
+            Assert.Equal(d1.BatchData[0][1] + 273.15, Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nTemperature (K)"]), 2);
+            double fahrenheit = DewPoint(d1.BatchData[0][1], d1.BatchData[1][1]) * 1.8 + 32;
+            Assert.InRange(Num(Row(grid, d1.BatchDateTime[1])["SIM00001\nDew Point (F)"]), fahrenheit - 0.01, fahrenheit + 1e-9);
         }
 
         [Fact]
@@ -208,6 +229,7 @@ namespace LMView.Tests.DataJobs
 
             string text = File.ReadAllText(csv);
             Assert.StartsWith("Batch Name,SIMBATCH01", text);
+            Assert.DoesNotContain("\0", text);
             Assert.Contains("Temperature Alarm Config", text);
             string reading = text.Split('\n').Single(l => l.Contains("'" + Time(d1.BatchDateTime[3]) + ","));
             Assert.Equal(d1.BatchData[0][3], Num(reading.Split(new[] { "'" + Time(d1.BatchDateTime[3]) + "," }, StringSplitOptions.None)[1].Split(',')[0]), 2);
@@ -250,7 +272,9 @@ namespace LMView.Tests.DataJobs
             // The index lists each section chosen at its page, after it the title page.
             Assert.Matches(@"1\s+Summary Report\s+2\s+2\s+Data Report\s+3\s+3\s+Data Graph\s+\d+", text);
             Assert.DoesNotContain("Alarm Report", text);
-            Assert.Matches(@"Cold Room\s+Acme Labs\s+Temperature Alarm Config", text);
+            // The title page lists the batch, with its name, and the loggers.
+            Assert.Matches(@"Cold Room\s+Acme Labs\s+Batch/Test Details :[^:]+: SIMOPER001[\s\S]+BATCH NAME : SIMBATCH01[\s\S]+Temperature Alarm Config", text);
+            Assert.Matches(@"Data Logger Details :\s+Sr.No.\s+Serial Number\s+ID Name\s+1\s+SIM00001\s+SIM00001\s+2\s+SIM00002\s+SIM00002", text);
             DateTime first = d1.BatchDateTime.First(t => t >= fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
             Assert.Matches(@"Data Points\s+Starting Time\s+Last Record Time\s+" + Temperatures(d1).Length + @"\s+" + first.ToString("dd-MM-yyyy HH:mm:ss"), text);
             Assert.Matches(@"SIM00002\s+" + Temperatures(d2).Min().ToString("0.00") + @"\s+[^\n]*" + Temperatures(d2).Max().ToString("0.00"), text);
@@ -284,18 +308,27 @@ namespace LMView.Tests.DataJobs
             string page = File.ReadAllText(html);
             Assert.Contains("<title>Cold Room</title>", page);
             Assert.Contains("<td>SIMBATCH01", page);
+            Assert.DoesNotContain("\0", page);
+            // The set points of the batch's high and low alarms.
+            Assert.Matches(@"<td>Temperature</td>\s*<td>15</td>\s*<td>35</td>", page);
+            Assert.Matches(@"<td>Humidity</td>\s*<td>30</td>\s*<td>70</td>", page);
             Assert.Contains("<td align=\"right\">" + Time(d1.BatchDateTime[3]) + "</td>", page);
             Assert.Contains("<h2>Mean Kinetic Temperature</h2>", page);
             Assert.Contains("<img src=\".\\report.png\"", page);
             Assert.True(new FileInfo(Path.Combine(fx.Dir, "report.png")).Length > 1000);
         }
 
-        /// <summary>View Graph on a written file that went over range: the OVER reading is a gap, and the tables keep OVER.</summary>
+        /// <summary>
+        /// View Graph on a written file that went over range, after an altered file was refused: the
+        /// graph is titled with the file shown, the OVER reading is a gap, the tables keep OVER, and
+        /// Select Channels lists each channel's caption on one line.
+        /// </summary>
         [Fact]
         public void ViewGraphDrawsACurvePerColumnAndLeavesOverInTheTables()
         {
             const string over = "LM000001\nTemperature (C)";
             fx.Open(fx.OverPath);
+            OpenAltered();
             fx.Run(() => ((ToolStripItem)MainWindowFixture.Field(window, "viewGraphButton")).PerformClick());
             Form graph = fx.WaitForm(f => f is GraphUtilityForm, "the graph window");
             ZedGraph.ZedGraphControl chart = null;
@@ -308,8 +341,18 @@ namespace LMView.Tests.DataJobs
                 Assert.True(double.IsNaN(curves[0].Points[2].Y) || curves[0].Points[2].Y == ZedGraph.PointPair.Missing);
                 Assert.Equal(27.0, curves[0].Points[3].Y);
                 Assert.Equal(41.0, curves[1].Points[1].Y);
-                graph.Close();
             });
+            fx.Post(graph, "SelectChannels");
+            Form channels = fx.WaitForm(f => f.Text == "Select Channels", "Select Channels");
+            fx.Run(() =>
+            {
+                DataGridView list = MainWindowFixture.Descendants(channels).OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "LM000001 OPERATOR1 Temperature (C)", "LM000001 OPERATOR1 Humidity (%RH)" },
+                    list.Rows.Cast<DataGridViewRow>().Take(2).Select(r => (string)r.Cells["colCh"].Value));
+                MainWindowFixture.Descendants(channels).OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+            });
+            MainWindowFixture.Wait(() => fx.Run(() => !channels.Visible), "Select Channels did not close");
+            fx.Run(() => graph.Close());
             Assert.Equal("OVER", Grid().Rows[2][over]);
             Assert.Equal("OVER", fx.Run(() => window.getLittleMasterTableModel().Rows[2][over]));
         }
