@@ -26,7 +26,7 @@ namespace LMView.Tests.AdminJobs
                 shown = new[] { "celsiusLabel", "fahrenheitLabel", "kelvinLabel" }.Select(l => Field<Label>(form, l).Text).ToArray();
                 form.Close();
             });
-            Assert.Equal(new[] { "100 °C", "212 °F", "373.14 K" }, shown.Select(t => t.Replace(',', '.')));
+            Assert.Equal(new[] { "100 °C", "212 °F", "373.15 K" }, shown.Select(t => t.Replace(',', '.')));
         }
 
         [Fact]
