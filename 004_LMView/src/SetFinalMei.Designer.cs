@@ -208,6 +208,7 @@ namespace LMView
             // 
             // cmdSensor
             // 
+            this.cmdSensor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmdSensor.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cmdSensor.FormattingEnabled = true;
             this.cmdSensor.Location = new System.Drawing.Point(455, 137);
@@ -268,6 +269,7 @@ namespace LMView
             // 
             // cmbStoreInterval
             // 
+            this.cmbStoreInterval.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbStoreInterval.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cmbStoreInterval.FormattingEnabled = true;
             this.cmbStoreInterval.Location = new System.Drawing.Point(455, 232);
@@ -277,6 +279,7 @@ namespace LMView
             // 
             // cmbMemory
             // 
+            this.cmbMemory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbMemory.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cmbMemory.FormattingEnabled = true;
             this.cmbMemory.Location = new System.Drawing.Point(455, 185);

@@ -347,7 +347,8 @@ namespace LMView
 
             cmdSensor.DataSource = System.Enum.GetValues(typeof(enumOvalSensor));
             // Setting index 0 on each combo requires every enum to have at least one member. It
-            // also keeps SelectedItem non-null for validation.
+            // also keeps SelectedItem non-null for validation; the combos are DropDownList, since
+            // Mono's DropDown combo drops its SelectedIndex when an open list is picked with Return.
             cmdSensor.SelectedIndex = 0;
             cmbMemory.SelectedIndex = 0;
             cmbStoreInterval.SelectedIndex = 0;
