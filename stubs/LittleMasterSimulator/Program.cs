@@ -2,6 +2,7 @@
 // simulated device on 127.0.0.1:PORT; each TCP connection carries raw 65-byte HID reports both
 // ways (the sim:// path of usbGenericHidCommunications), one reply report per request report.
 // Usage: mono LittleMasterSimulator.exe PORT [PRODUCT_CODE=411040] [SERIAL=SIM00001] [VERSION=V2.10]
+// (PRODUCT_CODE: a supported code, or a factory model code such as G04BTI)
 using System;
 using System.IO;
 using System.Net;
@@ -23,11 +24,11 @@ namespace LittleMasterSimulator
             string serial = args.Length > 2 ? args[2] : "SIM00001";
             string version = args.Length > 3 ? args[3] : "V2.10";
             if (args.Length < 1 || args.Length > 4 || !int.TryParse(args[0], out port) || port < 1 || port > 65535
-                || Array.IndexOf(SimulatedDevice.SupportedCodes, productCode) < 0
+                || !SimulatedDevice.Supported(productCode)
                 || serial.Length < 1 || serial.Length > 8 || !SimulatedDevice.ValidVersion(version))
             {
                 Console.Error.WriteLine("usage: LittleMasterSimulator.exe PORT [PRODUCT_CODE] [SERIAL (1-8 chars)] [VERSION (V<number>)]");
-                Console.Error.WriteLine("product codes: " + string.Join(", ", SimulatedDevice.SupportedCodes));
+                Console.Error.WriteLine("product codes: " + string.Join(", ", SimulatedDevice.SupportedCodes) + ", G<04|08|16|32><B|D><T|B>I (factory models)");
                 return 1;
             }
 

@@ -1,6 +1,8 @@
 // Stands in for the hardware: a LittleMaster temperature/humidity data logger (USB HID,
 // VID 0x04F8, PID 0x003F, Modbus device address 0x60). This file holds one simulated device's
-// state in memory and answers the Modbus frames carried in its 65-byte HID reports.
+// state in memory and answers the Modbus frames carried in its 65-byte HID reports. It also
+// stands in for the factory's test modes: the ramp test (fc 0x44 "DEBUG") and the humidity
+// calibration mode (fc 0x44 "CALIB"), in which the unit passes through five salt chambers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +21,11 @@ namespace LittleMasterSimulator
         public static readonly string[] SupportedCodes = { "99962", "411040", "410040", "600361", "600371", "400023", "310030", "311030", "311020" };
         static readonly string[] LegacyCodes = { "600361", "600371", "400023", "310030", "311030", "311020" };
         static readonly string[] HumidityCodes = { "411040", "310030", "311030" };
+        // The factory's model codes (RampTest): memory 04/08/16/32, B or D, T (temperature) or B
+        // (temperature and humidity) at index 4, I.
+        static readonly System.Text.RegularExpressions.Regex FactoryCode = new System.Text.RegularExpressions.Regex("^G(04|08|16|32)[BD][TB]I$");
+        // Saturated salt chambers of a humidity calibration, %RH: LiCl, MgCl2, Mg(NO3)2, NaCl, KCl.
+        static readonly double[] SaltChambers = { 11.3, 33.0, 53.0, 75.3, 84.3 };
 
         const byte ADDRESS = 0x60;
         const int REGISTERS = 512;
@@ -34,6 +41,9 @@ namespace LittleMasterSimulator
         readonly int valueScale, wordsPerReading, capacity;
         readonly short currentBattery = 355;
         TimeSpan clockOffset = TimeSpan.Zero;
+        // Ramp test: from the "DEBUG" command until the next batch write. Calibration mode: from
+        // the "CALIB" command until the scale/offset block is written or restored.
+        bool ramp, calibration;
 
         public SimulatedDevice(string productCode, string serial, string version)
         {
@@ -41,7 +51,7 @@ namespace LittleMasterSimulator
             this.serial = serial;
             this.version = version;
             legacy = Array.IndexOf(LegacyCodes, productCode) >= 0;
-            humidity = Array.IndexOf(HumidityCodes, productCode) >= 0;
+            humidity = Array.IndexOf(HumidityCodes, productCode) >= 0 || FactoryCode.IsMatch(productCode) && productCode[4] == 'B';
             external = productCode.StartsWith("600");
             v1 = FirstNumber(version) == "1";
             valueScale = external ? 10 : 100;
@@ -82,6 +92,11 @@ namespace LittleMasterSimulator
             PutInt16(CHANNEL * 2 + 8, 1000);
         }
 
+        public static bool Supported(string productCode)
+        {
+            return Array.IndexOf(SupportedCodes, productCode) >= 0 || FactoryCode.IsMatch(productCode);
+        }
+
         public static bool ValidVersion(string version)
         {
             double number;
@@ -112,7 +127,12 @@ namespace LittleMasterSimulator
                         return ReadDeviceIdentification(request);
                 }
                 if (fc == 0x44 && Encoding.ASCII.GetString(request, 2, 5) == "DEBUG")
+                {
+                    ramp = true;
                     return new byte[] { ADDRESS, fc, 0x4C, 0x54 }; // ramp test started
+                }
+                if (fc == 0x44 && Encoding.ASCII.GetString(request, 2, 5) == "CALIB")
+                    calibration = true;
                 if ((fc >= 0x41 && fc <= 0x48) || (fc >= 0x64 && fc <= 0x6E))
                     return new byte[] { ADDRESS, fc, 0x01, 0x00 };
                 return ExceptionReply(fc, 0x01);
@@ -161,7 +181,10 @@ namespace LittleMasterSimulator
                 PutTime(STOP_TIME, now);
             }
             else if (address == RESTORE && value == 0)
+            {
                 RestoreScaleAndOffset();
+                calibration = false;
+            }
             else
             {
                 image[2 * address] = request[5];
@@ -192,6 +215,10 @@ namespace LittleMasterSimulator
                     return ExceptionReply(request[1], 0x03);
                 clockOffset = time.Value - DateTime.Now;
             }
+            if (address <= BATCH && address + count > BATCH)
+                ramp = false;
+            if (address < SCALE_OFFSET + 4 && address + count > SCALE_OFFSET)
+                calibration = false;
             Buffer.BlockCopy(values, 0, image, 2 * address, values.Length);
             return Copy(request, 6);
         }
@@ -199,6 +226,8 @@ namespace LittleMasterSimulator
         /// <summary>
         /// Logged data: register g = file * 10000 + record - 256 of the log. A request past the end
         /// gets exception 02; a chunk that runs past the end is filled with the end word 0x7777.
+        /// In the ramp test the device runs the ramp through the batch's reading count at once,
+        /// from its start on.
         /// </summary>
         byte[] ReadFileRecord(byte[] request)
         {
@@ -214,7 +243,7 @@ namespace LittleMasterSimulator
             {
                 DateTime last = now < stop.Value ? now : stop.Value;
                 readings = Math.Max(0, (long)Math.Floor((last - start.Value).TotalSeconds / interval) + 1);
-                readings = Math.Min(readings, capacity);
+                readings = Math.Min(ramp ? BitConverter.ToInt32(image, COUNT) : readings, capacity);
             }
             long total = readings * wordsPerReading;
             long g = file * 10000L + record - 256;
@@ -238,7 +267,8 @@ namespace LittleMasterSimulator
 
         ushort LogWord(DateTime start, int interval, long index)
         {
-            DateTime time = start.AddSeconds((index / wordsPerReading) * (double)interval);
+            long reading = index / wordsPerReading;
+            DateTime time = start.AddSeconds(reading * (double)interval);
             int part = (int)(index % wordsPerReading);
             if (wordsPerReading == 4)
             {
@@ -249,9 +279,33 @@ namespace LittleMasterSimulator
                     return (ushort)(Bcd(time.Month) | Bcd(time.Year % 100) << 8);
                 part -= 2;
             }
+            // The ramp rises by 0.01 a reading from -20.00 °C and 0.00 %RH.
+            short temperature = ramp ? Logged(-2000 + reading) : Temperature(time);
             if (part == 0)
-                return unchecked((ushort)Temperature(time));
-            return humidity ? unchecked((ushort)Humidity(time)) : (ushort)0;
+                return unchecked((ushort)temperature);
+            if (!humidity)
+                return 0;
+            return unchecked((ushort)(ramp ? Logged(reading) : calibration ? HumidityCount(reading, temperature) : Humidity(time)));
+        }
+
+        /// <summary>
+        /// The raw count of the capacitive RH sensor in calibration mode, where the batch's
+        /// readings are split in equal parts, one per salt chamber. The sensor has 230.00 pF at
+        /// 0 %RH, 1.00 pF more per %RH and 0.0016 pF more per 0.01 °C below 25 °C (in 0.01 pF);
+        /// its oscillator counts 714285714.3 / capacitance.
+        /// </summary>
+        short HumidityCount(long reading, short temperature)
+        {
+            int count = BitConverter.ToInt32(image, COUNT);
+            long chamber = count > 0 ? Math.Min(reading * SaltChambers.Length / count, SaltChambers.Length - 1) : 0;
+            double capacitance = 23000 + 100 * SaltChambers[chamber] + 0.16 * (2500 - temperature);
+            return Logged((long)Math.Round(714285714.3 / capacitance));
+        }
+
+        // Legacy logs are parsed word by word: no word there gets the low byte 0x4E ('N').
+        short Logged(long word)
+        {
+            return (short)(legacy && (word & 0xFF) == 0x4E ? word + 1 : word);
         }
 
         byte[] ReadDeviceIdentification(byte[] request)
