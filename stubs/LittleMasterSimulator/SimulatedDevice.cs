@@ -80,7 +80,8 @@ namespace LittleMasterSimulator
                     image[BATCH * 2 + 45] = 0xFF; // stop when full
             }
 
-            int[] alarmSetPoints = { 1500, 3500, 1500, 3500, 3000, 7000, 3000, 7000 };
+            // Alarm type 0 is high, 1 low, as LMView reads them: highs 35.00 °C / 70.00 %RH, lows 15.00 / 30.00.
+            int[] alarmSetPoints = { 3500, 1500, 3500, 1500, 7000, 3000, 7000, 3000 };
             for (int i = 0; i < 8; i++)
             {
                 image[ALARMS * 2 + 6 * i] = (byte)(i % 2);

@@ -310,8 +310,8 @@ namespace LMView.Tests.DataJobs
             Assert.Contains("<td>SIMBATCH01", page);
             Assert.DoesNotContain("\0", page);
             // The set points of the batch's high and low alarms.
-            Assert.Matches(@"<td>Temperature</td>\s*<td>15</td>\s*<td>35</td>", page);
-            Assert.Matches(@"<td>Humidity</td>\s*<td>30</td>\s*<td>70</td>", page);
+            Assert.Matches(@"<td>Temperature</td>\s*<td>35</td>\s*<td>15</td>", page);
+            Assert.Matches(@"<td>Humidity</td>\s*<td>70</td>\s*<td>30</td>", page);
             Assert.Contains("<td align=\"right\">" + Time(d1.BatchDateTime[3]) + "</td>", page);
             Assert.Contains("<h2>Mean Kinetic Temperature</h2>", page);
             Assert.Contains("<img src=\".\\report.png\"", page);
