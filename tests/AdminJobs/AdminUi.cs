@@ -49,6 +49,7 @@ namespace LMView.Tests.AdminJobs
         {
             if (user != null)
                 ApplicationSystem.getCurrentStatus().login(user);
+            MonoFileDialog.OpenInWorkingFolder();
             List<string> seen = new List<string>();
             Exception error = null;
             Thread ui = new Thread(() =>

@@ -57,6 +57,7 @@ namespace LMView.Tests.DataJobs
 
         public MainWindowFixture()
         {
+            MonoFileDialog.OpenInWorkingFolder();
             Directory.CreateDirectory(Dir);
             LmPath = Path.Combine(Dir, "batch.lm");
             // A written file whose first device goes over range at its third reading.
