@@ -231,7 +231,8 @@ namespace LMView.Tests.DataJobs
             Assert.StartsWith("Batch Name,SIMBATCH01", text);
             Assert.DoesNotContain("\0", text);
             Assert.Contains("Temperature Alarm Config", text);
-            string reading = text.Split('\n').Single(l => l.Contains("'" + Time(d1.BatchDateTime[3]) + ","));
+            // The data rows come before the min/max rows, which repeat the time of a column's extreme.
+            string reading = text.Split('\n').First(l => l.Contains("'" + Time(d1.BatchDateTime[3]) + ","));
             Assert.Equal(d1.BatchData[0][3], Num(reading.Split(new[] { "'" + Time(d1.BatchDateTime[3]) + "," }, StringSplitOptions.None)[1].Split(',')[0]), 2);
             // MKT row: header, blank, then one cell per column; SIM00002's temperature is the fifth.
             string mktLine = text.Split('\n').Single(l => l.StartsWith("MKT,"));
