@@ -688,6 +688,7 @@ namespace LMView
                 // = 100 the log is 0 and the result equals T. At RH = 0 the log is negative
                 // infinity and the result is -273.15.
                 case enumDataUnit.Dew_Point_C:
+                case enumDataUnit.Dew_Point_F:
                     a = 1;
                     float c = 1;
                     m = Tempvalue;
@@ -700,23 +701,8 @@ namespace LMView
                     b = f - g;
                     j = a / b;
                     i = j - zero;
-                    return GetFormatedValue((i));
-                case enumDataUnit.Dew_Point_F:
-                    a = 1;
-                    float cc = 1;
-                    // The calculation matches Dew_Point_C; its Celsius result is then converted
-                    // to Fahrenheit.
-                    m = Tempvalue;
-                    e = m + zero;
-                    f = cc / e;
-                    p = RHValue;
-                    s = p / 100;
-                    d = Math.Log(s);
-                    g = d / x;
-                    b = f - g;
-                    j = a / b;
-                    i = j - zero;
-                    return GetFormatedValue((i * 1.8) + 32);
+                    // The dew point in °F is the Celsius result converted.
+                    return GetFormatedValue(strUnit == enumDataUnit.Dew_Point_F ? (i * 1.8) + 32 : i);
                 default: return GetFormatedValue(Tempvalue);
             }
         }
