@@ -6,13 +6,12 @@ cd "$(dirname "$0")"
 . .ci/services.sh
 install_missing
 start_mariadb
-XVFB_PID=
-trap 'stop_mariadb; [ -z "$XVFB_PID" ] || kill "$XVFB_PID"' EXIT
+XVFB_PID= XVFB_DISPLAY=$(mktemp) LOG=$(mktemp)
+trap 'stop_mariadb; [ -z "$XVFB_PID" ] || kill "$XVFB_PID"; rm -f "$XVFB_DISPLAY" "$LOG"' EXIT
 export MONO_IOMAP=all
 dotnet build Security.sln -c Release -nologo -v q
 # One X server for every test host, started once: Xvfb writes its display number to fd 3 once it
 # accepts clients. (A fresh xvfb-run per host now and then left the next host with no display.)
-XVFB_DISPLAY=$(mktemp)
 Xvfb -displayfd 3 -screen 0 1920x1080x24 -nolisten tcp -noreset 3>"$XVFB_DISPLAY" >/dev/null 2>&1 &
 XVFB_PID=$!
 for _ in $(seq 1 100); do [ -s "$XVFB_DISPLAY" ] && break; sleep 0.1; done
@@ -23,16 +22,15 @@ export DISPLAY=:$(cat "$XVFB_DISPLAY")
 # Mono's WinForms and libgdiplus now and then crash or stall a host ("Test Run Aborted", or no end):
 # such a host runs once more. A host whose tests fail is not run again.
 run_tests() {
-    local try rc log
+    local try rc
     for try in 1 2; do
-        log=$(mktemp)
         set +e
-        timeout 300 dotnet test tests/Tests.csproj -c Release --no-build -nologo --filter "$1" 2>&1 | tee "$log"
+        timeout 300 dotnet test tests/Tests.csproj -c Release --no-build -nologo --filter "$1" 2>&1 | tee "$LOG"
         rc=${PIPESTATUS[0]}
         set -e
         pkill -f "testhost.net48.exe|vstest.console.dll" || true
         [ "$rc" = 0 ] && return 0
-        [ "$rc" = 124 ] || grep -q "Test Run Aborted" "$log" || return "$rc"
+        [ "$rc" = 124 ] || grep -q "Test Run Aborted" "$LOG" || return "$rc"
         echo "test host crashed or stalled; running it again"
     done
     return "$rc"
