@@ -21,14 +21,19 @@ export DISPLAY=:$(cat "$XVFB_DISPLAY")
 # leaves to the next; and each takes fresh device stand-ins.
 # Mono's WinForms and libgdiplus now and then crash or stall a host ("Test Run Aborted", or no end):
 # such a host runs once more. A host whose tests fail is not run again.
+# Each run starts in a process group of its own (setsid), and what is left of that group when it
+# ends (a test host Mono left running) is ended by the group's id: no other run's processes.
 run_tests() {
-    local try rc
+    local try rc pid
     for try in 1 2; do
         set +e
-        timeout 300 dotnet test tests/Tests.csproj -c Release --no-build -nologo --filter "$1" 2>&1 | tee "$LOG"
-        rc=${PIPESTATUS[0]}
+        setsid timeout 300 dotnet test tests/Tests.csproj -c Release --no-build -nologo --filter "$1" >"$LOG" 2>&1 &
+        pid=$!
+        tail -f --pid="$pid" "$LOG"
+        wait "$pid"
+        rc=$?
         set -e
-        pkill -f "testhost.net48.exe|vstest.console.dll" || true
+        kill -- -"$pid" 2>/dev/null || true
         [ "$rc" = 0 ] && return 0
         [ "$rc" = 124 ] || grep -q "Test Run Aborted" "$LOG" || return "$rc"
         echo "test host crashed or stalled; running it again"

@@ -60,7 +60,8 @@ namespace com.dalrodor.comm
         }
 
         /// <summary>
-        /// Only closes when keep-alive is off; the next GetOutputStream opens the file again.
+        /// Only closes when keep-alive is off, and only a stream that is open; the next
+        /// GetOutputStream opens the file again.
         /// </summary>
         public override void ReleaseOutputStream()
         {
@@ -68,15 +69,19 @@ namespace com.dalrodor.comm
             {
                 com.dalrodor.comm.util.GeneralUtility.TraceService("Aq_Sender.txt", "Relese Output string 2");
                 DisConnect();
-                objOutputStream.Close();
+                objOutputStream?.Close();
                 objInputStream = objOutputStream = null;
             }
         }
 
+        /// <summary>
+        /// Closes the stream if one is open; the next GetOutputStream opens the file again.
+        /// </summary>
         public override void ReleaseConnection()
         {
             DisConnect();
-            objOutputStream.Close();
+            objOutputStream?.Close();
+            objInputStream = objOutputStream = null;
         }
         
         /// <summary>

@@ -56,18 +56,26 @@ namespace LMView.Tests.Comm
             }
         }
 
-        /// <summary>With keep-alive off the file is released after each reply and opened again for the next request.</summary>
-        [Fact]
-        public void FileReplaysTheReplyOfEachMatchingRequestLine()
+        /// <summary>
+        /// With keep-alive off the file is released after each reply and opened again for the next
+        /// request; either way ReleaseConnection after the replies closes it, and the next request
+        /// opens it again.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FileReplaysTheReplyOfEachMatchingRequestLine(bool keepAlive)
         {
             string file = Path.GetTempFileName();
-            ConnectionInfo connection = ConnectionInfo.GetInstance(enumCommunicationType.FILE, file, 1, 1000, 1000, false);
+            ConnectionInfo connection = ConnectionInfo.GetInstance(enumCommunicationType.FILE, file, 1, 1000, 1000, keepAlive);
             ModbusDevice device = new ModbusDevice(0x60, connection, 0, 0, "", 0);
             try
             {
                 File.WriteAllText(file, "600600300001,60060030000F\r\n600300300002,60030401020304\r\n");
-                for (int request = 0; request < 3; request++)
+                for (int request = 0; request < 4; request++)
                 {
+                    if (request == 3)
+                        connection.ReleaseConnection();
                     ReadMultipleRegisterResponse registers = Assert.IsType<ReadMultipleRegisterResponse>(
                         device.ReadMultipleRegister(0x30, 2).GetModbusResponseWithTimeout(10000));
                     Assert.Equal(new[] { 258, 772 }, registers.GetRegisterValues());
