@@ -245,7 +245,8 @@ namespace LMView
             foreach (LMDevice device in lstEnabledDevices)
             {
                 DeviceInfo deviceInfo = new DeviceInfo();
-                deviceInfo.DeviceName = device.SerialNumber;
+                // The ID name is the batch's operator name, as the device tree shows it.
+                deviceInfo.DeviceName = device.BatchConfiguration != null ? device.BatchConfiguration.getOperatorName() : "";
                 deviceInfo.SerialNumber = device.SerialNumber;
                 deviceInfo.ProductCode = device.ProductCode;
                 deviceInfo.VersionNumber = device.VersionNumber;

@@ -279,14 +279,14 @@ namespace LMView
             dataGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.None;
             dataGrid.Location = new Point(0, batchLabel.Height);
             // Layout for a panel height H: the label takes 0-20, the data grid 20 to H-100 (height
-            // H-120), and the min/max grid starts at H-100. Example: H = 600 gives 20-500 and
-            // 500-620.
+            // H-120), and the min/max grid the rest, H-100 to H. Example: H = 600 gives 20-500 and
+            // 500-600.
             dataGrid.Size = new Size(splitContainer2.Panel2.Width, splitContainer2.Panel2.Height - 120);
             dataGrid.TabIndex = 0;
             dataGrid.BackgroundColor = Color.LightGoldenrodYellow;
 
             minMaxDataGrid.Location = new Point(0, splitContainer2.Panel2.Height - 100);
-            minMaxDataGrid.Size = new Size(splitContainer2.Panel2.Width, 120);
+            minMaxDataGrid.Size = new Size(splitContainer2.Panel2.Width, 100);
             minMaxDataGrid.TabIndex = 2;
             minMaxDataGrid.BackgroundColor = Color.LightGoldenrodYellow;
 

@@ -1881,22 +1881,26 @@ namespace LMView
                         int iRead = (totalCount - iToBeDownloaded);
                         int percent = (iRead * 100) / totalCount;
 
-                        // Update static progress controls using BeginInvoke (fire-and-forget, not blocking)
-                        if (MultiDeviceDownloadForm.GlobalProgressBar != null)
+                        // Update static progress controls using BeginInvoke (fire-and-forget, not blocking).
+                        // They are null once their dialog has closed; each is read once, so a close
+                        // in between leaves the queued update its own control.
+                        ProgressBar progressBar = MultiDeviceDownloadForm.GlobalProgressBar;
+                        Label progressLabel = MultiDeviceDownloadForm.GlobalProgressLabel;
+                        if (progressBar != null)
                         {
                             // BeginInvoke queues the update on the control's UI thread without
                             // waiting. percent is declared inside the loop, so each queued lambda
                             // keeps its own value.
-                            MultiDeviceDownloadForm.GlobalProgressBar.BeginInvoke(new Action(() =>
+                            progressBar.BeginInvoke(new Action(() =>
                             {
-                                MultiDeviceDownloadForm.GlobalProgressBar.Value = percent;
+                                progressBar.Value = percent;
                             }));
                         }
-                        if (MultiDeviceDownloadForm.GlobalProgressLabel != null)
+                        if (progressLabel != null)
                         {
-                            MultiDeviceDownloadForm.GlobalProgressLabel.BeginInvoke(new Action(() =>
+                            progressLabel.BeginInvoke(new Action(() =>
                             {
-                                MultiDeviceDownloadForm.GlobalProgressLabel.Text = percent.ToString() + "%";
+                                progressLabel.Text = percent.ToString() + "%";
                             }));
                         }
 

@@ -373,7 +373,9 @@ namespace LMView
 
                     // The old connection is closed before a new LittleMasterMain is opened on the
                     // selected path. Every per-device object below is rebuilt from that new
-                    // connection.
+                    // connection, but the alarms entered once go to each device.
+                    List<AlarmConfiguration> lstTempAlarmConfig = objSetUpBatchOnLM.lstTempAlarmConfig;
+                    List<AlarmConfiguration> lstRHAlarmConfig = objSetUpBatchOnLM.lstRHAlarmConfig;
                     littleMasterMain.closeCommPort();
 
                     littleMasterMain = new LittleMasterMain(this.lmDisp, refObject.SelectedDevicePath);
@@ -382,6 +384,8 @@ namespace LMView
                     config = littleMasterDevice.getBatchConfiguration();
 
                     objSetUpBatchOnLM = new clsSetUpBatchOnLM(littleMasterMain);
+                    objSetUpBatchOnLM.lstTempAlarmConfig = lstTempAlarmConfig;
+                    objSetUpBatchOnLM.lstRHAlarmConfig = lstRHAlarmConfig;
 
                     makeEnableForMultiDevice();
 

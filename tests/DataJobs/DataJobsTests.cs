@@ -210,6 +210,9 @@ namespace LMView.Tests.DataJobs
             });
             DataTable minMax = fx.Run(() => (DataTable)window.minMaxTable());
             Assert.Equal(Mkt(1000, Temperatures(d2)), Num(minMax.Rows[5][T2]), 2);
+            // The min/max grid, MKT row included, ends with its panel.
+            Control grid = (Control)MainWindowFixture.Field(window, "minMaxDataGrid");
+            Assert.True(fx.Run(() => grid.Bottom <= grid.Parent.Height));
             Assert.NotEqual(Num(minMax.Rows[5][T2]), Mkt(83.144, Temperatures(d2)), 2);
         }
 
@@ -275,7 +278,7 @@ namespace LMView.Tests.DataJobs
             Assert.DoesNotContain("Alarm Report", text);
             // The title page lists the batch, with its name, and the loggers.
             Assert.Matches(@"Cold Room\s+Acme Labs\s+Batch/Test Details :[^:]+: SIMOPER001[\s\S]+BATCH NAME : SIMBATCH01[\s\S]+Temperature Alarm Config", text);
-            Assert.Matches(@"Data Logger Details :\s+Sr.No.\s+Serial Number\s+ID Name\s+1\s+SIM00001\s+SIM00001\s+2\s+SIM00002\s+SIM00002", text);
+            Assert.Matches(@"Data Logger Details :\s+Sr.No.\s+Serial Number\s+ID Name\s+1\s+SIM00001\s+SIMOPER001\s+2\s+SIM00002\s+SIMOPER001", text);
             DateTime first = d1.BatchDateTime.First(t => t >= fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
             Assert.Matches(@"Data Points\s+Starting Time\s+Last Record Time\s+" + Temperatures(d1).Length + @"\s+" + first.ToString("dd-MM-yyyy HH:mm:ss"), text);
             Assert.Matches(@"SIM00002\s+" + Temperatures(d2).Min().ToString("0.00") + @"\s+[^\n]*" + Temperatures(d2).Max().ToString("0.00"), text);

@@ -122,6 +122,14 @@ namespace LMView.Tests.DeviceJobs
             app.Connect(app.Path4, app.Path5);
             app.Click("setupBatchMultipleDeviceButton_Click");
             SetupAlarmOnLM alarms = app.WaitFor<SetupAlarmOnLM>();
+            // Temperature alarms 30 (high) and 10 (low), RH 80: the stand-ins hold 35/15 and 70.
+            app.Ui(() =>
+            {
+                System.Collections.IList temperature = DeviceWindow.Field<System.Collections.IList>(alarms, "tempAlarmRows");
+                DeviceWindow.Field<TextBox>(temperature[0], "txtSetPoint").Text = "30";
+                DeviceWindow.Field<TextBox>(temperature[1], "txtSetPoint").Text = "10";
+                DeviceWindow.Field<TextBox>(DeviceWindow.Field<System.Collections.IList>(alarms, "rhAlarmRows")[0], "txtSetPoint").Text = "80";
+            });
             app.Post(() => DeviceWindow.All(alarms).OfType<Button>().First(b => b.Text == "Next >").PerformClick());
             SetupBatchOnLM setup = app.WaitFor<SetupBatchOnLM>();
             Func<string, DialogResult> answer = text => text.Contains("Will You Like To") ? DialogResult.Abort : text.Contains("?") ? DialogResult.Yes : DialogResult.OK;
@@ -159,6 +167,8 @@ namespace LMView.Tests.DeviceJobs
                     Assert.Equal("MULTBAT01", probe.getBatchConfiguration().getBatchName().Trim());
                     Assert.Equal("MULTOP01", probe.getBatchConfiguration().getOperatorName().Trim());
                     Assert.Equal(start, new DateTime(probe.getBatchConfiguration().getStartTime()));
+                    Assert.Equal(new[] { 30.0, 10.0 }, probe.getBatchConfiguration().getlstTempAlarmConfig().Take(2).Select(a => a.getSetPoint()));
+                    Assert.Equal(80, probe.getBatchConfiguration().getlstRHAlarmConfig()[0].getSetPoint());
                 }
                 finally { probe.disconnectDevice(); }
             }
@@ -179,10 +189,15 @@ namespace LMView.Tests.DeviceJobs
             Assert.False(app.Ui(() => DeviceWindow.Field<ToolStripItem>(app.Window, "stopBatchButton").Enabled));
         }
 
+        /// <summary>The download a job card makes, after the menu's download dialog was opened and closed.</summary>
         [Fact]
         public void DownloadGivesAFileWithTheDevicesReadings()
         {
             app.Connect(app.Path2);
+            app.Click("downloadStoredBatchFromLMButton_Click");
+            UI.MultiDeviceDownloadForm dialog = app.WaitFor<UI.MultiDeviceDownloadForm>();
+            app.Ui(() => dialog.Close());
+            app.WaitIdle();
             string file = Path.Combine(Path.GetTempPath(), "LM_" + Guid.NewGuid().ToString("N") + ".lm");
             try
             {

@@ -30,8 +30,8 @@ namespace LMView.UI
 
         private void MultiDeviceDownloadForm_Load(object sender, EventArgs e)
         {
-            // These statics point at this instance's controls. If another instance loads, it
-            // overwrites them.
+            // These statics point at this instance's controls until it closes. If another instance
+            // loads, it overwrites them.
             GlobalProgressBar = progressBarDownload;
             GlobalProgressLabel = lblProgress;
 
@@ -45,6 +45,14 @@ namespace LMView.UI
                 // Every device starts checked.
                 clbDevices.Items.Add(d, true);
             }
+        }
+
+        private void MultiDeviceDownloadForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // The closed dialog's controls have no handle to post to, so the statics stop
+            // pointing at them.
+            GlobalProgressBar = null;
+            GlobalProgressLabel = null;
         }
 
         private void btnCheckAll_Click(object sender, EventArgs e)
@@ -763,6 +771,7 @@ namespace LMView.UI
             this.Name = "MultiDeviceDownloadForm";
             this.Text = "Multi Device Download Form";
             this.Load += new System.EventHandler(this.MultiDeviceDownloadForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MultiDeviceDownloadForm_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
