@@ -117,14 +117,16 @@ namespace com.dalrodor.modbus
                 // Take an item from the collection until its empty
             }
 
+            // The list is emptied under the lock that GetInstance fills slot 0 under, so a
+            // device opened on another thread meanwhile never finds it empty.
             lock (_instanceLock)
             {
                 bIsObjectCreated = false;
-            }
 
-            objListSender.Clear();
-            // Restores the null placeholder in slot 0 so GetInstance can assign it again.
-            objListSender.Add(null);
+                objListSender.Clear();
+                // Restores the null placeholder in slot 0 so GetInstance can assign it again.
+                objListSender.Add(null);
+            }
         }
     }
 }
