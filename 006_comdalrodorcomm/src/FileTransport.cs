@@ -68,9 +68,7 @@ namespace com.dalrodor.comm
             if (this.GetKeepAlive() == false)
             {
                 com.dalrodor.comm.util.GeneralUtility.TraceService("Aq_Sender.txt", "Relese Output string 2");
-                DisConnect();
-                objOutputStream?.Close();
-                objInputStream = objOutputStream = null;
+                ReleaseConnection();
             }
         }
 
