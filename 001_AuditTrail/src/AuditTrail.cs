@@ -114,6 +114,7 @@ namespace AuditTrail
         {
             List<AuditTrailEntry> lstAudiTrailEntry = new List<AuditTrailEntry>();
             MySqlDataReader reader = null;
+            lock (dbLock)
             try
             {
                 string sqlQuery = "SELECT audit_trail_id, activity_time, user_id, activity_id, old_value, new_value, remark FROM audit_trail " +
@@ -260,7 +261,7 @@ namespace AuditTrail
         }
 
         /// <summary>
-        /// Static lock, so inserts are serialized across instances; reads in getAuditTrails do not
+        /// Static lock, so inserts are serialized across instances; reads in getAuditTrails also
         /// take it.
         /// </summary>
         private static readonly Object dbLock = new Object();
