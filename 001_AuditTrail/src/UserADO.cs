@@ -115,7 +115,7 @@ namespace AuditTrail
             String encoded = "";
 
             try { encoded = this.getEncryptedPassword(password); }
-            catch (Exception e) { }
+            catch (Exception e) { throw new Exception("Error encrypting password", e); }
 
             try
             {
@@ -557,7 +557,7 @@ namespace AuditTrail
             string encoded = "";
 
             try { encoded = this.getEncryptedPassword(password); }
-            catch (Exception e) { }
+            catch (Exception e) { throw new Exception("Error encrypting password", e); }
 
             MySql.Data.MySqlClient.MySqlTransaction transaction = null;
             try
