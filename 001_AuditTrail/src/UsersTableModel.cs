@@ -34,6 +34,7 @@ namespace AuditTrail
         public void setUsers(List < User > users)
         {
             this.users = users;
+            this.active = users != null ? new bool[users.Count] : null;
         }
 
         public bool isCellEditable(int row, int col)
