@@ -257,11 +257,15 @@ namespace GraphicsUtility.CLASS
 
         /// <summary>
         /// Pads the X range by one sample step at each end, taken from the first curve. Example:
-        /// points at 10.0 and 10.1 give a minimum of 9.9. Needs a first curve with at least two
-        /// points, or it throws.
+        /// points at 10.0 and 10.1 give a minimum of 9.9. Without a first curve of at least two
+        /// points the previous range is kept.
         /// </summary>
         private void setMinMaxX()
         {
+            if (lineItems.Length == 0 || lineItems[0].Points.Count < 2)
+            {
+                return;
+            }
             double val1 = lineItems[0].Points[0].X;
             double val2 = lineItems[0].Points[1].X;
             minvalX = val1 - (val2 - val1);
@@ -485,14 +489,22 @@ namespace GraphicsUtility.CLASS
         /// </summary>
         public void yAxisZoomOut()
         {
-            setMinMaxY();
-            graphPane.YAxis.Scale.Min = minvalY;
-            graphPane.YAxis.Scale.Max = maxvalY;
+            if (YAxisOn)
+            {
+                setMinMaxY();
+                graphPane.YAxis.Scale.Min = minvalY;
+                graphPane.YAxis.Scale.Max = maxvalY;
+            }
             if (Y2AxisOn)
             {
                 setMinMaxY2();
                 graphPane.Y2Axis.Scale.Min = minvalY2;
                 graphPane.Y2Axis.Scale.Max = maxvalY2;
+            }
+            if (!YAxisOn && Y2AxisOn)
+            {
+                graphPane.YAxis.Scale.Min = (long)minvalY2;
+                graphPane.YAxis.Scale.Max = (long)maxvalY2;
             }
         }
 
