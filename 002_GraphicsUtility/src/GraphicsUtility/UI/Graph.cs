@@ -576,11 +576,14 @@ namespace GraphicsUtility.UI
         }
 
         /// <summary>
-        /// Each click appends another full set of alarm entries.
+        /// A click adds the alarm entries only when the list is still empty.
         /// </summary>
         private void alarmTSButtonItem_Click(object sender, EventArgs e)
         {
-            addAlarmOnItems();
+            if (alarmTSButtonItem.SubItems.Count == 0)
+            {
+                addAlarmOnItems();
+            }
         }
         #endregion
 
