@@ -209,7 +209,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                ReportLogger.Write("AlarmDataReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
         }
     }
