@@ -243,7 +243,8 @@ namespace LMView.Class
                     }
                     catch (Exception ex)
                     {
-
+                        ReportLogger.Write("AlarmDataReport_PDF_Format_2 @ Generate() Exception : " + ex.ToString());
+                        pageChannelIndex = pageChannelIndex + ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
                     }
                 }
                 
