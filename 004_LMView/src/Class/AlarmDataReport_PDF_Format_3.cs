@@ -251,8 +251,10 @@ namespace LMView.Class
                         //top up the column index for the next multiple 
                         pageColumnCounter += ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     { 
+                        ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate(Document) slice " + pageIndex + " Exception : " + ex.ToString());
+                        pageColumnCounter += ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
                     }
                 }
             }
