@@ -211,7 +211,7 @@ namespace LMView.Class
                             ReportFormat.createCell(BatchAlarmReportPdfTable, "", false,
                                 ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5);
 
-                            ReportFormat.createCell(BatchAlarmReportPdfTable, "Alarm On : ", false,
+                            ReportFormat.createCell(BatchAlarmReportPdfTable, "Alarm Off : ", false,
                                 ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5);
                             ReportFormat.createCell(BatchAlarmReportPdfTable,
                                 new DateTime(BatchInfo.BatchStopTime).ToString(ReportConstants.DATE_TIME_FORMAT,CultureInfo.InvariantCulture),
