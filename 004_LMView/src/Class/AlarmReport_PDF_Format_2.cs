@@ -251,7 +251,7 @@ namespace LMView.Class
 
         /// <summary>
         /// Sums how long one alarm was active. Set events (A tag) and reset events (B tag) are each
-        /// sorted by time, and the k-th set is paired with the k-th reset. For example, sets at
+        /// sorted by time, and each set is paired with the next unused reset not before it. For example, sets at
         /// 10:00 and 12:00, one reset at 10:30 and a last sample at 13:00 give 30 mn plus 60 mn, 1
         /// hr 30 mn.
         /// </summary>
@@ -285,6 +285,9 @@ namespace LMView.Class
                     BatchData objAlarmSet = lstBatchData_AlarmSet[index];
 
                     BatchData objAlarmReset = null;
+
+                    // Resets earlier than this set close an alarm set before it and are dropped.
+                    lstBatchData_AlarmReset.RemoveAll(r => r.DataTime < objAlarmSet.DataTime);
                     
                     if (lstBatchData_AlarmReset.Count > 0)
                     {
@@ -295,7 +298,7 @@ namespace LMView.Class
                         lstBatchData_AlarmReset.Remove(objAlarmReset);
                     }
 
-                    // A reset at or before its set, or no reset left, leaves the alarm open until
+                    // A reset at the time of its set, or no reset left, leaves the alarm open until
                     // the last batch sample in the filter window.
                     if (objAlarmReset != null && objAlarmReset.DataTime > objAlarmSet.DataTime)
                     {
