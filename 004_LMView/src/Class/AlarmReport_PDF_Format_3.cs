@@ -208,7 +208,7 @@ namespace LMView.Class
                         ReportFormat.createCell(tableAlarm, iStartVal, false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10, 1);
                         ReportFormat.createCell(tableAlarm, "", false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10f);
                         ReportFormat.createCell(tableAlarm, "", false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10f);
-                        ReportFormat.createCell(tableAlarm, "Alarm On : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10, 1);
+                        ReportFormat.createCell(tableAlarm, "Alarm Off : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10, 1);
                         ReportFormat.createCell(tableAlarm, new DateTime(BatchInfo.BatchStopTime).ToString(ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture), false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10f);
                         ReportFormat.createCell(tableAlarm, "Value : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10, 1);
                         ReportFormat.createCell(tableAlarm, iEndVal, false, ReportConstants.DATA_TABLE_TEXT_FONT, default(Color?), 0, 0, 5, 10, 1);
