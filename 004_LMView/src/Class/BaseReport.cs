@@ -173,6 +173,8 @@ namespace LMView.Class
                 // 10.
                 if (tempValues[index] > dCalculationTemperature)
                     currentF0Values[index] = previousF0Values[index] + ((dStoreInterval / 60) * Math.Pow(10, (tempValues[index] - dBaseTemperature) / dZValue));
+                else
+                    currentF0Values[index] = previousF0Values[index];
 
                 // Carries the value forward for the next reading; at or below the calculation
                 // temperature this copies the unchanged total.
