@@ -108,7 +108,7 @@ namespace LMView.Class
 
         public override byte[] GenerateReport()
         {
-            // A null return means the inputs were missing, which is distinct from an empty CSV.
+            // A null return means the report could not be made, which is distinct from an empty CSV.
             if (!ValidateInputs())
                 return null;
 
@@ -267,8 +267,9 @@ namespace LMView.Class
             }
             catch (System.Exception e)
             {
-                // After an exception the rows written so far are still returned.
+                // After an exception no partial rows are returned.
                 ReportLogger.Write("CSVReport @ GenerateReport() Exception : " + e.ToString());
+                return null;
             }
             finally
             {
