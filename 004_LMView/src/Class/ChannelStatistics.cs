@@ -144,6 +144,9 @@ namespace LMView.Class
         private void compute()
         {
             goodValues.SetAll(false);
+            refRecordIndex = startRecordIndex;
+            f0ValuesTotal = 0;
+            int validCount = 0;
             double tempAvg = Double.NaN;
             minVal = Double.NaN;
             minValueIndex = -1;
@@ -153,8 +156,8 @@ namespace LMView.Class
             double previousf0Valuue = 0;
             int previousValidIndex = -1;
             // The sampling interval comes from the first two table rows, whatever the selection.
-            // The table therefore needs at least two rows and a uniform interval.
-            double sampllingtime = ((DateTime)DateTime.ParseExact(batchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture) - (DateTime)DateTime.ParseExact(batchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
+            // It is taken as zero for a one-row table, and needs a uniform interval.
+            double sampllingtime = batchDataTable.Rows.Count < 2 ? 0 : ((DateTime)DateTime.ParseExact(batchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture) - (DateTime)DateTime.ParseExact(batchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
 
             // A tick is 100 ns, so this yields seconds: a one-minute log gives 600,000,000 ticks
             // and 60.0.
@@ -170,6 +173,7 @@ namespace LMView.Class
                     continue; 
                 }
                 goodValues.Set(index, true);
+                validCount++;
                 tempAvg = val;
                 minVal = val;
                 minValueIndex = index;
@@ -213,6 +217,7 @@ namespace LMView.Class
                     continue;
                 }
                 goodValues.Set(index, true);
+                validCount++;
                 tempAvg += val;
                 double f0value = (index - previousValidIndex) * sampllingtime / 60.0d * Math.Pow(10.0d, (val - baseTemperature) / zValue);
                 if (ReportConstants.IsCumulativeCalculation)
@@ -263,8 +268,8 @@ namespace LMView.Class
 
             }
             average = Double.NaN;
-            if (goodValues.Length > 0)
-                average = tempAvg / goodValues.Length;
+            if (validCount > 0)
+                average = tempAvg / validCount;
             mkt = calculateMKT();
             // Population deviation: squared differences are divided by the count of valid
             // readings, not count minus one.
@@ -344,7 +349,7 @@ namespace LMView.Class
         }
         public void compute(int channelIndex)
         {
-            this.channelIndex = channelIndex - 1;
+            this.channelIndex = channelIndex;
             compute();
         }
 
@@ -374,7 +379,7 @@ namespace LMView.Class
         public long getMinValueTime()
         {
             if (minValueIndex != -1)
-                return ((DateTime)DateTime.ParseExact(batchDataTable.Rows[minValueIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
+                return ((DateTime)DateTime.ParseExact(batchDataTable.Rows[startRecordIndex + minValueIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
             return 0;
         }
 
@@ -386,7 +391,7 @@ namespace LMView.Class
         public long getMaxValueTime()
         {
             if (maxValueIndex != -1)
-                return ((DateTime)DateTime.ParseExact(batchDataTable.Rows[maxValueIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
+                return ((DateTime)DateTime.ParseExact(batchDataTable.Rows[startRecordIndex + maxValueIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks;
             return 0;
         }
 
