@@ -385,10 +385,10 @@ namespace LMView.Class
                     ReportFormat.createTableHeaders(table, headers);
                     //Create Table 
                     DateTime temp = new DateTime();
-                    // A banner row is emitted whenever the weekday differs from the previous
-                    // row's, so consecutive rows on one weekday share a banner. The tracker resets
+                    // A banner row is emitted whenever the date differs from the previous
+                    // row's, so consecutive rows on one date share a banner. The tracker resets
                     // per page, so each page opens with a banner.
-                    int previousWeekday = -1;
+                    DateTime? previousDate = null;
                     int tableLineCount = 1;
                     for (int j = 0; j < rowCount; j++)
                     {
@@ -401,7 +401,7 @@ namespace LMView.Class
                         string[] dateTimeSplitter = ReportConstants.DATE_TIME_FORMAT.Split(' ');
 
                         string colValue = null;
-                        if ((int)temp.DayOfWeek != previousWeekday)
+                        if (temp.Date != previousDate)
                         {
                             colValue = temp.ToString(dateTimeSplitter[0], CultureInfo.InvariantCulture);
 
@@ -415,7 +415,7 @@ namespace LMView.Class
                             // The banner spans every column of this page.
                             cell.Colspan = columnCount + 2;
                             table.AddCell(cell);
-                            previousWeekday = (int)temp.DayOfWeek;
+                            previousDate = temp.Date;
                         }
                         // Formatted with the current culture, unlike the invariant parse above.
                         colValue = temp.ToString(ReportConstants.TIME_STAMP_FORMAT);
