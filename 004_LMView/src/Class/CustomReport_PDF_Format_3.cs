@@ -82,7 +82,7 @@ namespace LMView.Class
                 // The header row repeats at the top of every page the table spans.
                 customDataTable.HeaderRows = 1;
 
-                customDataTable.SetWidths(new int[] { 15, 85 });
+                if (columnCounts == 2) customDataTable.SetWidths(new int[] { 15, 85 });
 
                 string[] headers = new String[columnCounts];
                 for ( int parameterHeadersIndex = 0; parameterHeadersIndex < columnCounts; parameterHeadersIndex++ )
