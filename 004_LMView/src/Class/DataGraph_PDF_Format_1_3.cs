@@ -182,12 +182,15 @@ namespace LMView.Class
                     testSection2.Add(customDataTable);
 
                     document.Add(chapter);
+                    if (rowCounts > 0)
+                        document.Add(testChapter2);
                 }
 
                 #endregion 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportLogger.Write("Graph Report Generation Failed : " + ex.ToString());
             }
         }
 
