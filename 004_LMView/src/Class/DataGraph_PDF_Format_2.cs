@@ -134,8 +134,9 @@ namespace LMView.Class
                     document.Add(chapter);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ReportLogger.Write("Graph Generation Failed : " + e.ToString());
             }
         }
 
