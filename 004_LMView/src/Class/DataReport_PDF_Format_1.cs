@@ -212,7 +212,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
     }
