@@ -162,7 +162,7 @@ namespace LMView.Class
 
                         string cellData = null;
 
-                        if ((int)dt.DayOfWeek != DayOfTheWeek)
+                        if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != DayOfTheWeek)
                         {
                             cellData = dt.ToString(formatArray[0], System.Globalization.CultureInfo.InvariantCulture);
                             Chunk dayName = new Chunk(cellData, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -174,7 +174,7 @@ namespace LMView.Class
                             dayNameCell.Colspan = col + 1;
                             table.AddCell(dayNameCell);
 
-                            DayOfTheWeek = (int)dt.DayOfWeek;
+                            DayOfTheWeek = (int)(dt.Ticks / TimeSpan.TicksPerDay);
 
                             // A banner costs two records of budget. A portrait page with one
                             // banner is flushed after 64 records.
@@ -226,7 +226,7 @@ namespace LMView.Class
                                 if (BatchDataTable.Rows.Count != (recNo + 1))
                                     SetMargins(document);
 
-                                // The weekday is kept, so a continuation page has no banner unless
+                                // The day is kept, so a continuation page has no banner unless
                                 // the day changes.
                                 rowsCount = maxRecordPerPage;
                                 recordCount = 0;
@@ -245,7 +245,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 
