@@ -309,6 +309,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
