@@ -194,7 +194,7 @@ namespace LMView.Class
                         // Quality rows are matched by exact timestamp parsed with the same format.
                         // The first match supplies quality and batch number; with no match both
                         // cells stay blank.
-                        var list = QualityBatchDataTable.Rows.Cast<DataRow>().Where(drow => DateTime.ParseExact(drow[0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture).Ticks == DateTime.ParseExact(BatchDataTable.Rows[itrRows][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture).Ticks).ToList();
+                        var list = (QualityBatchDataTable?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).Where(drow => DateTime.ParseExact(drow[0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture).Ticks == DateTime.ParseExact(BatchDataTable.Rows[itrRows][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture).Ticks).ToList();
 
                         if (list.Count > 0)
                         {
@@ -338,6 +338,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
