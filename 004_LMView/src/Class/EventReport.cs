@@ -199,6 +199,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }    
