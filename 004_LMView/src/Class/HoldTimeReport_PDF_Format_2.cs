@@ -86,6 +86,7 @@ namespace LMView.Class
             }
             catch (System.Exception)
             {
+                throw;
             }            
         }
        
