@@ -42,7 +42,7 @@ namespace LMView.Class
         /// </summary>
         internal override void Generate(Document document)
         {
-            // Catches and ignores any exception that occurs during the generation of the PDF document.
+            // Any exception that occurs during the generation of the PDF document is passed on to the caller.
             try
             {
                 // Sets the document margins
@@ -172,9 +172,10 @@ namespace LMView.Class
                 }
             }
          
-            // If there was a problem in generating the report, the exception is ignored.
+            // If there was a problem in generating the report, the exception is passed on to the caller.
             catch (Exception)
             {
+                throw;
             }
         }
 
