@@ -182,7 +182,7 @@ namespace LMView.Class
                     // generate data for selected channels
                     foreach (ChannelStatistics channelStat in selectedChannelsF0Statistics)
                     {
-                        string channelData = String.Format(ReportInputs.GetPrecision, channelStat.getF0Values()[i]);
+                        string channelData = i < channelStat.getF0Values().Length ? String.Format(ReportInputs.GetPrecision, channelStat.getF0Values()[i]) : "";
                         // Every fifth row (i = 4, 9, 14, …) is shaded so minutes are easy to count
                         // in blocks of five.
                         System.Drawing.Color? dataCellColour = new System.Drawing.Color?(((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : System.Drawing.Color.Empty));
