@@ -250,7 +250,8 @@ namespace LMView.Class
                         {
                             // The display column is 1-based, while the statistics array is
                             // 0-based.
-                            string str = string.Format(ReportInputs.GetPrecision, selectedChannelsF0Statistics[data - 1].getF0Values()[k]);
+                            var f0Values = selectedChannelsF0Statistics[data - 1].getF0Values();
+                            string str = (k < f0Values.Length) ? string.Format(ReportInputs.GetPrecision, f0Values[k]) : "";
                             // Every fifth row is shaded to help the eye follow the rows.
                             System.Drawing.Color? backgroundColor = new System.Drawing.Color?(((k + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : System.Drawing.Color.Empty);
                             this.ReportFormat.createCell(reportTable, str, false,
