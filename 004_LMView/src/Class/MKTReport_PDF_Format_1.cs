@@ -109,8 +109,9 @@ namespace LMView.Class
                     document.Add(chapter);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ReportLogger.Write("MKTReport_PDF_Format_1 @ Generate() Exception : " + e.ToString());
             }
         }
 
