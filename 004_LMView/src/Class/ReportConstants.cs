@@ -503,6 +503,8 @@ namespace LMView.Class
                     return "Hold Time Report";
                 case ReportType.CUSTOM_REPORT:
                     return "Custom Report";
+                case ReportType.OBSERVATION_CONCLUSION:
+                    return "Observation Conclusion";
                 case ReportType.EVENT_REPORT:
                     return "Event Report";
                 case ReportType.AUDITTRAIL_REPORT:
@@ -546,6 +548,8 @@ namespace LMView.Class
                     return ReportType.HOLD_TIME_REPORT;
                 case "Custom Report":
                     return ReportType.CUSTOM_REPORT;
+                case "Observation Conclusion":
+                    return ReportType.OBSERVATION_CONCLUSION;
                 case "Event Report":
                     return ReportType.EVENT_REPORT;
                 case "Audittrail Report":
