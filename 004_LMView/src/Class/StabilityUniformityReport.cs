@@ -247,10 +247,11 @@ namespace LMView.Class
 
                     #region [AVG]
                     // compute must run for this row before getAverage reads it. A NaN average
-                    // prints as "--" but is still added to the list.
+                    // prints as "--" and is left out of the list.
                     recordStatistics.compute(rowCounter);
                     double average = recordStatistics.getAverage();
-                    listOfAveragemin.Add(average);
+                    if (!double.IsNaN(average))
+                        listOfAveragemin.Add(average);
                     string avg;
                     if (!double.IsNaN(average))
                         avg = String.Format(this.ReportInputs.GetPrecision, average);
@@ -279,9 +280,8 @@ namespace LMView.Class
 
                                     for (int columnIndex = 0; columnIndex < MinMaxAvgStdChannelStatistics.Length; columnIndex++)
                                     {
-                                        // This is the only place this list is filled. In combined
-                                        // or non-fixed-header mode it stays empty, and both
-                                        // averages fall back to 0 below.
+                                        // In combined or non-fixed-header mode this list is
+                                        // filled after the loop instead.
                                         listOfAverageMax.Add(Convert.ToDouble(MinMaxAvgStdChannelStatistics[columnIndex].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE)));
                                         string average1 = String.Format(this.ReportInputs.GetPrecision, MinMaxAvgStdChannelStatistics[columnIndex].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE));
                                         this.ReportFormat.createCell(StabilityUniformityTable, average1, false, ReportConstants.DATA_TABLE_TEXT_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
@@ -311,7 +311,17 @@ namespace LMView.Class
                 }
 
                 if (this.ReportInputs.IsCombineReport || !this.ReportInputs.IsFixedHeader)
+                {
+                    this.ReportFormat.createCell(StabilityUniformityTable, "Average", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
+                    for (int columnIndex = 0; columnIndex < MinMaxAvgStdChannelStatistics.Length; columnIndex++)
+                    {
+                        listOfAverageMax.Add(Convert.ToDouble(MinMaxAvgStdChannelStatistics[columnIndex].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE)));
+                        string average1 = String.Format(this.ReportInputs.GetPrecision, MinMaxAvgStdChannelStatistics[columnIndex].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE));
+                        this.ReportFormat.createCell(StabilityUniformityTable, average1, false, ReportConstants.DATA_TABLE_TEXT_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
+                    }
+                    this.ReportFormat.createCell(StabilityUniformityTable, "---", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
                     document.Add(StabilityUniformityTable);
+                }
 
                 // Empty lists give 0 rather than letting Min or Max throw.
                 double avgMin = listOfAverageMax.Count > 0 ? listOfAverageMax.Min() : 0;
