@@ -270,6 +270,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
             return;
         }
