@@ -225,7 +225,7 @@ namespace LMView.Class
 
 
                     //Cycle Time
-                    timestamp = new DateTime(irow *
+                    timestamp = new DateTime(irow == 0 ? 0 : irow *
                                                              (DateTime.ParseExact(
                            BatchDataTable.Rows[1]
                            [0].ToString(),
@@ -238,7 +238,7 @@ namespace LMView.Class
                     // Cycle time is irow times the gap between rows 0 and 1, in ticks, held as a
                     // DateTime counted from day zero and formatted as a time. Every step is taken
                     // to equal that first gap. Example: a 30-second gap makes row 4 show two
-                    // minutes. At least two rows are needed.
+                    // minutes. The first row always shows zero.
                     string tempCycleTimeString = timestamp.ToString(ConfigParams.TIME_STAMP_FORMAT);
                     ReportFormat.createCell(datatable, tempCycleTimeString, false,
                     ConfigParams.DATA_TABLE_TEXT_FONT, CellBackgroundColor, 0, 1, 5,
@@ -258,6 +258,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
