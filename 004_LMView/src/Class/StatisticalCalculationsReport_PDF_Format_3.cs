@@ -249,7 +249,7 @@ namespace LMView.Class
 
 
                     //Cycle Time
-                    timestamp = new DateTime(irow *
+                    timestamp = new DateTime(ndrow < 2 ? 0 : irow *
                                                              (DateTime.ParseExact(
                            BatchDataTable.Rows[1]
                            [0].ToString(),
