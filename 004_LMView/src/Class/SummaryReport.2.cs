@@ -84,7 +84,8 @@ namespace LMView.Class
         /// <param name="document">Input document of type Document</param>
         internal override void Generate(Document document)
         {
-            // Any exception ends this report silently; whatever was already added to the document
+            // Any exception ends this report and is passed on to the caller; whatever was already
+            // added to the document
             // stays. Examples are a timestamp or value that fails to parse, or a missing alarm
             // row.
             try
@@ -314,6 +315,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
@@ -466,7 +468,7 @@ namespace LMView.Class
                         // Quality and batch values come from the first QualityBatchDataTable row
                         // whose timestamp has exactly the same ticks. Every row of that table must
                         // parse with DATE_TIME_FORMAT, or the report ends here.
-                        List<DataRow> lstDr = QualityBatchDataTable.Rows.Cast<DataRow>().Where(drow => DateTime.ParseExact(drow[0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks == DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks).ToList();
+                        List<DataRow> lstDr = (QualityBatchDataTable?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).Where(drow => DateTime.ParseExact(drow[0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks == DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks).ToList();
                         if (lstDr.Count > 0)
                         {
                             ReportFormat.createCell(dataTable, lstDr[0][1].ToString(), false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT,
@@ -580,6 +582,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
