@@ -239,6 +239,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }            
         }
 
