@@ -201,6 +201,7 @@ namespace LMView.Class
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
