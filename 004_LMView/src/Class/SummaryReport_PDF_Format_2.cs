@@ -64,9 +64,8 @@ namespace LMView.Class
                     string[] firstHeaderColumns = headerFirst;
                     string[] secondHeaderColumns = new string[] { };
 
-                    // Only the first enabled device's product code decides whether the table has
-                    // humidity columns.
-                    if (!Constants.IsTemperatureOnlyProduct(deviceProductCode) && IncludeHumidity == true)
+                    // The table has humidity columns when any enabled device records humidity.
+                    if (lstEnabledDevices.Any(x => !Constants.IsTemperatureOnlyProduct(x.ProductCode)) && IncludeHumidity == true)
                     {
                         columns = 14;
                         firstHeaderColumns = headerFirst;
@@ -156,15 +155,14 @@ namespace LMView.Class
                             this.ReportFormat.createCell(dataTable, data14, false, ReportConstants.DATA_TABLE_TEXT_FONT, new Color?(), 1, 1, 5, 10, 3);
                             this.ReportFormat.createCell(dataTable, data15, false, ReportConstants.DATA_TABLE_TEXT_FONT, new Color?(), 1, 1, 5, 10, 3);
 
-                            // Skips the humidity cells for temperature-only devices or when
-                            // humidity is excluded.
-                            if ((Constants.IsTemperatureOnlyProduct(device.ProductCode) || IncludeHumidity == false))// It should not display humidity table
+                            // Skips the humidity cells when the table has no humidity columns.
+                            if (columns == 8)// It should not display humidity table
                                 continue;
                             
                             string data21 = "-", data22 = "-", data23 = "-", data24 = "-", data25 = "-";
                             BatchData d3 = new BatchData(), d4 = new BatchData();
                             bool isHumDataHeaderExists = (from c in this.BatchAlarmDataTable.Columns.Cast<DataColumn>() where c.ColumnName.Contains("Humidity") select c).Any();                           
-                            if (isHumDataHeaderExists)
+                            if (isHumDataHeaderExists && !Constants.IsTemperatureOnlyProduct(device.ProductCode))
                             {
                                
                                 if (lstBatchDataWithAlarmUnitWise.Any())
