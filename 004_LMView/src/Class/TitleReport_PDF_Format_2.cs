@@ -309,10 +309,9 @@ namespace LMView.Class
 
                 document.Add(chapter1);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                
-            
+                Logger.Log("PDFReport @ SetTittle Exception : " + e.ToString());
             }
         }
 
