@@ -57,6 +57,11 @@ namespace LMView
             {
                 Logger.Log(ex.Message);
             }
+            finally
+            {
+                if (lmf != null)
+                    lmf.close();
+            }
         }
         public static void main(string[] args)
         {
