@@ -783,6 +783,7 @@ namespace LMView
 
                 iRow = fpyProductWiseReportRow;
                 iRow = iRow + arrIntMonths.Length;
+                iColumn = 3;
                 excell_app.addData(iRow, iColumn++, overAllQtyTested.ToString(), "", "", "", tableDataForeColor);
                 excell_app.addData(iRow, iColumn++, overAllFP.ToString(), "", "", "", tableDataForeColor);
                 excell_app.addData(iRow, iColumn++, overAllFPY.ToString(), "", "", JobCardConstants.strDoubleFormate, tableResultDataForeColor);
