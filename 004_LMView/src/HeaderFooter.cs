@@ -108,9 +108,9 @@ namespace LMView
 
         private void HeaderFooter_Load(object sender, EventArgs e)
         {
-            // A null or empty path means the fixed header. Any other path must name a readable
-            // image, because Image.FromFile throws otherwise.
-            if (HeaderImagePath == "" || HeaderImagePath == null)
+            // A null, empty or missing path means the fixed header. Any other path must name a
+            // readable image, because Image.FromFile throws otherwise.
+            if (HeaderImagePath == "" || HeaderImagePath == null || !File.Exists(HeaderImagePath))
             {
                 rbtnFixedHeader.Checked = true;
                 rbtnImageHeader.Checked = false;
@@ -156,7 +156,8 @@ namespace LMView
                 rtxtboxFooter.Text = sFooter;
             }
 
-            cmbReportInfoOn.SelectedIndex = 0;
+            if (cmbReportInfoOn.SelectedIndex < 0)
+                cmbReportInfoOn.SelectedIndex = 0;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
