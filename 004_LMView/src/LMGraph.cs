@@ -417,7 +417,7 @@ public partial class LMGraph : Form
         // Drawing the band behind the curves keeps the data lines visible over the shading.
         boxObj1.ZOrder = ZOrder.E_BehindCurves;
         boxObj1.IsClippedToChartRect = true;
-        boxObj1.Location.CoordinateFrame = CoordType.XChartFractionYPaneFraction;
+        boxObj1.Location.CoordinateFrame = CoordType.XChartFractionYScale;
         this.chartArea1.GraphObjList.Add((GraphObj) boxObj1);
         TextObj textObj1 = new TextObj("Temprature : " + tempAlarmLow.ToString() + " to " + tempAlarmHigh.ToString(), 0.0, tempAlarmHigh, CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
         textObj1.FontSpec.Fill.IsVisible = false;
@@ -426,7 +426,7 @@ public partial class LMGraph : Form
         textObj1.FontSpec.IsBold = false;
         textObj1.FontSpec.IsItalic = true;
         // This frame replaces the AxisXYScale frame passed to the constructor.
-        textObj1.Location.CoordinateFrame = CoordType.XChartFractionYPaneFraction;
+        textObj1.Location.CoordinateFrame = CoordType.XChartFractionYScale;
         textObj1.IsClippedToChartRect = true;
         this.chartArea1.GraphObjList.Add((GraphObj) textObj1);
         foreach (int colmun in this.littleMasterTableModel.getColmunList())
@@ -439,7 +439,7 @@ public partial class LMGraph : Form
                 boxObj2.Fill = new Fill(Color.White, Color.FromArgb(200, Color.LightPink), 45f);
                 boxObj2.ZOrder = ZOrder.E_BehindCurves;
                 boxObj2.IsClippedToChartRect = true;
-                boxObj2.Location.CoordinateFrame = CoordType.XPaneFractionYChartFraction;
+                boxObj2.Location.CoordinateFrame = CoordType.XChartFractionY2Scale;
                 this.chartArea1.GraphObjList.Add((GraphObj) boxObj2);
                 TextObj textObj2 = new TextObj("Humidity : " + humAlarmLow.ToString() + " to " + humAlarmHigh.ToString(), 1.0, humAlarmHigh, CoordType.AxisXYScale, AlignH.Right, AlignV.Top);
                 textObj2.FontSpec.Fill.IsVisible = false;
@@ -448,7 +448,7 @@ public partial class LMGraph : Form
                 textObj2.FontSpec.IsBold = false;
                 textObj2.FontSpec.IsItalic = true;
                 // This frame replaces the AxisXYScale frame passed to the constructor.
-                textObj2.Location.CoordinateFrame = CoordType.XPaneFractionYChartFraction;
+                textObj2.Location.CoordinateFrame = CoordType.XChartFractionY2Scale;
                 textObj2.IsClippedToChartRect = true;
                 this.chartArea1.GraphObjList.Add((GraphObj) textObj2);
             }
@@ -565,6 +565,8 @@ public partial class LMGraph : Form
     private void xAxisZoomOutToolStripMenuItem1_Click(object sender, EventArgs e)
     {
         // This restores the range saved by setMinMaxX.
+        this.minvalX = this.orgMinX;
+        this.maxvalX = this.orgMaxX;
         this.chartArea1.XAxis.Scale.Min = this.orgMinX;
         this.chartArea1.XAxis.Scale.Max = this.orgMaxX;
         ((Control) this.chart1).Refresh();
