@@ -407,8 +407,8 @@ namespace LMView
                 else
                 {
                     // Any exception from the device exchange or the database writes is caught and
-                    // dropped. Since the reset above ran first, all action buttons are left
-                    // disabled.
+                    // shown to the operator. Since the reset above ran first, all action buttons
+                    // are left disabled.
                     try
                     {
                         MessageBox.Show("Press Temp button on device.");
@@ -454,8 +454,9 @@ namespace LMView
                         }
                         
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Error : " + ex.Message);
                     }
                 }
             }
