@@ -702,6 +702,13 @@ namespace LMView
             try
             {
                 loadingPicBox.Visible = false;
+                if (e.Error != null || littleMasterFileData.getProductCode() == null)
+                {
+                    this.downloadedBatchesButton.Enabled = true;
+                    this.offlineMenuItem.Enabled = true;
+                    MessageBox.Show("Unable to load the selected file.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 String pcode = littleMasterFileData.getProductCode();
                 // Codes starting with "999" are matched on their first five characters, others on
                 // the whole code. For example, "99912ABC" is looked up as "99912". A code shorter
@@ -795,6 +802,7 @@ namespace LMView
             catch (Exception ex)
             {
                 Logger.Log("LMView @ LoadDataWorker_DoWork Exception : " + ex.ToString());
+                throw;
             }
         }
     }
