@@ -324,7 +324,7 @@ namespace LMView
                     lock (_locker)
                     {
                         Logger.Log("-------> Current Battery Voltage = " + littleMasterDevice.getCurrentBatteryVoltage().ToString() + " 80% is " + Constants.EIGHTY_PERCENT_BATTERY_LEVEL.ToString());
-                        if (littleMasterDevice.batteryLow())
+                        if (littleMasterDevice.batteryLow() && (lowBatteryLabelFlasher == null || !lowBatteryLabelFlasher.IsAlive))
                         {
                             startFlasher(true);
                         }
