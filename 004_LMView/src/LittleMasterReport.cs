@@ -471,9 +471,9 @@ public class LittleMasterReport
         this.littleMasterTable = littleMasterTable;
 
         if (importGraph)
-            totalPages = ((littleMasterTable.Rows.Count + 1) / maxEntriesPerPage + 4);
+            totalPages = Math.Max(1, (littleMasterTable.Rows.Count + maxEntriesPerPage - 2) / (maxEntriesPerPage - 1)) + 3;
         else
-            totalPages = (littleMasterTable.Rows.Count + 1) / maxEntriesPerPage + 3;
+            totalPages = Math.Max(1, (littleMasterTable.Rows.Count + maxEntriesPerPage - 2) / (maxEntriesPerPage - 1)) + 2;
     }
     public void setMinMaxTable(DataTable minMaxTable)
     {
