@@ -78,6 +78,8 @@ public class LittleMasterUtils
             Logger.Log(e.Message);
         }
 
+	    if (lmFile == null) throw new IOException("001.bin could not be opened.");
+	    Exception failure = null;
 	    byte[] inBytes = new byte[16];
 	    try
 	    {
@@ -90,10 +92,12 @@ public class LittleMasterUtils
         catch (IOException e)
 	    {
             Logger.Log(e.Message);
+            failure = e;
         }
 	    catch (Exception e)
 	    {
             Logger.Log(e.Message);
+            failure = e;
         }
 	    try
 	    {
@@ -103,6 +107,7 @@ public class LittleMasterUtils
 	    {
             Logger.Log(e.Message);
         }
+	    if (failure != null) throw new IOException(failure.Message, failure);
 
     }
 
