@@ -209,9 +209,10 @@ namespace LMView
         {
             try
             {
-                // The name uses only day, year, hour and second: day 5, hour 9, second 7 give
-                // "RampTest5_<year>_9_7".
-                sFilename = sFilename + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Second.ToString();
+                // The name uses day, month, year, hour, minute and second: day 5, month 3, hour 9,
+                // minute 4, second 7 give "RampTest5-3-<year>-9-4-7".
+                DateTime now = DateTime.Now;
+                sFilename = sFilename + now.Day.ToString() + "-" + now.Month.ToString() + "-" + now.Year.ToString() + "-" + now.Hour.ToString() + "-" + now.Minute.ToString() + "-" + now.Second.ToString();
 
                 if (isAvailable(sFilename, foldername, "csv"))
                 {
