@@ -133,7 +133,7 @@ namespace LMView
             // tolerance.
             if (stdFile_Voff_Below.Length != downloadFile_Voff_Below.Length)
                 return false;
-            for (int i = 0; i < stdFile_Voff_Below.Length - 1; i++)
+            for (int i = 0; i < stdFile_Voff_Below.Length; i++)
             {
                 if (stdFile_Voff_Below[i] != downloadFile_Voff_Below[i])
                     return false;
@@ -147,7 +147,7 @@ namespace LMView
 
                 if (stdFile_Voff_Above.Length != downloadFile_Voff_Above.Length)
                     return false;
-                for (int i = 0; i < stdFile_Voff_Above.Length - 1; i++)
+                for (int i = 0; i < stdFile_Voff_Above.Length; i++)
                 {
                     if (stdFile_Voff_Above[i] != downloadFile_Voff_Above[i])
                         return false;
