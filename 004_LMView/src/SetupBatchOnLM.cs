@@ -178,7 +178,8 @@ namespace LMView
                 hourNumUpDown.ValueChanged += new EventHandler(hourNumUpDown_ValueChanged);
                 minNumUpDown.ValueChanged += new EventHandler(minNumUpDown_ValueChanged);
                 secNumUpDown.ValueChanged += new EventHandler(secNumUpDown_ValueChanged);
-                currentDateTime = objSetUpBatchOnLM.currentDateField_;
+                // The device clock holds the batch zone's time; the form keeps the PC's local time.
+                currentDateTime = TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(objSetUpBatchOnLM.currentDateField_, DateTimeKind.Unspecified), timeZone, TimeZoneInfo.Local);
                 makeEnabled(false);
 
                 // For these sensor types, an interval under 3 s with zero hours and minutes is
@@ -253,6 +254,13 @@ namespace LMView
                 }
                 else // successive batch configuration after first configuration successful
                 {
+                    if (txtBoxID.Text.TrimEnd().Length > 10 || txtBoxBatchName.Text.TrimEnd().Length > 10)
+                    {
+                        MyMessageBox.ShowBox("ID Number and Batch Name must be less then or equal to 10 \ncharacters", "Information", MyMessageBox.MyMessageButtons.OK,
+                            MyMessageBox.MyMessageIcon.Information);
+                        return;
+                    }
+
                     // to configure current selected device
                     singleDeviceBatchConfig();
 
@@ -312,6 +320,8 @@ namespace LMView
             try
             {
                 objSetUpBatchOnLM.configureBatch();
+                if (bIsMultipleDeviceSetup)
+                    configuredDevicePaths.Add(refObject.SelectedDevicePath);
                 makeEnabled(false);
             }
             catch (Exception)
@@ -332,9 +342,8 @@ namespace LMView
             {
                 if (littleMasterDevice != null)
                 {
-                    // The current device is recorded before filtering, so it is left out of the
-                    // remaining list even on the first pass.
-                    configuredDevicePaths.Add(refObject.SelectedDevicePath);
+                    // The current device is recorded only once its batch is written, so it is
+                    // left out of the remaining list only when it was configured.
 
                     // remaining devices
                     List<ConnectedDeviceInfo> remainingDevices =
@@ -953,7 +962,7 @@ namespace LMView
         {
             txtBoxCurrentTime.Text = selectedDateTime.ToString("dd-MMM-yyyy  HH:mm:ss");
             txtBoxCurrentUTCTime.Text = selectedDateTime.ToUniversalTime().ToString("dd-MMM-yyyy  HH:mm:ss");
-            currentDateTime = selectedDateTime;
+            currentDateTime = TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(selectedDateTime, DateTimeKind.Unspecified), timeZone, TimeZoneInfo.Local);
         }
 
         private void secNumUpDown_ValueChanged_1(object sender, EventArgs e)
@@ -989,6 +998,7 @@ namespace LMView
                     txtBoxCurrentTime.Text = TimeZoneInfo.ConvertTime(currentDateTime, timeZone).ToString("dd-MMM-yyyy  HH:mm:ss");
                     txtBoxCurrentUTCTime.Text = currentDateTime.ToUniversalTime().ToString("dd-MMM-yyyy  HH:mm:ss");
                     txtBoxStartTime.Text = TimeZoneInfo.ConvertTime(currentDateTime, timeZone).ToString("dd-MMM-yyyy  HH:mm:ss");
+                    config.setStartTime(DateTime.Parse(txtBoxStartTime.Text).Ticks);
 
                     if (rbBatchTypeRollOver.Checked == false)
                     {
@@ -1061,6 +1071,7 @@ namespace LMView
             txtBoxCurrentTime.Text = TimeZoneInfo.ConvertTime(currentDateTime, timeZone).ToString("dd-MMM-yyyy  HH:mm:ss");
             txtBoxCurrentUTCTime.Text = currentDateTime.ToUniversalTime().ToString("dd-MMM-yyyy  HH:mm:ss");
             txtBoxStartTime.Text = TimeZoneInfo.ConvertTime(currentDateTime, timeZone).ToString("dd-MMM-yyyy  HH:mm:ss");
+            config.setStartTime(DateTime.Parse(txtBoxStartTime.Text).Ticks);
 
             if (!rbBatchTypeRollOver.Checked)
             {
