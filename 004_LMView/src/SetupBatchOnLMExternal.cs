@@ -39,6 +39,8 @@ namespace LMView
         /// </summary>
         private List<string> configuredDevicePaths = new List<string>();
         private List<ConnectedDeviceInfo> allDevices;
+        // This is true once the last call of singleDeviceBatchConfig wrote the batch to the device.
+        private bool bBatchWritten;
 
         public SetupBatchOnLMExternal(LMView lmdisp, bool bMultipleSetup)
         {
@@ -185,9 +187,9 @@ namespace LMView
 
         private void cmdConfigureBatch_Click(object sender, EventArgs e)
         {
-            // In multi-device mode only the first device is validated. Later devices reuse the
-            // values still on the form, and only the operator and batch name can be edited, per
-            // makeEnableForMultiDevice.
+            // In multi-device mode only the first device is fully validated. Later devices reuse
+            // the values still on the form, and only the operator and batch name can be edited and
+            // are checked, per makeEnableForMultiDevice.
             if (!bIsMultipleDeviceSetup)
             {
                 if (validateInputData())
@@ -205,7 +207,7 @@ namespace LMView
                         makeEnableForMultiDevice();
                     }
                 }
-                else
+                else if (validateNames())
                 {
                     singleDeviceBatchConfig();
                     multipleDeviceBatchConfig();
@@ -216,6 +218,7 @@ namespace LMView
 
         private void singleDeviceBatchConfig()
         {
+            bBatchWritten = false;
             // Device types other than LMExternal take a batch only once. A device that already
             // holds a start and stop time is refused.
             if (Constants.LMDeviceType != Constants.LMType.LMExternal)
@@ -324,10 +327,16 @@ namespace LMView
             try
             {
                 littleMasterDevice.setUpBatchConfiguration(batchConfig);
+                bBatchWritten = true;
                 makeEnabled(false);
                 MyMessageBox.ShowBox("Batch configured sucessfully.", "Batch Config", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
             }
-            catch (Exception) { lmDisp.showSingleMEIData(); }
+            catch (Exception)
+            {
+                MyMessageBox.ShowBox("Error : C0007\nError Communicating With Device....",
+                    "LittleMaster", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Warning);
+                lmDisp.showSingleMEIData();
+            }
             finally
             {
                 // The single-device form closes after the attempt whether or not the write
@@ -344,7 +353,11 @@ namespace LMView
                 // The device just written is recorded by path, and the devices still to do are the
                 // ones whose path is not recorded. A null device list counts as empty, so the
                 // session ends after the first device.
-                configuredDevicePaths.Add(refObject.SelectedDevicePath);
+                if (bBatchWritten)
+                {
+                    configuredDevicePaths.Add(refObject.SelectedDevicePath);
+                    bBatchWritten = false;
+                }
                 var remainingDevices = (allDevices ?? new List<ConnectedDeviceInfo>())
                 .Where(x => !configuredDevicePaths.Contains(x.DevicePath))
                 .ToList();
@@ -387,6 +400,22 @@ namespace LMView
                 // the picker over the remaining devices.
                 multipleDeviceBatchConfig();
             }
+        }
+
+        private bool validateNames()
+        {
+            if (txtBoxID.Text.TrimEnd().Length > 10 || txtBoxBatchName.Text.TrimEnd().Length > 10)
+            {
+                MyMessageBox.ShowBox("ID Number and Batch Name must be less then or equal to 10 \ncharacters",
+                    "Information", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
+                return false;
+            }
+            if (txtBoxID.Text.Length == 0 || txtBoxBatchName.Text.Length == 0)
+            {
+                MyMessageBox.ShowBox("Operator Name and Batch Name can not be blank", "Error", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Error);
+                return false;
+            }
+            return true;
         }
 
         private bool validateDeviceForMultipleBatch(LittleMasterDevice objLittleMasterDevice)
