@@ -19,6 +19,7 @@ namespace LMView.UI
         private delegate void SetColorCallback(Color color);
         private delegate void SetFontCallback(Font font);
         private PrivateFontCollection fonts = new PrivateFontCollection();
+        private IntPtr fontMemory = IntPtr.Zero;
         private delegate void SetTextCallback(string text);
         private double[] alarmsHigh = null;
         private double[] alarmsLow = null;
@@ -132,7 +133,7 @@ namespace LMView.UI
 
                 // Also registers the font with GDI; dummy receives the number of fonts added.
                 AddFontMemResourceEx(ptrFont, (uint)global::LMView.Properties.Resources.DS_DIGIB.Length, IntPtr.Zero, ref dummy);
-                Marshal.FreeCoTaskMem(ptrFont);
+                fontMemory = ptrFont;
 
                 //Setting fonts generated from embedd resource
                 Font dataFont = new Font(fonts.Families[0], 100, FontStyle.Bold);
@@ -635,6 +636,12 @@ namespace LMView.UI
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing && fontMemory != IntPtr.Zero)
+            {
+                fonts.Dispose();
+                Marshal.FreeCoTaskMem(fontMemory);
+                fontMemory = IntPtr.Zero;
+            }
         }
         #endregion Disposing
     }
