@@ -60,7 +60,15 @@ namespace LMView.UI
             // clicks and edits.
             dataGridView.DataError += new DataGridViewDataErrorEventHandler(dataGridView_DataError);
             dataGridView.CellClick += new DataGridViewCellEventHandler(dataGridView_CellClick);
+            dataGridView.CellBeginEdit += new DataGridViewCellCancelEventHandler(dataGridView_CellBeginEdit);
             dataGridView.CellValueChanged += new DataGridViewCellEventHandler(dataGridView_CellValueChanged);
+        }
+
+        private void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            // Captured for every edit, however the cell was reached, so a rejected edit reverts to
+            // this cell's own value.
+            sOldValue = Convert.ToString(dataGridView[e.ColumnIndex, e.RowIndex].Value);
         }
 
 
@@ -294,8 +302,8 @@ namespace LMView.UI
 
         private void dataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Columns 0 and 1 are Sr.No and date. The value captured here is what a rejected edit
-            // reverts to.
+            // Columns 0 and 1 are Sr.No and date. The value is captured again when an edit begins,
+            // and that is what a rejected edit reverts to.
             if (e.ColumnIndex > 1 && e.RowIndex >= 0)
             {
                 if (dataGridView.CurrentCell.ColumnIndex == dataGridView.Columns.IndexOf(dataGridView.Columns[e.ColumnIndex]))
@@ -330,7 +338,7 @@ namespace LMView.UI
 
                 LMDevice lMDevice = lMDeviceSel;
 
-                // Non-numeric input is reverted to the value captured when the cell was clicked.
+                // Non-numeric input is reverted to the value captured when the edit began.
                 if (!Constants.IsNumeric(sValue))
                 {
                     MessageBox.Show("Insert valid numeric value.", "Edit Data!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -354,7 +362,7 @@ namespace LMView.UI
                     // Limits keep the scaled value inside a signed 16-bit field when written.
                     // External devices are scaled by 10 and others by 100, so 3276 × 10 = 32760
                     // and 327 × 100 = 32700, both within 32767. Out-of-range input restores the
-                    // clicked value without a message.
+                    // value captured when the edit began, without a message.
                     if (lMDevice.DeviceType == Constants.LMType.LMExternal)
                     {
                         if (value < -3276 || value > 3276)
@@ -392,10 +400,12 @@ namespace LMView.UI
 
                 LMDevice lMDeviceSel = objListLMDevice.FirstOrDefault(x => x.SerialNumber == serialNumber);
                 LMDevice lMDevice = lMDeviceSel;
-                // Only "Temperature (C)" goes to channel 0; every other column name is written to
-                // channel 1.
+                // Only a temperature column goes to channel 0, an F value turned back to the C the
+                // readings are held in; every other column name is written to channel 1.
                 if (columnName == "Temperature (C)")
                     lMDevice.BatchData[0][srNo] = value;
+                else if (columnName == littleMasterDataTable.getColumnName(3))
+                    lMDevice.BatchData[0][srNo] = (value - 32) / 1.8;
                 else
                     lMDevice.BatchData[1][srNo] = value;
             }
@@ -420,6 +430,8 @@ namespace LMView.UI
                 TaggedData taggedData = taggedDataList.FirstOrDefault(x => x.TagTime.ToString(Constants.DATE_AND_TIME_FORMAT) == dateTime && x.TagName == sTagName);
                 if (columnName == "Temperature (C)")
                     taggedData.TagTempValue = value;
+                else if (columnName == littleMasterDataTable.getColumnName(3))
+                    taggedData.TagTempValue = (value - 32) / 1.8;
                 else
                     taggedData.TagHumValue = value;
             }
