@@ -186,7 +186,7 @@ namespace com.dalrodor.lmview.ado
             // SELECT order. Every new name must be unique within the table, or DataTable throws
             // DuplicateNameException. A result with fewer than 44 columns makes Columns[n] throw
             // IndexOutOfRangeException.
-            objDataTablereportdata.Columns[0].ColumnName = "Rework Number";
+            objDataTablereportdata.Columns[0].ColumnName = "Current Stage";
             objDataTablereportdata.Columns[1].ColumnName = "Assembly Serial Number";
             objDataTablereportdata.Columns[2].ColumnName = "Pcb Serial Number";
             objDataTablereportdata.Columns[3].ColumnName = "Final Serial Number";
@@ -198,9 +198,9 @@ namespace com.dalrodor.lmview.ado
             objDataTablereportdata.Columns[9].ColumnName = "Acryfoam Put On the Pcb";
             objDataTablereportdata.Columns[10].ColumnName = "Sleep Current Display Off";
             objDataTablereportdata.Columns[11].ColumnName = "Version";
-            objDataTablereportdata.Columns[12].ColumnName = "Test Pass Date";
-            objDataTablereportdata.Columns[13].ColumnName = "Display";
-            objDataTablereportdata.Columns[14].ColumnName = "Bettery Voltage";
+            objDataTablereportdata.Columns[12].ColumnName = "Display";
+            objDataTablereportdata.Columns[13].ColumnName = "Bettery Voltage";
+            objDataTablereportdata.Columns[14].ColumnName = "Test Pass Date";
             objDataTablereportdata.Columns[15].ColumnName = "Qc Person";
             objDataTablereportdata.Columns[16].ColumnName = "Remark";
             objDataTablereportdata.Columns[17].ColumnName = "Test Result";
