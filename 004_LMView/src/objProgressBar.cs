@@ -74,6 +74,7 @@ namespace LMView
 			// One step per 70 ms tick, so a full sweep from 0 to 100 takes about 7 seconds.
 			timer1.Interval = 70;
 			timer1.Elapsed += new ElapsedEventHandler(this.timer1_Elapsed);
+			timer1.SynchronizingObject = prog1;
 			
 			timer3.Enabled = true;
 			// No interval is set, so timer3 uses the System.Timers.Timer default of 100 ms.
