@@ -62,6 +62,8 @@ namespace com.dalrodor.modbus
                     if (!strResponse.Equals("454F46"))
                     {
                         int iStartIndex = strResponse.IndexOf("3C");
+                        while (iStartIndex > 0 && iStartIndex % 2 != 0)
+                            iStartIndex = strResponse.IndexOf("3C", iStartIndex + 1);
                         if (iStartIndex < 0)
                         {
                             objDownloadResponse.SetState(enumResponseState.FAILED);
@@ -74,8 +76,10 @@ namespace com.dalrodor.modbus
                         }
 
                         // The last "3E" is used so a data byte 3E inside the frame does not cut it
-                        // short. The search works on hex text, so a match can straddle two bytes.
+                        // short. The search works on hex text, so only matches on a byte boundary are taken.
                         int iEndIndex = strResponse.LastIndexOf("3E");
+                        while (iEndIndex > 0 && iEndIndex % 2 != 0)
+                            iEndIndex = strResponse.LastIndexOf("3E", iEndIndex - 1);
                         if (iEndIndex < 0 || (!(iEndIndex > iStartIndex)))
                         {
                             objDownloadResponse.SetState(enumResponseState.FAILED);
@@ -170,10 +174,10 @@ namespace com.dalrodor.modbus
             {
                 throw new Exception("OutofBounds");
             }
-            // The copy reads from the whole frame, not from the data, so offset 0 starts at the
-            // device address.
+            // The copy reads from the data, not from the whole frame, so offset 0 starts at the
+            // first data byte.
             byte[] byteArrReturn = new byte[iDataLength - iOffset];
-            Array.Copy(byteArrResponseFrame, iOffset, byteArrReturn, 0, iDataLength-iOffset);
+            Array.Copy(byteArrFrameData, iOffset, byteArrReturn, 0, iDataLength-iOffset);
             return byteArrReturn;
         }
 
