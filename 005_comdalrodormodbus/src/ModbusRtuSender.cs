@@ -66,6 +66,9 @@ namespace com.dalrodor.modbus
 
             byte[] byteArrData = lstBytes.ToArray();
 
+            if (byteArrData.Length < 2)
+                throw new ModbusResponseCheckException(byteArrData, ModbusConstants.ExceptionCode.RTU_CHECKSUM_ERROR);
+
             // strip the 2 byte crc
             byte[] byteArrFrame = new byte[byteArrData.Length - 2];
             System.Buffer.BlockCopy(byteArrData, 0, byteArrFrame, 0, byteArrFrame.Length);
