@@ -191,6 +191,11 @@ namespace com.dalrodor.modbus
                       catch (Exception ex)
                       {
                           senderLogger.Error("@ThreadRunFunction, IpAddress: " + objConnectionInfo?.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU?.GetDeviceAddress() + ", Exception(InsideWhile): " + ex.ToString());
+                          if (objModbusRequestConnectionResponseInfo != null)
+                          {
+                              try { objModbusRequestConnectionResponseInfo.GetConnectionInfo()?.SetState(enumState.AVAILABLE); } catch { }
+                              try { objModbusRequestConnectionResponseInfo.GetModbusFutureResponse()?.SetState(enumResponseState.FAILED); } catch { }
+                          }
                       }
                   }
               }
@@ -360,8 +365,7 @@ namespace com.dalrodor.modbus
 
       /// <summary>
       /// Builds the response from the raw bytes and stores it in the future; an empty or null reply
-      /// marks the future FAILED instead. Parse errors are only logged, which leaves the future in
-      /// whatever state SendData set.
+      /// marks the future FAILED instead. Parse errors are logged and also mark the future FAILED.
       /// </summary>
       internal void UpdateFutureResponse(FutureResponse objModbusFutureResponse, byte[] byteArrReceivedData)
       {
@@ -385,6 +389,7 @@ namespace com.dalrodor.modbus
          catch (Exception ex)
          {
             senderLogger.Info("@UpdateFutureResponse, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Exception : " + ex.ToString());
+            objModbusFutureResponse.SetState(enumResponseState.FAILED);
          }
       }
 
