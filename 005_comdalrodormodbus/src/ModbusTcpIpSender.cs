@@ -64,7 +64,7 @@ namespace com.dalrodor.modbus
         }
 
         /// <summary>
-        /// Returns null when the header read yields nothing or throws. Returns null when a NextGen
+        /// Returns null when the header or payload read is short or throws. Returns null when a NextGen
         /// check fails. Otherwise returns the bytes after the six-byte header, with the NextGen
         /// framing stripped.
         /// </summary>
@@ -74,11 +74,10 @@ namespace com.dalrodor.modbus
             byte[] byteArrMbapHeader = new byte[6];
             try
             {
-                // A single Read may return fewer than six bytes; only a zero or negative count is
-                // rejected, so a short header is still parsed.
-                int iMBAPHeaderLength = objOutputStream.Read(byteArrMbapHeader, 0, byteArrMbapHeader.Length);
+                // Reads are repeated until all six bytes arrive; a short header is rejected.
+                int iMBAPHeaderLength = ReadFully(objOutputStream, byteArrMbapHeader);
                 modbusTcpIpSenderLogger.Info("@ReadData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", MBAP Read Length : " + iMBAPHeaderLength);
-                if (iMBAPHeaderLength <= 0)
+                if (iMBAPHeaderLength < byteArrMbapHeader.Length)
                 {
                     return null;
                 }
@@ -110,14 +109,17 @@ namespace com.dalrodor.modbus
 
             try
             {
-                // The byte count returned by Read is ignored. A short read leaves trailing zeros
-                // in the buffer, and a failed read is only logged.
-                objOutputStream.Read(byteArrData, 0, byteArrData.Length);
+                // Reads are repeated until the buffer is full; a short or failed read gives null.
+                if (ReadFully(objOutputStream, byteArrData) < byteArrData.Length)
+                {
+                    return null;
+                }
                 modbusTcpIpSenderLogger.Info("@ReadData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Read ByteArray : " + ByteUtility.ByteArrayToString(byteArrData));
             }
             catch (Exception exc)
             {
                 modbusTcpIpSenderLogger.Error("@ReadData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Exception(DataRead) : " + exc.ToString());
+                return null;
             }
 
             byte[] byteArrResponse = ByteUtility.Combine(byteArrMbapHeader, byteArrData);
@@ -134,9 +136,12 @@ namespace com.dalrodor.modbus
             // that frame also mismatches.
             if (byteTransaactionIdentifier[0] != byteArrResponse[0] || byteTransaactionIdentifier[1] != byteArrResponse[1])
             {
-                return ReadDataExtra(objOutputStream, objConnectionInfo, objDalrodorModbusPDU);
+                byteArrPacket = ReadDataExtra(objOutputStream, objConnectionInfo, objDalrodorModbusPDU);
+                if (byteArrPacket == null || objConnectionInfo.GetCommunicationType() != enumCommunicationType.NextGen)
+                {
+                    return byteArrPacket;
+                }
             }
-            else
             { 
                 if (objConnectionInfo.GetCommunicationType() == enumCommunicationType.NextGen)
                 {
@@ -219,9 +224,9 @@ namespace com.dalrodor.modbus
             byte[] byteArrMbapHeader = new byte[6];
             try
             {
-                int iMBAPHeaderLength = objOutputStream.Read(byteArrMbapHeader, 0, byteArrMbapHeader.Length);
+                int iMBAPHeaderLength = ReadFully(objOutputStream, byteArrMbapHeader);
                 modbusTcpIpSenderLogger.Info("@ReadDataExtra, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", MBAP Read Length : " + iMBAPHeaderLength);
-                if (iMBAPHeaderLength <= 0)
+                if (iMBAPHeaderLength < byteArrMbapHeader.Length)
                 {
                     return null;
                 }
@@ -249,12 +254,16 @@ namespace com.dalrodor.modbus
 
             try
             {
-                objOutputStream.Read(byteArrData, 0, byteArrData.Length);
+                if (ReadFully(objOutputStream, byteArrData) < byteArrData.Length)
+                {
+                    return null;
+                }
                 modbusTcpIpSenderLogger.Info("@ReadDataExtra, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Read ByteArray : " + ByteUtility.ByteArrayToString(byteArrData));
             }
             catch (Exception exc)
             {
                 modbusTcpIpSenderLogger.Error("@ReadDataExtra, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", Exception(DataRead) : " + exc.ToString());
+                return null;
             }
 
             byte[] byteArrResponse = ByteUtility.Combine(byteArrMbapHeader, byteArrData);
@@ -273,6 +282,21 @@ namespace com.dalrodor.modbus
             }
 
             return byteArrPacket;
+        }
+
+        private static int ReadFully(Stream objStream, byte[] byteArrBuffer)
+        {
+            int iTotal = 0;
+            while (iTotal < byteArrBuffer.Length)
+            {
+                int iRead = objStream.Read(byteArrBuffer, iTotal, byteArrBuffer.Length - iTotal);
+                if (iRead <= 0)
+                {
+                    break;
+                }
+                iTotal += iRead;
+            }
+            return iTotal;
         }
 
         /// <summary>
