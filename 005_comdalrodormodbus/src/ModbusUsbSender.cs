@@ -50,7 +50,7 @@ namespace com.dalrodor.modbus
 
             byte byteCommand = byteArrData[1];
             byte[] byteArrResPacket = new byte[64];
-            System.Buffer.BlockCopy(byteArrData, 2, byteArrResPacket, 0, byteArrResPacket.Length - 2);
+            System.Buffer.BlockCopy(byteArrData, 2, byteArrResPacket, 0, byteArrResPacket.Length - 1);
 
 
             return byteArrResPacket;
