@@ -67,10 +67,8 @@ namespace com.dalrodor.modbus
 
         internal override byte[] ReadData(Stream objOutputStream)
         {
-            // A new StreamReader is made for every call. Any bytes it buffers past the line are
-            // lost to the next read.
-            StreamReader objStreamReader = new StreamReader(objOutputStream);
-            string strDataRead = objStreamReader.ReadLine();
+            // The line is read one byte at a time, so no bytes past it are taken from the stream.
+            string strDataRead = ReadLineFromStream(objOutputStream);
             if (CheckDownloadDataResponse(strDataRead))
             {
                 var byteArrDataDownload = ByteUtility.GetByteArrayFromHexString(strDataRead);
@@ -98,6 +96,19 @@ namespace com.dalrodor.modbus
                 return byteArrData;
             }
 
+        }
+
+        internal static string ReadLineFromStream(Stream objStream)
+        {
+            List<byte> lstLine = new List<byte>();
+            int iByte;
+            while ((iByte = objStream.ReadByte()) != -1 && iByte != 10)
+                lstLine.Add((byte)iByte);
+            if (iByte == -1 && lstLine.Count == 0)
+                return null;
+            if (lstLine.Count > 0 && lstLine[lstLine.Count - 1] == 13)
+                lstLine.RemoveAt(lstLine.Count - 1);
+            return Encoding.UTF8.GetString(lstLine.ToArray());
         }
 
         bool CheckDownloadDataResponse(string strResponse)
@@ -144,6 +155,7 @@ namespace com.dalrodor.modbus
                         break;
                     }
                     lstReadByte.Clear();
+                    strReadByte = "";
                 }
                 iEndFlag = iChar;
             }
