@@ -76,7 +76,7 @@ namespace com.dalrodor.modbus
             }
 
             byte[] byteArrData = new byte[iDataLength - iOffset];
-            Array.Copy(this.byteArrResponseFrame, iOffset, byteArrData, 0, iDataLength - iOffset);
+            Array.Copy(this.byteArrFrameData, iOffset, byteArrData, 0, iDataLength - iOffset);
 
             return byteArrData;
         }
