@@ -66,6 +66,20 @@ class NonModbusTcpIpSender : NonModbusSender
       objOutputStream.Write(byteArrData, 0, byteArrData.Length);
    }
 
+   private static int ReadFully(Stream objStream, byte[] byteArrBuffer, int iOffset)
+   {
+      while (iOffset < byteArrBuffer.Length)
+      {
+         int iCount = objStream.Read(byteArrBuffer, iOffset, byteArrBuffer.Length - iOffset);
+         if (iCount <= 0)
+         {
+            break;
+         }
+         iOffset += iCount;
+      }
+      return iOffset;
+   }
+
    /// <summary>
    /// Reads one reply as a six-byte header plus a body whose length the header gives. The first two
    /// header bytes must match the current transaction identifier, otherwise one more reply is read
@@ -90,11 +104,15 @@ class NonModbusTcpIpSender : NonModbusSender
       // read first 6 bytes i.e MBAP Header.
       try
       {
-         // A single Read may deliver fewer than six bytes; only zero or a negative count is
-         // treated as no reply.
+         // A single Read may deliver fewer than six bytes, so the rest of the header is read on;
+         // zero or a negative count is treated as no reply.
          iReadBytes = objOutputStream.Read(byteArrReceiveMBAP, 0, byteArrReceiveMBAP.Length);
          modbusTcpIpSenderLogger.Info("@ReadData = MBAP Read Length : " + iReadBytes.ToString());
          if (iReadBytes <= 0)
+         {
+            return null;
+         }
+         if (ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
          {
             return null;
          }
@@ -130,15 +148,19 @@ class NonModbusTcpIpSender : NonModbusSender
       // Read the message body of the announced length
       try
       {
-         // The count this Read returns is not checked, so a short read leaves zero bytes at the
-         // end of the body.
-         objOutputStream.Read(byteArrReceiveData, 0, byteArrReceiveData.Length);
+         // Reads are repeated until the whole body has arrived; a stream that ends early gives no
+         // reply.
+         if (ReadFully(objOutputStream, byteArrReceiveData, 0) < byteArrReceiveData.Length)
+         {
+            return null;
+         }
          modbusTcpIpSenderLogger.Info("@ReadData = Read ByteArray : " + ByteUtility.ByteArrayToString(byteArrReceiveData));
       }
       catch (Exception ex)
       {
-         // A failed body read is logged and processing goes on with whatever the buffer holds.
+         // A failed body read is logged and no reply is returned.
          modbusTcpIpSenderLogger.Error("@ReadData = Exception(DataRead) : " + ex.ToString());
+         return null;
       }
 
       // Response includes MBAP Header and message body.
@@ -203,6 +225,10 @@ class NonModbusTcpIpSender : NonModbusSender
          {
             return null;
          }
+         if (ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
+         {
+            return null;
+         }
       }
       catch (Exception ex)
       {
@@ -229,12 +255,16 @@ class NonModbusTcpIpSender : NonModbusSender
       // Read the message body of the announced length
       try
       {
-         objOutputStream.Read(byteArrReceiveData, 0, byteArrReceiveData.Length);
+         if (ReadFully(objOutputStream, byteArrReceiveData, 0) < byteArrReceiveData.Length)
+         {
+            return null;
+         }
          modbusTcpIpSenderLogger.Info("@ReadDataExtra = Read ByteArray : " + ByteUtility.ByteArrayToString(byteArrReceiveData));
       }
       catch (Exception ex)
       {
          modbusTcpIpSenderLogger.Error("@ReadDataExtra = Exception(DataRead) : " + ex.ToString());
+         return null;
       }
 
       // Response includes MBAP Header and message body.
@@ -307,6 +337,7 @@ class NonModbusTcpIpSender : NonModbusSender
       objOutputStream.Seek(lOffset, SeekOrigin.Begin);
       int bufferData;
       int bufferData1 = 0;
+      bool bFound = false;
       while ((bufferData = objOutputStream.ReadByte()) != -1)
       {
          liReceived.Add((byte)bufferData);
@@ -318,6 +349,7 @@ class NonModbusTcpIpSender : NonModbusSender
             strData = System.Text.Encoding.UTF8.GetString(byteArrResponse);
             if (strData.Split(',')[0] == "TCPIP")
             {
+               bFound = true;
                break;
             }
             else
@@ -327,8 +359,12 @@ class NonModbusTcpIpSender : NonModbusSender
          }
          bufferData1 = bufferData;
       }
-      // If no TCPIP line is found, strData keeps its previous value, and splitting a line with
-      // fewer than five fields throws IndexOutOfRangeException.
+      // If no TCPIP line is found, no response is returned; splitting a line with fewer than five
+      // fields throws IndexOutOfRangeException.
+      if (!bFound)
+      {
+         return null;
+      }
       String strResponse = strData.Split(',')[2];
       String strLength = strData.Split(',')[3];
       String strRTC = strData.Split(',')[4];
