@@ -141,7 +141,7 @@ namespace com.dalrodor.comm
             }
             catch (Exception e)
             {
-                TraceService("Error writing file : " + e.ToString());
+                serialTransportLogger.Error("Error writing file : " + e.ToString());
             }
         }
 
