@@ -18,7 +18,7 @@ namespace com.dalrodor.comm
         private byte[] byteArrSocketAsyn = new byte[2048];
         private byte[] byteArrSocketAsynReceived = null;
 
-        private bool bDataReceived = false;
+        private volatile bool bDataReceived = false;
         private bool bConnected = false;
 
         private ushort uReadTimeout = 15000;
@@ -95,7 +95,7 @@ namespace com.dalrodor.comm
                     TraceService("Connected with a " + this.strIpAddress);
                     {
                         objInputStream = new NetworkStream(objSocketAsyn);
-                        objOutputStream = new NetworkStream(objSocketAsyn);
+                        objOutputStream = new NetworkStream(objSocketAsyn, true);
                     }
                 }
             }
@@ -120,15 +120,18 @@ namespace com.dalrodor.comm
                     objSocketAsyn.BeginSend(byteArrDataToWrite, 0, byteArrDataToWrite.Length, SocketFlags.None, objAsyncCallBackSend, objSocketAsyn);
 
                     AsyncCallback objAsyncCallBackReceive = new AsyncCallback(OnDataReceive);
+                    this.byteArrSocketAsynReceived = null;
                     // A receive is posted right after the send without waiting for it, into one
                     // 2048-byte buffer shared by all calls.
                     objSocketAsyn.BeginReceive(byteArrSocketAsyn, 0, byteArrSocketAsyn.Length, SocketFlags.None, objAsyncCallBackReceive, null);
 
-                    // Busy-waits with no timeout; if OnDataReceive never sets the flag, this loop
-                    // never ends.
-                    while (!bDataReceived)
+                    // Waits up to the read timeout, or without limit when it is zero, for
+                    // OnDataReceive to set the flag.
+                    DateTime dtDeadline = DateTime.Now.AddMilliseconds(uReadTimeout);
+                    while (!bDataReceived && (uReadTimeout == 0 || DateTime.Now < dtDeadline))
                     {
                         //just wait for data
+                        Thread.Sleep(10);
                     }
 
                     bDataReceived = false;
@@ -139,8 +142,7 @@ namespace com.dalrodor.comm
                 TraceService(this.strIpAddress + " WriteAsyncData => Exception : " + ex.ToString());
             }
 
-            // The received buffer is never assigned on success, so this returns null or whatever a
-            // previous call left.
+            // Returns the bytes of the reply, or null if none arrived before the wait ended.
             return this.byteArrSocketAsynReceived;
         }
 
@@ -165,20 +167,24 @@ namespace com.dalrodor.comm
                 {
                     int iReceivedBytes = 0;
                     iReceivedBytes = objSocketAsyn.EndReceive(objIAsyncResult);
+                    byte[] byteArrReceived = new byte[iReceivedBytes];
+                    Array.Copy(byteArrSocketAsyn, byteArrReceived, iReceivedBytes);
+                    this.byteArrSocketAsynReceived = byteArrReceived;
 
                     bDataReceived = true;
                 }
                 else
                 {
-                    // Clearing the flag here does not release WriteData, which keeps spinning.
+                    // Setting the flag here releases WriteData, which then returns null.
                     this.byteArrSocketAsynReceived = null;
                     bConnected = false;
-                    bDataReceived = false;
+                    bDataReceived = true;
                 }
             }
             catch (Exception ex)
             {
                 TraceService(this.strIpAddress + " OnDataReceive => Exception : " + ex.ToString());
+                bDataReceived = true;
             }
         }
 
@@ -190,7 +196,7 @@ namespace com.dalrodor.comm
             }
             catch (Exception e)
             {
-                TraceService("Error writing file : " + e.ToString());
+                System.Diagnostics.Debug.WriteLine("Error writing file : " + e.ToString());
             }
         }
 
@@ -217,6 +223,7 @@ namespace com.dalrodor.comm
             if (this.objOutputStream == null)
             {
                 this.bConnected = Connect();
+                Thread.Sleep(3000);
                 return this.objOutputStream;
             }
             else if (this.GetKeepAlive() == false)
