@@ -93,7 +93,7 @@ namespace com.dalrodor.comm
             }
             catch (Exception e)
             {
-                TraceService("Error writing file : " + e.ToString());
+                System.Diagnostics.Debug.WriteLine("Error writing file : " + e.ToString());
             }
         }
 

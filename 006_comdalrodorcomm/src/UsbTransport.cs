@@ -150,9 +150,7 @@ namespace com.dalrodor.comm
             }
             catch (Exception e)
             {
-                // If the write keeps failing, this call recurses into itself and can run until the
-                // stack overflows.
-                this.TraceService("Error writing file : " + e.ToString());
+                System.Diagnostics.Debug.WriteLine("Error writing file : " + e.ToString());
             }
         }
 
