@@ -102,7 +102,7 @@ namespace LMView.Class
 
 
                 DateTime currentDateTime = new DateTime();
-                // -1 matches no weekday, so the first reading always gets a separator row.
+                // -1 matches no day, so the first reading always gets a separator row.
                 int currentday = -1;
 
                 int pageRecordMaxCount = maxRecordPerPage; int pageRecord = 0;
@@ -118,9 +118,8 @@ namespace LMView.Class
                                                                 System.Globalization.CultureInfo.InvariantCulture);
 
                     string date = null;
-                    // Compares weekdays, not full dates. A separator is added whenever the weekday
-                    // differs from the previous row's.
-                    if ((int)currentDateTime.DayOfWeek != currentday)
+                    // A separator is added whenever the date differs from the previous row's.
+                    if ((int)(currentDateTime.Ticks / TimeSpan.TicksPerDay) != currentday)
                     {
                         date = currentDateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         Chunk chunck = new Chunk(date, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -131,7 +130,7 @@ namespace LMView.Class
                         cell1.HorizontalAlignment = 1;
                         cell1.Colspan = columns;
                         table.AddCell(cell1);
-                        currentday = (int)currentDateTime.DayOfWeek;
+                        currentday = (int)(currentDateTime.Ticks / TimeSpan.TicksPerDay);
                         // A separator uses the room of two readings. Example: with the portrait
                         // budget of 73 and one separator, the chunk flushes after 71 readings.
                         pageRecordMaxCount = pageRecordMaxCount - 2;

@@ -157,7 +157,7 @@ namespace LMView.Class
                                                                         System.Globalization.CultureInfo.InvariantCulture);
 
                             string date = null;
-                            if ((int)currentDateTime.DayOfWeek != currentday)
+                            if ((int)(currentDateTime.Ticks / TimeSpan.TicksPerDay) != currentday)
                             {
                                 date = currentDateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                                 Chunk chunck = new Chunk(date, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -168,7 +168,7 @@ namespace LMView.Class
                                 cell1.HorizontalAlignment = 1;
                                 cell1.Colspan = columns + 1;
                                 table.AddCell(cell1);
-                                currentday = (int)currentDateTime.DayOfWeek;
+                                currentday = (int)(currentDateTime.Ticks / TimeSpan.TicksPerDay);
                                 // As in Format_1, a separator uses the room of two readings.
                                 pageRecordMaxCount = pageRecordMaxCount - 2;
                             }

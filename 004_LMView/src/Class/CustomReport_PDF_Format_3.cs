@@ -221,10 +221,10 @@ namespace LMView.Class
                         currentDateTime = DateTime.ParseExact(CustomDataTable.Rows[rowIndex][1].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string cellDataContent = null;
 
-                        // Only the weekday is compared. A full-width date row goes in whenever a
-                        // row's weekday differs from the previous row's, and the first row always
+                        // A full-width date row goes in whenever a
+                        // row's date differs from the previous row's, and the first row always
                         // gets one because currentDay starts at -1.
-                        if ((int)currentDateTime.DayOfWeek != currentDay)
+                        if ((int)(currentDateTime.Ticks / TimeSpan.TicksPerDay) != currentDay)
                         {
                             cellDataContent = currentDateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -236,7 +236,7 @@ namespace LMView.Class
                             cell.HorizontalAlignment = ReportConstants.ALIGNED_CENTER;
                             cell.Colspan = columnCounts + 2;
                             customDataTable.AddCell(cell);
-                            currentDay = (int)currentDateTime.DayOfWeek;
+                            currentDay = (int)(currentDateTime.Ticks / TimeSpan.TicksPerDay);
                         }
 
                         // The date already appears in the day header, so the row shows only the

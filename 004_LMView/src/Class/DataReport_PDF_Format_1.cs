@@ -101,7 +101,7 @@ namespace LMView.Class
                 ReportFormat.createTableHeaders(table, headers);
 
                 DateTime dt = new DateTime();
-                // DayOfWeek runs from 0 to 6, so -1 forces a banner before the first record.
+                // Day numbers are never negative, so -1 forces a banner before the first record.
                 int DayOfTheWeek = -1;
 
                 int rowsCount = maxRecordPerPage;
@@ -116,9 +116,7 @@ namespace LMView.Class
 
                     string cellData = null;
 
-                    // Only the weekday is compared, so a record exactly one week after the
-                    // previous one gets no banner.
-                    if ((int)dt.DayOfWeek != DayOfTheWeek)
+                    if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != DayOfTheWeek)
                     {
                         cellData = dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk dayName = new Chunk(cellData, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -130,7 +128,7 @@ namespace LMView.Class
                         dayNameCell.Colspan = col;
                         table.AddCell(dayNameCell);
 
-                        DayOfTheWeek = (int)dt.DayOfWeek;
+                        DayOfTheWeek = (int)(dt.Ticks / TimeSpan.TicksPerDay);
 
                         // A banner costs two records of budget. A portrait page with one banner is
                         // flushed after 71 records.
@@ -196,7 +194,7 @@ namespace LMView.Class
                             if (BatchDataTable.Rows.Count != (recNo + 1))
                                 SetMargins(document);
 
-                            // The weekday is kept, so a continuation page has no banner unless the
+                            // The day is kept, so a continuation page has no banner unless the
                             // day changes.
                             rowsCount = maxRecordPerPage;
                             recordCount = 0;

@@ -149,10 +149,10 @@ namespace LMView.Class
 
                     string strTimeStamp = null;
 
-                    // A day header is inserted whenever this row's weekday differs from the
+                    // A day header is inserted whenever this row's date differs from the
                     // previous row's. The first row always gets one because prevDayIndex starts at
                     // -1.
-                    if ((int)timeStamp.DayOfWeek != prevDayIndex)
+                    if ((int)(timeStamp.Ticks / TimeSpan.TicksPerDay) != prevDayIndex)
                     {
                         // generate the day stamp data for every new day
                         strTimeStamp = timeStamp.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
@@ -171,7 +171,7 @@ namespace LMView.Class
                         dayCell.Colspan = noOfcolumns;
                         table.AddCell(dayCell);
 
-                        prevDayIndex = (int)timeStamp.DayOfWeek;
+                        prevDayIndex = (int)(timeStamp.Ticks / TimeSpan.TicksPerDay);
                     }
                     // generate time stamp data for every single min
                     strTimeStamp = timeStamp.ToString(ReportConstants.TIME_STAMP_FORMAT);

@@ -224,9 +224,9 @@ namespace LMView.Class
                                 CultureInfo.InvariantCulture).Ticks));
 
                         string strTime = null ;
-                        // A full-width date band is added whenever the weekday changes. The first
-                        // row always gets one, because -1 matches no DayOfWeek.
-                        if (dtTime.DayOfWeek != (DayOfWeek)iPreviousDate)
+                        // A full-width date band is added whenever the date changes. The first
+                        // row always gets one, because -1 matches no day number.
+                        if ((int)(dtTime.Ticks / TimeSpan.TicksPerDay) != iPreviousDate)
                         {
                             strTime = dtTime.ToString(ReportConstants.DATE_STAMP_FORMAT,CultureInfo.InvariantCulture);
                         Chunk chunk = new Chunk(strTime , ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -239,7 +239,7 @@ namespace LMView.Class
                         cell.HorizontalAlignment = 1; //0= Left, 1=Centre, 2=Right
                         cell.Colspan = columns + 1;
                         reportTable.AddCell(cell);
-                        iPreviousDate = (int)dtTime.DayOfWeek;
+                        iPreviousDate = (int)(dtTime.Ticks / TimeSpan.TicksPerDay);
                         }
 
                         strTime = dtTime.ToString(ReportConstants.TIME_STAMP_FORMAT);

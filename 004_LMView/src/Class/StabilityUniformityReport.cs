@@ -178,7 +178,7 @@ namespace LMView.Class
                 this.ReportFormat.createTableHeaders(StabilityUniformityTable, headers);
 
                 DateTime dateTime = new DateTime();
-                // Holds the weekday of the last date banner. -1 forces a banner before the first
+                // Holds the day of the last date banner. -1 forces a banner before the first
                 // row.
                 int totalMinsCounter = -1;
 
@@ -191,7 +191,7 @@ namespace LMView.Class
 
                     #region [DATE]
                     string targetString = null;
-                    if (((int)dateTime.DayOfWeek != totalMinsCounter))
+                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != totalMinsCounter))
                     {
                         targetString = dateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -202,7 +202,7 @@ namespace LMView.Class
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns + 1;
                         StabilityUniformityTable.AddCell(datePdfCell);
-                        totalMinsCounter = (int)dateTime.DayOfWeek;
+                        totalMinsCounter = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
                         // A banner uses the space of two records in the page budget.
                         recordsPerPageCounter -= 2;
                     }

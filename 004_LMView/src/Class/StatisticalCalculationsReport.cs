@@ -137,7 +137,7 @@ namespace LMView.Class
                 this.ReportFormat.createTableHeaders(averageTable, headers);
 
                 DateTime dateTime = new DateTime();
-                // Weekday of the last date banner. -1 forces a banner before the first row.
+                // Day of the last date banner. -1 forces a banner before the first row.
                 int totalMinsCounter = -1;
 
                 BatchRecordStatistics recordStatistics = new BatchRecordStatistics(this.BatchDataTable, this.ChannelDataTable, this.SelectedChannels);
@@ -146,7 +146,7 @@ namespace LMView.Class
                     #region [Time]
                     dateTime = DateTime.ParseExact(this.BatchDataTable.Rows[rowCounter][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                     string targetString = null;
-                    if (((int)dateTime.DayOfWeek != totalMinsCounter))
+                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != totalMinsCounter))
                     {
                         targetString = dateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -157,7 +157,7 @@ namespace LMView.Class
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns;
                         averageTable.AddCell(datePdfCell);
-                        totalMinsCounter = (int)dateTime.DayOfWeek;
+                        totalMinsCounter = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
                     }
 
                     targetString = dateTime.ToString(ReportConstants.TIME_STAMP_FORMAT);

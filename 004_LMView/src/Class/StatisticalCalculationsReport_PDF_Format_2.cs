@@ -10,7 +10,7 @@ namespace LMView.Class
 {
     /// <summary>
     /// Statistics table with no paging of its own: 11 columns and one row per timed record. A
-    /// full-width date band row is added whenever the weekday changes. Header row 0 repeats
+    /// full-width date band row is added whenever the date changes. Header row 0 repeats
     /// wherever iText splits the table across pages.
     /// </summary>
     class StatisticalCalculationsReport_PDF_Format_2 : StatisticalCalculationsReport
@@ -74,7 +74,7 @@ namespace LMView.Class
                 
                 DateTime timestamp = new DateTime();
 
-                // -1 matches no DayOfWeek value, so the first record always opens with a date
+                // -1 matches no day number, so the first record always opens with a date
                 // band.
                 int currentDayofWeek = -1;
 
@@ -97,9 +97,9 @@ namespace LMView.Class
                    ConfigParams.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string strTimestamp = null;
 
-                    // The band is added only when this record's weekday differs from the previous
+                    // The band is added only when this record's date differs from the previous
                     // record's.
-                    if ((int)timestamp.DayOfWeek != currentDayofWeek)
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek)
                     {
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -117,7 +117,7 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
                         
-                        currentDayofWeek = (int)timestamp.DayOfWeek;
+                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
                     }
 
                     strTimestamp = timestamp.ToString(ConfigParams.TIME_STAMP_FORMAT);

@@ -125,8 +125,8 @@ namespace LMView.Class
                     string strTimestamp = null;
 
 
-                    // A band is added on a weekday change or at the start of a chunk.
-                    if ((int)timestamp.DayOfWeek != currentDayofWeek || firstpage_or_header)
+                    // A band is added on a date change or at the start of a chunk.
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek || firstpage_or_header)
                     {
 
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
@@ -143,13 +143,13 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
 
-                        currentDayofWeek = (int)timestamp.DayOfWeek;
+                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
                         // A band row counts as two records against the chunk budget.
                         currentmaxrecord -= 2;
                     }
 
                     // Cleared after the first record of a chunk, so later bands come only from a
-                    // weekday change.
+                    // date change.
                     firstpage_or_header = false;
                     
                     strTimestamp = timestamp.ToString(ConfigParams.TIME_STAMP_FORMAT);

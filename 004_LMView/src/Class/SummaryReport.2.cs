@@ -151,8 +151,8 @@ namespace LMView.Class
 
                     // Data content
                     DateTime prevDate = new DateTime();
-                    // -1 matches no weekday, so the first row always gets a date row. After that,
-                    // a date row is added whenever the weekday differs from the previous row's.
+                    // -1 matches no day, so the first row always gets a date row. After that,
+                    // a date row is added whenever the date differs from the previous row's.
                     int prevDayOfWeek = -1;
                     // Row budget for the current chunk in fixed-header mode; each date row costs
                     // two data rows. Example: portrait allows 66, so one date row in the chunk
@@ -167,7 +167,7 @@ namespace LMView.Class
                         prevDate = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string value = null;
 
-                        if ((int)prevDate.DayOfWeek != prevDayOfWeek)
+                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != prevDayOfWeek)
                         {
                             value = prevDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk ch = new Chunk(value, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -182,7 +182,7 @@ namespace LMView.Class
                             cell.Colspan = noCols + 1;
                             dataTable.AddCell(cell);
                             prevDayOfWeek =
-                                (int)prevDate.DayOfWeek;
+                                (int)(prevDate.Ticks / TimeSpan.TicksPerDay);
                             minRecords -= 2;
                         }
 
@@ -444,7 +444,7 @@ namespace LMView.Class
                         prevDate = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string value = null;
 
-                        if ((int)prevDate.DayOfWeek != prevDayOfWeek)
+                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != prevDayOfWeek)
                         {
                             value = prevDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk ch = new Chunk(value, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -458,7 +458,7 @@ namespace LMView.Class
                             cell.Colspan = noCols + 3;
                             dataTable.AddCell(cell);
                             prevDayOfWeek =
-                                (int)prevDate.DayOfWeek;
+                                (int)(prevDate.Ticks / TimeSpan.TicksPerDay);
                             minRecords -= 2;
                         }
 

@@ -121,9 +121,9 @@ namespace LMView.Class
                     string strTimestamp = null;
                     
 
-                    // Bands come only from a weekday change, so a chunk that starts mid-day has no
+                    // Bands come only from a date change, so a chunk that starts mid-day has no
                     // band at its top.
-                    if ((int)timestamp.DayOfWeek != currentDayofWeek)
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek)
                     {
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -139,7 +139,7 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
                         
-                        currentDayofWeek = (int)timestamp.DayOfWeek;
+                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
 
                         // A band row counts as two records against the chunk budget.
                         currentmaxrecord -= 2;

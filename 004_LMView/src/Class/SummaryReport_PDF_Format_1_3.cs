@@ -106,7 +106,7 @@ namespace LMView.Class
                     // remain.
                     date = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string weekDate = null;
-                    if ((int)date.DayOfWeek != weekday)
+                    if ((int)(date.Ticks / TimeSpan.TicksPerDay) != weekday)
                     {
                         weekDate = date.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk weekDaten = new Chunk(weekDate, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -117,7 +117,7 @@ namespace LMView.Class
                         weekDayCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         weekDayCell.Colspan = totalClm + 2;
                         dataTable.AddCell(weekDayCell);
-                        weekday = (int)date.DayOfWeek;
+                        weekday = (int)(date.Ticks / TimeSpan.TicksPerDay);
                         // A banner counts as two data rows in the page budget.
                         remainDataRecords -= 2;
                     }
