@@ -333,11 +333,11 @@ namespace LMView.Class
                     section1.Add(new Paragraph("A1,A2,A3,A4 : Temperature Alarm has triggered;         B1,B2,B3,B4 : Temperature alarm is restored;", ReportConstants.DATA_TABLE_TEXT_FONT));
 
                     #region PAR/High temperature range devices
-                    // The humidity legend appears only when devices are known, the first device is
-                    // not temperature-only and IncludeHumidity is set. Only DeviceInfo[0] decides.
+                    // The humidity legend appears only when devices are known, any device is not
+                    // temperature-only and IncludeHumidity is set.
                     if (DeviceInfo != null && DeviceInfo.Count > 0)
                     {
-                        if (Constants.IsTemperatureOnlyProduct(DeviceInfo[0].ProductCode))
+                        if (DeviceInfo.TrueForAll(d => Constants.IsTemperatureOnlyProduct(d.ProductCode)))
                         {
 
                         }

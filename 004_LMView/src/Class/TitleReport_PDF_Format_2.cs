@@ -180,9 +180,8 @@ namespace LMView.Class
                 //model type (product code)
                 if (DeviceInfo != null && DeviceInfo.Count > 0)
                 {
-                    // The product code of the first logger alone decides whether humidity alarms
-                    // are shown for the whole report.
-                    if (Constants.IsTemperatureOnlyProduct(DeviceInfo[0].ProductCode))
+                    // Humidity alarms are shown unless every logger is temperature-only.
+                    if (DeviceInfo.TrueForAll(d => Constants.IsTemperatureOnlyProduct(d.ProductCode)))
                     {
                     }
                     else {
