@@ -90,6 +90,9 @@ namespace com.dalrodor.modbus
             if (s[0] != ':')
                 throw new ModbusResponseCheckException(ByteUtility.GetByteArrayFromHexString(s), ModbusConstants.ExceptionCode.ASCII_FRAME_ERROR);
 
+            if (byteArrData.Length < 1)
+                throw new ModbusResponseCheckException(byteArrData, ModbusConstants.ExceptionCode.ASCII_FRAME_ERROR);
+
             byte[] byteArrDataWOLrc = new byte[byteArrData.Length - 1];
             System.Buffer.BlockCopy(byteArrData, 0, byteArrDataWOLrc, 0, byteArrDataWOLrc.Length);
 

@@ -100,6 +100,11 @@ namespace com.dalrodor.nonmodbus
                     catch (Exception objException)
                     {
                         senderLogger.Error("@ThreadRunFunction = Exception(InsideWhile) : " + objException.ToString());
+                        if (objModbusRequestConnectionResponseInfo != null)
+                        {
+                            try { objModbusRequestConnectionResponseInfo.GetConnectionInfo()?.SetState(enumState.IDEAL); } catch { }
+                            try { objModbusRequestConnectionResponseInfo.GetModbusFutureResponse()?.SetState(enumResponseState.FAILED); } catch { }
+                        }
                     }
                 }
             }
@@ -264,6 +269,7 @@ namespace com.dalrodor.nonmodbus
             catch (Exception objUpdateFutureResponseException)
             {
                 senderLogger.Info("@UpdateFutureResponse = Exception : " + objUpdateFutureResponseException.ToString());
+                objModbusFutureResponse.SetState(enumResponseState.FAILED);
             }
         }
 
