@@ -80,8 +80,7 @@ namespace com.dalrodor.modbus
         // Overriden : protocol specific data reading
         internal override byte[] ReadData(System.IO.Stream objOutputStream, ConnectionInfo objConnectionInfo, DalrodorModbusPDU objDalrodorModbusPDU)
         {
-            StreamReader objStreamReader = new StreamReader(objOutputStream);
-            string s = objStreamReader.ReadLine();
+            string s = NonModbusAsciiSender.ReadLineFromStream(objOutputStream);
             string strData = s.Substring(1);
             modbusAsciiSenderLogger.Info("@ReadData = Data Read(String) : " + strData);
 
