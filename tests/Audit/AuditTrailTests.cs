@@ -24,7 +24,7 @@ namespace LMView.Tests.Audit
             User user = NewUser("OPERATOR", "Str0ng!pass");
             from = new DateTime(2001, 1, 1).AddSeconds(new Random().Next(0, 300000000));
             AuditTrailADO ado = AuditTrailADO.getInstance();
-            ado.saveAuditActivity(from.Ticks, user.getUid(), enumActivity.LOGIN, "first", "", "r1");
+            ado.saveAuditActivity(from.Ticks, user.getUid(), enumActivity.LOGIN, "first", "", "r1, checked");
             ado.saveAuditActivity(from.AddMinutes(1).Ticks, user.getUid(), 7, "second", "", "");
             ado.saveAuditActivity(from.AddMinutes(2).Ticks, UserADO.getInstance().getUser("admin").getUid(), enumActivity.LOGIN, "third", "", "");
             return user;
@@ -112,7 +112,8 @@ namespace LMView.Tests.Audit
                 DismissingMessageBoxes(() => TableReport.exportToCSV(model, csv, true));
                 string[] lines = File.ReadAllLines(csv);
                 Assert.Equal("Date Time, Login, Activity, New Value, Old Value, Remark", lines[0]);
-                Assert.Equal(from.ToString(Constants.DATE_AND_TIME_FORMAT) + ", Test OPERATOR, LOGIN, first, , r1", lines[1]);
+                // A value holding the separator is quoted, so the row keeps its six columns.
+                Assert.Equal(from.ToString(Constants.DATE_AND_TIME_FORMAT) + ", Test OPERATOR, LOGIN, first, , \"r1, checked\"", lines[1]);
                 Assert.Equal(4, lines.Length);
             }
             finally

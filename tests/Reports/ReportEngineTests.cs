@@ -86,6 +86,33 @@ namespace LMView.Tests.Reports
         }
 
         [Fact]
+        public void DataReportOpensADateBannerForADayOneWeekLater()
+        {
+            Class.PDFReport report = Fill(new Class.PDFReport(), new[] { ReportConstants.ReportType.DATA_REPORT });
+            DateTime later = ReportData.Start.AddDays(7);
+            for (int i = 3; i < report.BatchDataTable.Rows.Count; i++)
+                report.BatchDataTable.Rows[i][0] = later.AddMinutes(i).ToString("dd-MM-yyyy HH:mm:ss");
+            report.GetStageInfo()[0].EndTime = report.dtFilterMaxDateTime = later.AddMinutes(5);
+
+            string text = ReportData.PdfText(report.GenerateReport());
+
+            Assert.Matches(@"12-03-2024\s+10:03:00", text);
+        }
+
+        [Fact]
+        public void SummaryHasHumidityColumnsWhenAnyLoggerRecordsHumidity()
+        {
+            Class.PDFReport report = Fill(new Class.PDFReport(), new[] { ReportConstants.ReportType.SUMMARY_REPORT });
+            report.lstEnabledDevice[1].ProductCode = "411040";
+            report.IncludeHumidity = true;
+
+            string text = ReportData.PdfText(report.GenerateReport());
+
+            // The first logger is temperature-only; the second's humidity still gets its columns.
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(text, "Time of Min").Count);
+        }
+
+        [Fact]
         public void CsvReportWritesTheBatchHeaderChannelsAndReadings()
         {
             CSVReport report = Fill(new CSVReport(), null);
@@ -131,6 +158,11 @@ namespace LMView.Tests.Reports
             Assert.Equal(25.0, statistics[1].getMKTVal(), 9);
             // Neither channel's alarm low lies above its high, so min and max keep their places.
             Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 0).Ticks, statistics[0].getMaxValueTime());
+
+            // A reading the device did not log (NaN) counts in neither the sum nor the count.
+            DataTable gap = ReportData.Batch();
+            gap.Rows[2][2] = "NaN";
+            Assert.Equal(25.0, new BatchChannelStatistics(gap, ReportData.Alarm(), new BitArray(2, true)).getFullBatchChannelStatistics()[1].getAverage(), 9);
         }
 
         [Fact]
@@ -151,6 +183,8 @@ namespace LMView.Tests.Reports
             Assert.Equal(ReportData.Start.AddMinutes(1).Ticks, hold.getHoldStartTime());
             Assert.Equal(ReportData.Start.AddMinutes(3).Ticks, hold.getHoldStopTime());
             Assert.Equal(121.1, hold.getMinVal(), 9);
+            // The minimum's time is read from the hold period's own row, not from the batch's first.
+            Assert.Equal(ReportData.Start.AddMinutes(1).Ticks, hold.getMinValueTime());
             Assert.Equal(3.0, hold.getF0Value(), 9);
 
             statistics.setF0CalculationTemperature(121.1, false);
