@@ -143,7 +143,7 @@ namespace LMView.Class
                         ReportFormat.createTableHeaders(pdfDataTable, titles);
                         DateTime time = new DateTime();
                         // -1 is never a day number, so the first row always gets a date band.
-                        int dayOfWeek = -1;
+                        int bannerDay = -1;
 
                         int recordCounter = maxRecordPerPage;
                         int recordIndex = 0;
@@ -161,7 +161,7 @@ namespace LMView.Class
 
                             // A date band spanning all columns is added whenever the date
                             // differs from the previous row's.
-                            if ((int)(time.Ticks / TimeSpan.TicksPerDay) != dayOfWeek)
+                            if ((int)(time.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                             {
                                 timeData = time.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                                 Chunk chunckText = new Chunk(timeData,
@@ -175,7 +175,7 @@ namespace LMView.Class
                                 headerRow.HorizontalAlignment = Element.ALIGN_CENTER;
                                 headerRow.Colspan = columnCount + 1;
                                 pdfDataTable.AddCell(headerRow);
-                                dayOfWeek = (int)(time.Ticks / TimeSpan.TicksPerDay);
+                                bannerDay = (int)(time.Ticks / TimeSpan.TicksPerDay);
                                 //take off 2 lines because incase the next page break time line bumps onto next page
                                 recordCounter -= 2;
                             }

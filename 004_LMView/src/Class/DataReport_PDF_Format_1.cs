@@ -102,7 +102,7 @@ namespace LMView.Class
 
                 DateTime dt = new DateTime();
                 // Day numbers are never negative, so -1 forces a banner before the first record.
-                int DayOfTheWeek = -1;
+                int bannerDay = -1;
 
                 int rowsCount = maxRecordPerPage;
 
@@ -116,7 +116,7 @@ namespace LMView.Class
 
                     string cellData = null;
 
-                    if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != DayOfTheWeek)
+                    if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                     {
                         cellData = dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk dayName = new Chunk(cellData, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -128,7 +128,7 @@ namespace LMView.Class
                         dayNameCell.Colspan = col;
                         table.AddCell(dayNameCell);
 
-                        DayOfTheWeek = (int)(dt.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(dt.Ticks / TimeSpan.TicksPerDay);
 
                         // A banner costs two records of budget. A portrait page with one banner is
                         // flushed after 71 records.

@@ -141,7 +141,7 @@ namespace LMView.Class
 
                     DateTime dt = new DateTime();
                     // Reset per group, so each group's table opens with a day banner.
-                    int DayOfTheWeek = -1;
+                    int bannerDay = -1;
 
                     int rowsCount = maxRecordPerPage;
 
@@ -162,7 +162,7 @@ namespace LMView.Class
 
                         string cellData = null;
 
-                        if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != DayOfTheWeek)
+                        if ((int)(dt.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                         {
                             cellData = dt.ToString(formatArray[0], System.Globalization.CultureInfo.InvariantCulture);
                             Chunk dayName = new Chunk(cellData, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -174,7 +174,7 @@ namespace LMView.Class
                             dayNameCell.Colspan = col + 1;
                             table.AddCell(dayNameCell);
 
-                            DayOfTheWeek = (int)(dt.Ticks / TimeSpan.TicksPerDay);
+                            bannerDay = (int)(dt.Ticks / TimeSpan.TicksPerDay);
 
                             // A banner costs two records of budget. A portrait page with one
                             // banner is flushed after 64 records.

@@ -141,7 +141,7 @@ namespace LMView.Class
                     // Set the day as -1 initially
                     DateTime dateTime = new DateTime();
                     // -1 matches no day number, so the first record always gets a date row.
-                    int nDayOfWeek = -1;
+                    int bannerDay = -1;
 
                     // Set the number of rows per page as default row count
                     int nRowCount = maxRecordPerPage;
@@ -161,7 +161,7 @@ namespace LMView.Class
                         // For any change in the day, add a title and reset the current day with this day value
                         string strTemp = null;
                         // A date change inserts a full-width grey date row before the record.
-                        if (!((int)(dateTime.Ticks / TimeSpan.TicksPerDay) == nDayOfWeek))
+                        if (!((int)(dateTime.Ticks / TimeSpan.TicksPerDay) == bannerDay))
                         {
                             strTemp = dateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                             Chunk chunk = new Chunk(strTemp, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -172,7 +172,7 @@ namespace LMView.Class
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = columns + 1;
                             datatable.AddCell(cell);
-                            nDayOfWeek = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
+                            bannerDay = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
                             // A date row takes the space of two records. For example, a landscape
                             // page of 43 flushes after 41 records if one date row was added.
                             nRowCount = nRowCount - 2;

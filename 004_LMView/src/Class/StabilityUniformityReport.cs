@@ -180,7 +180,7 @@ namespace LMView.Class
                 DateTime dateTime = new DateTime();
                 // Holds the day of the last date banner. -1 forces a banner before the first
                 // row.
-                int totalMinsCounter = -1;
+                int bannerDay = -1;
 
                 int recordsPerPageCounter = maxRecordPerPage;
                 int recordCounter = 0;
@@ -191,7 +191,7 @@ namespace LMView.Class
 
                     #region [DATE]
                     string targetString = null;
-                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != totalMinsCounter))
+                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != bannerDay))
                     {
                         targetString = dateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -202,7 +202,7 @@ namespace LMView.Class
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns + 1;
                         StabilityUniformityTable.AddCell(datePdfCell);
-                        totalMinsCounter = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
                         // A banner uses the space of two records in the page budget.
                         recordsPerPageCounter -= 2;
                     }

@@ -138,7 +138,7 @@ namespace LMView.Class
 
                 DateTime dateTime = new DateTime();
                 // Day of the last date banner. -1 forces a banner before the first row.
-                int totalMinsCounter = -1;
+                int bannerDay = -1;
 
                 BatchRecordStatistics recordStatistics = new BatchRecordStatistics(this.BatchDataTable, this.ChannelDataTable, this.SelectedChannels);
                 for (int rowCounter = 0; rowCounter < rows; rowCounter++)
@@ -146,7 +146,7 @@ namespace LMView.Class
                     #region [Time]
                     dateTime = DateTime.ParseExact(this.BatchDataTable.Rows[rowCounter][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                     string targetString = null;
-                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != totalMinsCounter))
+                    if (((int)(dateTime.Ticks / TimeSpan.TicksPerDay) != bannerDay))
                     {
                         targetString = dateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         Chunk dateChunk = new Chunk(targetString, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -157,7 +157,7 @@ namespace LMView.Class
                         datePdfCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         datePdfCell.Colspan = columns;
                         averageTable.AddCell(datePdfCell);
-                        totalMinsCounter = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(dateTime.Ticks / TimeSpan.TicksPerDay);
                     }
 
                     targetString = dateTime.ToString(ReportConstants.TIME_STAMP_FORMAT);

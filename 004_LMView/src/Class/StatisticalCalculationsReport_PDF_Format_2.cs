@@ -76,7 +76,7 @@ namespace LMView.Class
 
                 // -1 matches no day number, so the first record always opens with a date
                 // band.
-                int currentDayofWeek = -1;
+                int bannerDay = -1;
 
                 double MaximumValue = Double.MinValue;
                 double MinimumValue = Double.MaxValue;
@@ -99,7 +99,7 @@ namespace LMView.Class
 
                     // The band is added only when this record's date differs from the previous
                     // record's.
-                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek)
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                     {
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -117,7 +117,7 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
                         
-                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
                     }
 
                     strTimestamp = timestamp.ToString(ConfigParams.TIME_STAMP_FORMAT);

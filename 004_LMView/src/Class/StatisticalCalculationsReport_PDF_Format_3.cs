@@ -98,7 +98,7 @@ namespace LMView.Class
                 
                DateTime timestamp = new DateTime();
 
-                int currentDayofWeek = -1;
+                int bannerDay = -1;
 
                 BatchRecordStatistics BatchRecordStats = new BatchRecordStatistics(
                                                             BatchDataTable, ChannelDataTable, SelectedChannels);
@@ -126,7 +126,7 @@ namespace LMView.Class
 
 
                     // A band is added on a date change or at the start of a chunk.
-                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek || firstpage_or_header)
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != bannerDay || firstpage_or_header)
                     {
 
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
@@ -143,7 +143,7 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
 
-                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
                         // A band row counts as two records against the chunk budget.
                         currentmaxrecord -= 2;
                     }

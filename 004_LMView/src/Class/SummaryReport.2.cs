@@ -153,7 +153,7 @@ namespace LMView.Class
                     DateTime prevDate = new DateTime();
                     // -1 matches no day, so the first row always gets a date row. After that,
                     // a date row is added whenever the date differs from the previous row's.
-                    int prevDayOfWeek = -1;
+                    int bannerDay = -1;
                     // Row budget for the current chunk in fixed-header mode; each date row costs
                     // two data rows. Example: portrait allows 66, so one date row in the chunk
                     // means a break after 64 data rows.
@@ -167,7 +167,7 @@ namespace LMView.Class
                         prevDate = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string value = null;
 
-                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != prevDayOfWeek)
+                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                         {
                             value = prevDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk ch = new Chunk(value, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -181,7 +181,7 @@ namespace LMView.Class
                             // The date row spans every column so it reads as a separator.
                             cell.Colspan = noCols + 1;
                             dataTable.AddCell(cell);
-                            prevDayOfWeek =
+                            bannerDay =
                                 (int)(prevDate.Ticks / TimeSpan.TicksPerDay);
                             minRecords -= 2;
                         }
@@ -435,7 +435,7 @@ namespace LMView.Class
 
                     // Data content
                     DateTime prevDate = new DateTime();
-                    int prevDayOfWeek = -1;
+                    int bannerDay = -1;
                     int minRecords = maxRecordPerPage;
                     int recCount = 0;
                     for (int recNo = 0; recNo < BatchDataTable.Rows.Count; recNo++)
@@ -444,7 +444,7 @@ namespace LMView.Class
                         prevDate = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string value = null;
 
-                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != prevDayOfWeek)
+                        if ((int)(prevDate.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                         {
                             value = prevDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk ch = new Chunk(value, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -457,7 +457,7 @@ namespace LMView.Class
 
                             cell.Colspan = noCols + 3;
                             dataTable.AddCell(cell);
-                            prevDayOfWeek =
+                            bannerDay =
                                 (int)(prevDate.Ticks / TimeSpan.TicksPerDay);
                             minRecords -= 2;
                         }

@@ -102,7 +102,7 @@ namespace LMView.Class
                 
                 DateTime timestamp = new DateTime();
 
-                int currentDayofWeek = -1;
+                int bannerDay = -1;
 
                 
                 
@@ -123,7 +123,7 @@ namespace LMView.Class
 
                     // Bands come only from a date change, so a chunk that starts mid-day has no
                     // band at its top.
-                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != currentDayofWeek)
+                    if ((int)(timestamp.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                     {
                         strTimestamp = timestamp.ToString(ConfigParams.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -139,7 +139,7 @@ namespace LMView.Class
                         cell.Colspan = ndCol;
                         datatable.AddCell(cell);
                         
-                        currentDayofWeek = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(timestamp.Ticks / TimeSpan.TicksPerDay);
 
                         // A band row counts as two records against the chunk budget.
                         currentmaxrecord -= 2;

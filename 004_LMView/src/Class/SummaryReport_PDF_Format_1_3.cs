@@ -96,8 +96,8 @@ namespace LMView.Class
                 this.ReportFormat.createTableHeaders(dataTable, headers);
 
                 DateTime date = new DateTime();
-                // weekday starts at -1 so the first row always gets a day banner.
-                int weekday = -1, remainDataRecords = this.maxRecordPerPage, tablePage = 0;
+                // bannerDay starts at -1 so the first row always gets a day banner.
+                int bannerDay = -1, remainDataRecords = this.maxRecordPerPage, tablePage = 0;
                 for (int recNo = 0; recNo < BatchDataTable.Rows.Count; recNo++)
                 {
                     tablePage++;
@@ -106,7 +106,7 @@ namespace LMView.Class
                     // remain.
                     date = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string weekDate = null;
-                    if ((int)(date.Ticks / TimeSpan.TicksPerDay) != weekday)
+                    if ((int)(date.Ticks / TimeSpan.TicksPerDay) != bannerDay)
                     {
                         weekDate = date.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk weekDaten = new Chunk(weekDate, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -117,7 +117,7 @@ namespace LMView.Class
                         weekDayCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         weekDayCell.Colspan = totalClm + 2;
                         dataTable.AddCell(weekDayCell);
-                        weekday = (int)(date.Ticks / TimeSpan.TicksPerDay);
+                        bannerDay = (int)(date.Ticks / TimeSpan.TicksPerDay);
                         // A banner counts as two data rows in the page budget.
                         remainDataRecords -= 2;
                     }
