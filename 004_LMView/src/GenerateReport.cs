@@ -227,7 +227,7 @@ namespace LMView
             batchInfo.BatchName = littleMasterFileData.getBatchName();
             batchInfo.OperatorName = littleMasterFileData.getOperatorName();
             batchInfo.StoreInterval = littleMasterFileData.getInterval();
-            // The file holds milliseconds; LMView turns them into times the same way (LMView.4.cs).
+            // The file holds milliseconds; LMView turns them into times the same way (LMView.DataTables.cs).
             batchInfo.BatchStartTime = littleMasterFileData.getStartTime() * 10000 + 621356166000000000;
             batchInfo.BatchStopTime = littleMasterFileData.getStopTime() * 10000 + 621356166000000000;
             batchInfo.Field1 = new KeyValuePair<string, string>("Operator Name", littleMasterFileData.getOperatorName());
