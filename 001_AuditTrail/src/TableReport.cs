@@ -11,16 +11,6 @@ namespace AuditTrail
     {
         public TableReport() { }
 
-        private static string csvValue(object value)
-        {
-            string s = value?.ToString() ?? "";
-            if (s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
-            {
-                s = "\"" + s.Replace("\"", "\"\"") + "\"";
-            }
-            return s;
-        }
-
         public static void exportToCSV(AuditTrailTableModel auditTrailTableModel, string fileName, bool printHeading)
         {
             int cols = auditTrailTableModel.getColumnCount();
@@ -42,12 +32,12 @@ namespace AuditTrail
             for (int i = 0; i < rows; i++)
             {
                 writer.Write(writer.NewLine);
-                writer.Write(csvValue(auditTrailTableModel.getValueAt(i, 0)));
+                writer.Write(com.dalrodor.util.GeneralUtility.CsvValue(auditTrailTableModel.getValueAt(i, 0)));
 
                 for (int j = 1; j < cols; j++)
                 {
                     writer.Write(", ");
-                    writer.Write(csvValue(auditTrailTableModel.getValueAt(i, j)));
+                    writer.Write(com.dalrodor.util.GeneralUtility.CsvValue(auditTrailTableModel.getValueAt(i, j)));
                 }
             }
             writer.Flush();

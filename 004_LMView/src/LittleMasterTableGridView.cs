@@ -21,16 +21,6 @@ public class LittleMasterTableGridView
 
     }
 
-    private static string csvValue(object value)
-    {
-        string s = value?.ToString() ?? "";
-        if (s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
-        {
-            s = "\"" + s.Replace("\"", "\"\"") + "\"";
-        }
-        return s;
-    }
-
     //writes the batch, alarm configuration, data and min/max tables to a csv file;
     //null values are left empty
     public void exportToCSV(DataTable TempAlarmdataTable, DataTable RHAlarmdataTable, DataTable batchTable, DataTable dataTable, DataTable minmaxTable, double activationEnergy, string csvFileName, Boolean isExternalOrTransit)
@@ -47,7 +37,7 @@ public class LittleMasterTableGridView
                 {
                     if (!Convert.IsDBNull(dr[n]))
                     {
-                        writer.Write(csvValue(dr[n]));
+                        writer.Write(com.dalrodor.util.GeneralUtility.CsvValue(dr[n]));
                     }
                     if (n < count1 - 1)
                     {

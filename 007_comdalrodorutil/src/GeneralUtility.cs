@@ -7,7 +7,7 @@ using System.Reflection;
 namespace com.dalrodor.util
 {
     /// <summary>
-    /// Trace files and enum helpers shared by every library.
+    /// Trace files, enum helpers and CSV quoting shared by every library.
     /// </summary>
     public static class GeneralUtility
     {
@@ -28,6 +28,20 @@ namespace com.dalrodor.util
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// The value as one CSV field: quoted, with its quotes doubled, when it holds a comma, quote
+        /// or line break; null gives an empty field.
+        /// </summary>
+        public static string CsvValue(object value)
+        {
+            string s = value?.ToString() ?? "";
+            if (s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                s = "\"" + s.Replace("\"", "\"\"") + "\"";
+            }
+            return s;
         }
 
         /// <summary>Every value of the enum, in declaration order.</summary>
