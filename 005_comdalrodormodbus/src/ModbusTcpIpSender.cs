@@ -284,9 +284,12 @@ namespace com.dalrodor.modbus
             return byteArrPacket;
         }
 
-        private static int ReadFully(Stream objStream, byte[] byteArrBuffer)
+        /// <summary>
+        /// Reads until the buffer is full from iTotal on, or the stream ends; returns the bytes now
+        /// in the buffer.
+        /// </summary>
+        internal static int ReadFully(Stream objStream, byte[] byteArrBuffer, int iTotal = 0)
         {
-            int iTotal = 0;
             while (iTotal < byteArrBuffer.Length)
             {
                 int iRead = objStream.Read(byteArrBuffer, iTotal, byteArrBuffer.Length - iTotal);

@@ -66,20 +66,6 @@ class NonModbusTcpIpSender : NonModbusSender
       objOutputStream.Write(byteArrData, 0, byteArrData.Length);
    }
 
-   private static int ReadFully(Stream objStream, byte[] byteArrBuffer, int iOffset)
-   {
-      while (iOffset < byteArrBuffer.Length)
-      {
-         int iCount = objStream.Read(byteArrBuffer, iOffset, byteArrBuffer.Length - iOffset);
-         if (iCount <= 0)
-         {
-            break;
-         }
-         iOffset += iCount;
-      }
-      return iOffset;
-   }
-
    /// <summary>
    /// Reads one reply as a six-byte header plus a body whose length the header gives. The first two
    /// header bytes must match the current transaction identifier, otherwise one more reply is read
@@ -112,7 +98,7 @@ class NonModbusTcpIpSender : NonModbusSender
          {
             return null;
          }
-         if (ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
+         if (ModbusTcpIpSender.ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
          {
             return null;
          }
@@ -150,7 +136,7 @@ class NonModbusTcpIpSender : NonModbusSender
       {
          // Reads are repeated until the whole body has arrived; a stream that ends early gives no
          // reply.
-         if (ReadFully(objOutputStream, byteArrReceiveData, 0) < byteArrReceiveData.Length)
+         if (ModbusTcpIpSender.ReadFully(objOutputStream, byteArrReceiveData) < byteArrReceiveData.Length)
          {
             return null;
          }
@@ -225,7 +211,7 @@ class NonModbusTcpIpSender : NonModbusSender
          {
             return null;
          }
-         if (ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
+         if (ModbusTcpIpSender.ReadFully(objOutputStream, byteArrReceiveMBAP, iReadBytes) < byteArrReceiveMBAP.Length)
          {
             return null;
          }
@@ -255,7 +241,7 @@ class NonModbusTcpIpSender : NonModbusSender
       // Read the message body of the announced length
       try
       {
-         if (ReadFully(objOutputStream, byteArrReceiveData, 0) < byteArrReceiveData.Length)
+         if (ModbusTcpIpSender.ReadFully(objOutputStream, byteArrReceiveData) < byteArrReceiveData.Length)
          {
             return null;
          }
