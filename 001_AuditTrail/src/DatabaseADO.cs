@@ -47,9 +47,11 @@ namespace AuditTrail
                 ProcessStartInfo psi = new ProcessStartInfo();
                 string arg = "";
 
-                arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd -pYOUR_DB_PASSWORD --no-tablespaces lmaudittrailmd";
+                arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd --no-tablespaces lmaudittrailmd";
 
                 psi.FileName = getMySqlDumpPath();
+                // The password goes in the child's environment, not on its command line.
+                psi.EnvironmentVariables["MYSQL_PWD"] = "YOUR_DB_PASSWORD";
                 psi.RedirectStandardInput = false;
                 psi.RedirectStandardOutput = true;
                 psi.RedirectStandardError = true;
@@ -153,9 +155,10 @@ namespace AuditTrail
             ProcessStartInfo psi = new ProcessStartInfo();
             string arg = "";
 
-            arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd -pYOUR_DB_PASSWORD lmaudittrailmd";
+            arg = @"-h127.0.0.1 -P3307 -ulmaudittrailmd lmaudittrailmd";
 
             psi.FileName = getMySqlPath();
+            psi.EnvironmentVariables["MYSQL_PWD"] = "YOUR_DB_PASSWORD";
             psi.RedirectStandardInput = true;
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;

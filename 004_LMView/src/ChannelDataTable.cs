@@ -48,7 +48,7 @@ namespace LMView
 
         public string getChannelTags(int modelIndex)
         {
-            return "Ch  + batch.getBatchConfig().getChannelConfigs()[modelIndex].getChannelNumber()";
+            return "Ch " + modelIndex;
         }
 
         /// <summary>

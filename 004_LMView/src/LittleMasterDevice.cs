@@ -75,6 +75,7 @@ namespace LMView
             Logger.Log(">>> LittleMasterDevice");
             
             config = refObject.objBatchConfiguration;
+            _modbus = objModbus;
 
             try
             {

@@ -545,12 +545,14 @@ namespace LMView
             finally
             {
                 // fs is static, so this closes the stream shared by all instances. No reads
-                // through it work after the constructor returns.
+                // through it work after the constructor returns, and it is cleared so that a later
+                // file that fails to open does not close this one again.
                 if (fs != null)
                 {
                     fs.Flush();
                     fs.Close();
                     fs.Dispose();
+                    fs = null;
                 }
             }
         }

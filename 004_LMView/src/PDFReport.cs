@@ -517,8 +517,6 @@ namespace LMView
 
 		private void btnReport_Click(object sender, System.EventArgs e)
 		{	
-			if(File.Exists(pdfReportName))
-                File.Delete(pdfReportName);
 			if(txtBoxReportTitle.Text=="")
 			{
 				MyMessageBox.ShowBox("Report Title can not be blank.", "PDF Report", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
@@ -552,6 +550,8 @@ namespace LMView
 							
 			if(pdfReportName!="")
 			{
+				if(File.Exists(pdfReportName))
+					File.Delete(pdfReportName);
                 exportToPDF();
             }
 			else

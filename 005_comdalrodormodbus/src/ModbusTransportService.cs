@@ -81,10 +81,6 @@ namespace com.dalrodor.modbus
                     return objModbusTransportService;
                 }
 
-                // Set before creating the sender, so a failed creation throws yet leaves the flag
-                // true, and later calls return an instance without a running sender.
-                bIsObjectCreated = true;
-
                 ModbusSender objModbusSender = ModbusSender.CreateSender(objEnumCommunicationType, objModbusTransportService.objRequestBlockingCollection, iCharDelay, iLineDelay);
                 objModbusTransportService.objListSender[0] = objModbusSender;
 
@@ -94,6 +90,8 @@ namespace com.dalrodor.modbus
                 }
 
                 objModbusTransportService.objListSender[0].StartThread();
+                // Set only once the sender runs, so a failed creation is tried again on the next call.
+                bIsObjectCreated = true;
 
                 modbusTransportServiceLogger.Info("@GetInstance, Instance created.");
                 return objModbusTransportService;

@@ -51,6 +51,24 @@ namespace LMView.Tests.Comm
         }
 
         [Fact]
+        public void TransportServiceStartsItsSenderAfterAFailedCreation()
+        {
+            ModbusTransportService.GetInstance(enumCommunicationType.FILE, 0, 0).FlushInstance();
+            // No sender serves NextGen: the call fails, and the next one creates its sender.
+            Assert.Throws<System.Exception>(() => ModbusTransportService.GetInstance(enumCommunicationType.NextGen, 0, 0));
+            ModbusTransportService service = ModbusTransportService.GetInstance(enumCommunicationType.FILE, 0, 0);
+            try
+            {
+                Assert.NotNull(((System.Collections.IList)typeof(ModbusTransportService).GetField("objListSender",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(service))[0]);
+            }
+            finally
+            {
+                service.FlushInstance();
+            }
+        }
+
+        [Fact]
         public void RegisterValuesAreSwappedBetweenAppOrderAndWire()
         {
             Loopback[] device = new Loopback[1];

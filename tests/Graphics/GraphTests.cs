@@ -126,10 +126,40 @@ namespace LMView.Tests.Graphics
             Assert.Equal(new[] { 25.0, 61.0 }, Enumerable.Range(0, bars.Points.Count).Select(i => bars.Points[i].Y).ToArray());
             Assert.Equal(new[] { "Ch 1", "Ch 2" }, chart.GraphPane.XAxis.Scale.TextLabels);
             Assert.True(HasColor((Bitmap)chart.GetImage(), Color.FromArgb(200, 149, 210)));
+
+            // On the ribbon form, a channel turned off stays off when the dialog is then cancelled.
+            using (GraphicsUtility.UI.Graph form = new GraphicsUtility.UI.Graph(data, Alarms(new[] { 10.0, 40.0 }, new[] { 30.0, 60.0 }), "Now", GraphConstants.ChartType.BarChart, false))
+            {
+                form.Show();
+                Application.DoEvents();
+                GraphPane pane = Field<ZedGraphControl>(form, "chartControl").GraphPane;
+                WhenShown<SelectChannels>(ToggleFirstRowAndConfirm);
+                Find<Button>(form, "Select Channels").PerformClick();
+                WhenShown<SelectChannels>(dialog => ((Button)dialog.CancelButton).PerformClick());
+                Find<Button>(form, "Select Channels").PerformClick();
+                Assert.Equal(new[] { "Ch 2" }, pane.XAxis.Scale.TextLabels);
+                Assert.Equal(61.0, pane.CurveList["Channels"].Points[0].Y);
+                Assert.Equal(1, pane.CurveList["Channels"].Points.Count);
+            }
         }
 
         [Fact]
         public void GraphPropertiesAppliesTitleRangeAndSeriesColour()
+        {
+            // A comma-decimal locale: the range boxes still take "." as the decimal separator.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ApplyTitleRangeAndSeriesColour();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        private static void ApplyTitleRangeAndSeriesColour()
         {
             ZedGraphControl chart = new GraphicsUtility.CLASS.Graph().getGraph(Readings(), Alarms(new[] { 10.0, 40.0 }, new[] { 30.0, 60.0 }), "Batch", GraphConstants.ChartType.LineChart);
             GraphPane pane = chart.GraphPane;
@@ -141,14 +171,14 @@ namespace LMView.Tests.Graphics
                 Application.DoEvents();
                 Field<TextBox>(form, "textBoxTitleText").Text = "Freezer 3";
                 Field<CheckBox>(form, "ckbAutoAdjustRangeY").Checked = false;
-                Field<TextBox>(form, "textBoxMiniRangeY").Text = "-10";
+                Field<TextBox>(form, "textBoxMiniRangeY").Text = "-10.5";
                 Field<TextBox>(form, "textBoxMaxiRangeY").Text = "80";
                 Field<TextBox[]>(form, "arrTextBoxSeries")[1].BackColor = Color.Green;
                 Field<Button>(form, "btnOK").PerformClick();
             }
 
             Assert.Equal("Freezer 3", pane.Title.Text);
-            Assert.Equal(-10, pane.YAxis.Scale.Min);
+            Assert.Equal(-10.5, pane.YAxis.Scale.Min);
             Assert.Equal(80, pane.YAxis.Scale.Max);
             Assert.Equal(Color.Green, pane.CurveList["Ch 2"].Color);
             Assert.Equal(Channel1, pane.CurveList["Ch 1"].Color);

@@ -94,6 +94,10 @@ namespace LMView.Tests.Model
             Assert.Equal('F', data.getUnit());
             Assert.Equal(LmFileWriter.ToFileMs(start.AddMinutes(2)), data.getStopTime());
             Assert.Equal(new[] { 5.0, 4.5, 4.0 }, (double[])data.getBatchData()[1]);
+
+            // A file that is missing after one was read: the error is shown, and nothing escapes.
+            string shown = Audit.AuditTestHelper.DismissingMessageBoxes(() => new LittleMasterFileData(path + ".missing"));
+            Assert.Contains("FileNotFoundException", shown);
         }
 
         [Fact]

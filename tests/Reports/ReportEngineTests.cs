@@ -100,6 +100,20 @@ namespace LMView.Tests.Reports
         }
 
         [Fact]
+        public void CombinedIntervalCalculationsPrintTheChannelTableAndTheSummary()
+        {
+            Class.PDFReport report = Fill(new Class.PDFReport(), new ReportConstants.ReportType[0]);
+            new ReportFormat().SetReportTemplates(ReportConstants.ReportTemplates.FORMAT_1);
+            report.GetStageInfo()[0].ReportTypes.Add(report.ReportTypes(ReportConstants.ReportType.AVERAGE_SUMMARY_REPORT));
+            report.ReportInputs().IsCombineReport = true;
+
+            string text = ReportData.PdfText(report.GenerateReport());
+
+            Assert.Matches(@"Ch 1\s+20.00\s+10:00:00\s+30.00\s+10:05:00\s+25.00", text);
+            Assert.Contains("Summary Min", text);
+        }
+
+        [Fact]
         public void SummaryHasHumidityColumnsWhenAnyLoggerRecordsHumidity()
         {
             Class.PDFReport report = Fill(new Class.PDFReport(), new[] { ReportConstants.ReportType.SUMMARY_REPORT });

@@ -241,8 +241,10 @@ namespace LMView.Class
                     document.Add(chapter);
                 }
             }
-            catch (Exception)
-            {	/* do nothing*/ }
+            catch (Exception ex)
+            {
+                ReportLogger.Write("AlarmReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
+            }
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace LMView.Class
         /// </summary>
         internal override void Generate(Document document)
         {
-            // Exceptions are swallowed without logging, and none of the table is added.
+            // An exception is written to the report log, and none of the table is added.
             try
             {
                 //Setting report margins
@@ -230,8 +230,9 @@ namespace LMView.Class
                     document.Add(_chapter1);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportLogger.Write("AlarmReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
             }
         }
     }

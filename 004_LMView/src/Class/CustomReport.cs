@@ -454,7 +454,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                ReportLogger.Write("CustomReport @ GenerateDataTagReport() Exception : " + ex.ToString());
             }
         }
 

@@ -237,10 +237,11 @@ namespace LMView.Class
 
                 Console.Out.WriteLine(channelStatistics.Length);
 
-                // In a combined report only the summary table is added, directly after the heading
-                // from SetMargins. Otherwise both tables enter the document through the chapter.
+                // In a combined report both tables are added directly after the heading from
+                // SetMargins. Otherwise both tables enter the document through the chapter.
                 if (this.ReportInputs.IsCombineReport)
                 {
+                    document.Add(dataTable);
                     document.Add(avgTable);
                 }
 

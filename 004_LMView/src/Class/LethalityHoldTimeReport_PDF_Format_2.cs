@@ -277,9 +277,9 @@ namespace LMView.Class
                 // One graph per pass, added after all column groups.
                 generateF0Graph(bISF0FhReport, selectedChannelsF0Statistics);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                ReportLogger.Write("LethalityHoldTimeReport_PDF_Format_2 @ GenerateReport() Exception : " + ex.ToString());
             }
         }
         /// <summary>

@@ -296,8 +296,9 @@ namespace LMView.Class
                     document.Add(datatable);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportLogger.Write("StatisticalCalculationsReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
             }
         }
 

@@ -201,15 +201,14 @@ namespace GraphicsUtility.CLASS
             selChannels.ChannelOnOff = channelOnOff;
             selChannels.ShowDialog();
 
-            // The series is rebuilt from every channel before the dialog result is checked, so
-            // cancelling also brings back channels hidden earlier.
-            graphPane.CurveList.Clear();
-            makeSeries();
-
             int channelNotAdded = 1;
             System.Collections.ArrayList forbLabels = new System.Collections.ArrayList();
             if (!selChannels.isActionCanceled())
             {
+                // The series is rebuilt from every channel, then the channels turned off are
+                // removed; a cancelled dialog leaves the chart as it was.
+                graphPane.CurveList.Clear();
+                makeSeries();
                 channelOnOff = selChannels.ChannelOnOff;
                 for (int i = 1; i < dataDataTable.Columns.Count; i++)
                 {

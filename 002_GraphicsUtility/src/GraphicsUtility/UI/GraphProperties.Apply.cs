@@ -75,12 +75,10 @@ namespace GraphicsUtility.UI
 
                 if (!bYAutoAdjust)
                 {
-                    // The text is parsed with the current culture, while validateField checks it
-                    // with the invariant culture and NumberStyles.Any. Text that passes the check
-                    // can therefore still fail or parse differently here, for example "1,000" or a
-                    // comma decimal.
-                    chartArea.YAxis.Scale.Min = double.Parse(textBoxMiniRangeY.Text);
-                    chartArea.YAxis.Scale.Max = double.Parse(textBoxMaxiRangeY.Text);
+                    // Parsed as IsNumeric checked it in validateField, so "." is the decimal
+                    // separator whatever the user's locale.
+                    chartArea.YAxis.Scale.Min = double.Parse(textBoxMiniRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    chartArea.YAxis.Scale.Max = double.Parse(textBoxMaxiRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
                     // Redrawing here shows the fixed Y range before the remaining settings are
                     // applied; the final refresh further down redraws the chart again.
                     chart.Refresh();
@@ -100,8 +98,8 @@ namespace GraphicsUtility.UI
 
                 if (!bY2AutoAdjust)
                 {
-                    chartArea.Y2Axis.Scale.Min = double.Parse(textBoxMiniRangeY2.Text);
-                    chartArea.Y2Axis.Scale.Max = double.Parse(textBoxMaxiRangeY2.Text);
+                    chartArea.Y2Axis.Scale.Min = double.Parse(textBoxMiniRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    chartArea.Y2Axis.Scale.Max = double.Parse(textBoxMaxiRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
                     chart.Refresh();
                 }
 
@@ -182,7 +180,7 @@ namespace GraphicsUtility.UI
 
             // Min must be strictly below Max; equal values are refused. Example: Min 10 and Max 10
             // fails.
-            if (!ckbAutoAdjustRangeY.Checked && (double.Parse(textBoxMaxiRangeY.Text) <= double.Parse(textBoxMiniRangeY.Text)))
+            if (!ckbAutoAdjustRangeY.Checked && (double.Parse(textBoxMaxiRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo) <= double.Parse(textBoxMiniRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo)))
             {
                 // The same message is used for Y and Y2; only the focused box shows which axis
                 // failed.
@@ -194,7 +192,7 @@ namespace GraphicsUtility.UI
                 return false;
             }
 
-            if (!ckbAutoAdjustRangeY2.Checked && (double.Parse(textBoxMaxiRangeY2.Text) <= double.Parse(textBoxMiniRangeY2.Text)))
+            if (!ckbAutoAdjustRangeY2.Checked && (double.Parse(textBoxMaxiRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo) <= double.Parse(textBoxMiniRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo)))
             {
                 MessageBox.Show("Minimum range shall be less than Maximum range.",
                                 "Error",

@@ -132,10 +132,11 @@ namespace GraphicsUtility.UI
             textBoxRangeYTickFont.Text = titleLabelAxisYFont.Family.ToString() + ", " + this.getFontStyle(titleLabelAxisYFont) + ", " + titleLabelAxisYFont.Size;
 
             // Auto-adjust is always checked on load, whatever the pane's scale currently uses. The
-            // min and max boxes still show the scale's present values.
+            // min and max boxes still show the scale's present values, with "." as the decimal
+            // separator that btnOK_Click parses.
             ckbAutoAdjustRangeY.Checked = true;
-            textBoxMiniRangeY.Text = chartArea.YAxis.Scale.Min.ToString();
-            textBoxMaxiRangeY.Text = chartArea.YAxis.Scale.Max.ToString();
+            textBoxMiniRangeY.Text = chartArea.YAxis.Scale.Min.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            textBoxMaxiRangeY.Text = chartArea.YAxis.Scale.Max.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             textBoxRangeY2Font.Enabled = false;
             textBoxRangeY2Color.Enabled = false;
@@ -153,8 +154,8 @@ namespace GraphicsUtility.UI
             textBoxRangeY2TickFont.Text = titleLabelAxisY2Font.Family.ToString() + ", " + this.getFontStyle(titleLabelAxisY2Font) + ", " + titleLabelAxisY2Font.Size;
 
             ckbAutoAdjustRangeY2.Checked = true;
-            textBoxMiniRangeY2.Text = chartArea.Y2Axis.Scale.Min.ToString();
-            textBoxMaxiRangeY2.Text = chartArea.Y2Axis.Scale.Max.ToString();
+            textBoxMiniRangeY2.Text = chartArea.Y2Axis.Scale.Min.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            textBoxMaxiRangeY2.Text = chartArea.Y2Axis.Scale.Max.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 
             // Back colour and border settings are shown as plain text names, for example a
@@ -162,7 +163,7 @@ namespace GraphicsUtility.UI
             ckbAppBackColor.Text = chartArea.Fill.Color.Name;
             ckbAppBorderLineStyle.Text = chartArea.Border.Style.ToString();
             ckbAppBorderLineColor.Text = chartArea.Border.Color.Name;
-            ckbAppBorderLineWidth.Text = chartArea.Border.Width.ToString();
+            ckbAppBorderLineWidth.Text = chartArea.Border.Width.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             ckbLegendDisplay.Checked = chartArea.Legend.IsVisible;
             legendFont = chartArea.Legend.FontSpec;
@@ -171,7 +172,7 @@ namespace GraphicsUtility.UI
             ckbChartAreaBackColor.Text = chartArea.Chart.Fill.Color.Name;
             ckbChartAreaBorderStyle.Text = chartArea.Chart.Border.Style.ToString();
             ckbChartAreaBorderColor.Text = chartArea.Chart.Border.Color.Name;
-            ckbChartAreaBorderWidth.Text = chartArea.Chart.Border.Width.ToString();
+            ckbChartAreaBorderWidth.Text = chartArea.Chart.Border.Width.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             if (this.chartType == GraphConstants.ChartType.LineChart)
             {
