@@ -77,8 +77,8 @@ namespace GraphicsUtility.UI
                 {
                     // Parsed as IsNumeric checked it in validateField, so "." is the decimal
                     // separator whatever the user's locale.
-                    chartArea.YAxis.Scale.Min = double.Parse(textBoxMiniRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
-                    chartArea.YAxis.Scale.Max = double.Parse(textBoxMaxiRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    chartArea.YAxis.Scale.Min = ParseNumeric(textBoxMiniRangeY.Text);
+                    chartArea.YAxis.Scale.Max = ParseNumeric(textBoxMaxiRangeY.Text);
                     // Redrawing here shows the fixed Y range before the remaining settings are
                     // applied; the final refresh further down redraws the chart again.
                     chart.Refresh();
@@ -98,8 +98,8 @@ namespace GraphicsUtility.UI
 
                 if (!bY2AutoAdjust)
                 {
-                    chartArea.Y2Axis.Scale.Min = double.Parse(textBoxMiniRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
-                    chartArea.Y2Axis.Scale.Max = double.Parse(textBoxMaxiRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    chartArea.Y2Axis.Scale.Min = ParseNumeric(textBoxMiniRangeY2.Text);
+                    chartArea.Y2Axis.Scale.Max = ParseNumeric(textBoxMaxiRangeY2.Text);
                     chart.Refresh();
                 }
 
@@ -180,7 +180,7 @@ namespace GraphicsUtility.UI
 
             // Min must be strictly below Max; equal values are refused. Example: Min 10 and Max 10
             // fails.
-            if (!ckbAutoAdjustRangeY.Checked && (double.Parse(textBoxMaxiRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo) <= double.Parse(textBoxMiniRangeY.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo)))
+            if (!ckbAutoAdjustRangeY.Checked && (ParseNumeric(textBoxMaxiRangeY.Text) <= ParseNumeric(textBoxMiniRangeY.Text)))
             {
                 // The same message is used for Y and Y2; only the focused box shows which axis
                 // failed.
@@ -192,7 +192,7 @@ namespace GraphicsUtility.UI
                 return false;
             }
 
-            if (!ckbAutoAdjustRangeY2.Checked && (double.Parse(textBoxMaxiRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo) <= double.Parse(textBoxMiniRangeY2.Text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo)))
+            if (!ckbAutoAdjustRangeY2.Checked && (ParseNumeric(textBoxMaxiRangeY2.Text) <= ParseNumeric(textBoxMiniRangeY2.Text)))
             {
                 MessageBox.Show("Minimum range shall be less than Maximum range.",
                                 "Error",
@@ -359,6 +359,14 @@ namespace GraphicsUtility.UI
             // and parentheses. A null Expression converts to an empty string and returns false.
             isNum = Double.TryParse(Convert.ToString(Expression), System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out retNum);
             return isNum;
+        }
+
+        /// <summary>
+        /// Parses text that IsNumeric accepted, with the same culture and styles.
+        /// </summary>
+        private static double ParseNumeric(string text)
+        {
+            return Double.Parse(text, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
         }
 
         private void comboBoxEx1_SelectedIndexChanged(object sender, EventArgs e)
