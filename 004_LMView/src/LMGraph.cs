@@ -643,14 +643,19 @@ public partial class LMGraph : Form
     private void setMinMaxX()
     {
         // The X range is padded by one sample interval at each end, so the first and last points
-        // do not sit on the chart border. It reads rows 0, 1, Length-2 and Length-1 of the whole
-        // table, whatever the date filter, so the table needs at least two rows. Example: rows at
-        // 10:00 and 10:05, and last rows at 10:55 and 11:00, give 09:55 to 11:05.
-        double num1 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(0, 0));
-        double valuePair = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(1, 0));
+        // do not sit on the chart border. It reads the first two and last two rows inside the date
+        // filter that chartLoad plots, so the table needs at least two rows.
+        // Example: rows at 10:00 and 10:05, and last rows at 10:55 and 11:00, give 09:55 to 11:05.
+        int first = 0, last = this.littleMasterTableModel.getDataLength() - 1;
+        while (first < last - 1 && (DateTime) this.littleMasterTableModel.getValueAt(first, 0) < this.littleMasterTableModel.filterMinDateTime)
+            ++first;
+        while (last > first + 1 && (DateTime) this.littleMasterTableModel.getValueAt(last, 0) > this.littleMasterTableModel.filterMaxDateTime)
+            --last;
+        double num1 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(first, 0));
+        double valuePair = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(first + 1, 0));
         this.minvalX = num1 - (valuePair - num1);
-        double num2 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(this.littleMasterTableModel.getDataLength() - 1, 0));
-        double num3 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(this.littleMasterTableModel.getDataLength() - 2, 0));
+        double num2 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(last, 0));
+        double num3 = (double) new XDate((DateTime) this.littleMasterTableModel.getValueAt(last - 1, 0));
         this.maxvalX = num2 + (num2 - num3);
         // These values are what the X zoom-out restores, so they must be set before any zoom-in
         // changes minvalX or maxvalX.

@@ -433,7 +433,8 @@ namespace LMView
                 {
                     return;
                 }
-                AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), 11, "View offline batch '" + openFileDialog.SafeFileName + "' by " + ApplicationSystem.getCurrentStatus().getLoggedInUser().getUserName(), "", "");
+                if (openFileDialog.FileName != "")
+                    AuditTrail.AuditTrailADO.getInstance().saveAuditActivity(DateTime.Now.Ticks, ApplicationSystem.getCurrentStatus().getLoggedInUser().getUid(), 11, "View offline batch '" + openFileDialog.SafeFileName + "' by " + ApplicationSystem.getCurrentStatus().getLoggedInUser().getUserName(), "", "");
             }
 
         }

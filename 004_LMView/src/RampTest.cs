@@ -17,11 +17,15 @@ namespace LMView
 
         private void btnRampTestStart_Click(object sender, EventArgs e)
         {
-            // Only this device type skips batch setup, and its ramp-test reply is never checked,
-            // so the success message always follows.
+            // Only this device type skips batch setup; its ramp-test reply is checked as below.
             if (Constants.LMDeviceType == Constants.LMType.LMDispo)
             {
                 string result = refObject.objModbus.RampTest();
+                if (!result.StartsWith("4C54"))
+                {
+                    MyMessageBox.ShowBox("Error during Ramp test. Try again.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
+                    return;
+                }
             }
             else
             {

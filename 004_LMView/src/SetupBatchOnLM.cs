@@ -183,12 +183,12 @@ namespace LMView
                 makeEnabled(false);
 
                 // For these sensor types, an interval under 3 s with zero hours and minutes is
-                // raised to 3 s.
+                // raised to 3 s, the floor that validation then checks.
                 if (objSetUpBatchOnLM.SupportedSensors_ == 'B' || objSetUpBatchOnLM.SupportedSensors_ == 'H')
                 {
                     if (hourNumUpDown.Value == 0 && minNumUpDown.Value == 0 && secNumUpDown.Value < 3)
                         secNumUpDown.Value = 3;
-                    iMinBatchIntervalInSecound = 5;
+                    iMinBatchIntervalInSecound = 3;
                 }
 
                 isPageload = false;

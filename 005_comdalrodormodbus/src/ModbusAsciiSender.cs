@@ -148,6 +148,10 @@ namespace com.dalrodor.modbus
                 iValuePrev = iValue;
             }
 
+            // No line tagged ASCII: there is no response.
+            if (strLine.Split(',')[0] != "ASCII")
+                return null;
+
             string slaveID = strLine.Split(',')[2];
             string functionCode = strLine.Split(',')[3];
             string messageData = strLine.Split(',')[4];

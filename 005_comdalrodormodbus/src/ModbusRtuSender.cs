@@ -144,6 +144,10 @@ namespace com.dalrodor.modbus
                 iValuePrev = iValue;
             }
 
+            // No line tagged RTU: there is no response.
+            if (strLine.Split(',')[0] != "RTU")
+                return null;
+
             string slaveID = strLine.Split(',')[2];
             string functionCode = strLine.Split(',')[3];
             string messageData = strLine.Split(',')[4];

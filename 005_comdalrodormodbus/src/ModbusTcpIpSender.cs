@@ -204,8 +204,17 @@ namespace com.dalrodor.modbus
                         return null;
                     }
                     var byteArrCrc16 = ByteUtility.GetTruncatedBytesStartFrom(byteArrPacket, byteArrPacket.Length - 2, 2);
-                    // The payload lies between the serial number and the two-byte CRC. The CRC is
-                    // sliced out but never compared.
+                    // The CRC is computed and ordered as CreateBytes does for the request.
+                    int iCrc16 = ModbusUtility.GetCrc16(ByteUtility.GetTruncatedBytes(byteArrPacket, byteArrPacket.Length - 2));
+                    byte[] byteArrCalcCrc16 = new byte[] { (byte)(iCrc16 >> 8), (byte)iCrc16 };
+                    if (ModbusConstants.bBigEndian == false)
+                        byteArrCalcCrc16 = ByteUtility.ReverseBytes(byteArrCalcCrc16);
+                    if (byteArrCalcCrc16[0] != byteArrCrc16[0] || byteArrCalcCrc16[1] != byteArrCrc16[1])
+                    {
+                        modbusTcpIpSenderLogger.Info("@ReadData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", CRC does not match. Response CRC : " + ByteUtility.ByteArrayToString(byteArrCrc16));
+                        return null;
+                    }
+                    // The payload lies between the serial number and the two-byte CRC.
                     var byteArrResPacket = ByteUtility.GetTruncatedBytesStartFrom(byteArrPacket, 10, byteArrPacket.Length -12);
                     return byteArrResPacket;
                 }
@@ -404,8 +413,9 @@ namespace com.dalrodor.modbus
                 }
                 iEndFlag = iChar;
             }
-            // If no matching line is found, strReadByte is empty or holds a non-matching line.
-            // Indexing field 2 then throws IndexOutOfRangeException.
+            // No line tagged TCPIP: there is no response.
+            if (strReadByte.Split(',')[0] != "TCPIP")
+                return null;
             var Response = strReadByte.Split(',')[2];
             var ResponsePacket = strReadByte.Split(',')[3];
             var ResponseCheckSum = strReadByte.Split(',')[4];

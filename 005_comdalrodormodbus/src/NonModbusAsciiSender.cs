@@ -132,8 +132,8 @@ namespace com.dalrodor.modbus
         }
 
         /// <summary>
-        /// Returns the joined fields 2, 3 and 4 as text and does not decode them. Throws if no line
-        /// starting with "ASCII" is found.
+        /// Returns the joined fields 2, 3 and 4 as text and does not decode them. Returns null if no
+        /// line starting with "ASCII" is found.
         /// </summary>
         internal string GetResponse(Stream objOutputStream)
         {
@@ -159,6 +159,9 @@ namespace com.dalrodor.modbus
                 }
                 iEndFlag = iChar;
             }
+            // No line tagged ASCII: there is no response.
+            if (strReadByte.Split(',')[0] != "ASCII")
+                return null;
             var Response = strReadByte.Split(',')[2];
             var ResponsePacket = strReadByte.Split(',')[3];
             var ResponseCheckSum = strReadByte.Split(',')[4];

@@ -126,6 +126,9 @@ namespace com.dalrodor.modbus
                 }
                 iEndFlag = iChar;
             }
+            // No line tagged RTU: there is no response.
+            if (strReadByte.Split(',')[0] != "RTU")
+                return null;
             var Response = strReadByte.Split(',')[2];
             var ResponsePacket = strReadByte.Split(',')[3];
             var ResponseCheckSum = strReadByte.Split(',')[4];

@@ -120,6 +120,9 @@ namespace com.dalrodor.modbus {
             }
             bufferData1 = bufferData;
          }
+         // No line tagged USB: there is no response.
+         if (strData.Split(',')[0] != "USB")
+            return null;
          String strResponse = strData.Split(',')[2];
          String strLength = strData.Split(',')[3];
          String strRTC = strData.Split(',')[4];

@@ -159,6 +159,16 @@ namespace LMView.Tests.AdminJobs
             }
         }
 
+        /// <summary>Offline ▸ Open Downloaded Batch, cancelled: no batch is viewed, so none is audited.</summary>
+        [Fact]
+        public void CancelledOpenOfADownloadedBatchWritesNoAuditRow()
+        {
+            DateTime start = DateTime.Now;
+            User operatorUser = NewUser("OPERATOR", "Str0ng!pass");
+            Assert.Equal(new[] { "Open LM File" }, Run(operatorUser, window => Click(window, "downloadedBatchesMenuItem_Click"), form => Answer(form, DialogResult.Cancel)));
+            Assert.Empty(AuditRows(operatorUser, enumActivity.VIEW_OFFLINE_DATA, start));
+        }
+
         /// <summary>Configuration sets the idle minutes; the auto-logout tick then logs off and asks for a login.</summary>
         [Fact]
         public void AutoLogoutAfterTheConfiguredIdleMinutes()

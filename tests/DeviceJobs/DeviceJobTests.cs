@@ -86,7 +86,14 @@ namespace LMView.Tests.DeviceJobs
             List<string> boxes = app.Run(() => DeviceWindow.Field<Button>(setup, "cmdEdit").PerformClick(),
                 text => text.Contains("Will You Like To") ? DialogResult.Abort : text.Contains("?") ? DialogResult.Yes : DialogResult.OK);
             Assert.Contains(boxes, t => t.Contains("Batch is Running"));
-            // Start in ten minutes, picked as the user picks it; then the names.
+            // The 3 s interval this dual-sensor unit allows; then a start in ten minutes, picked
+            // as the user picks it (the stop follows it), and the names.
+            app.Ui(() =>
+            {
+                DeviceWindow.Field<NumericUpDown>(setup, "secNumUpDown").Value = 3;
+                DeviceWindow.Field<NumericUpDown>(setup, "minNumUpDown").Value = 0;
+                DeviceWindow.Field<NumericUpDown>(setup, "hourNumUpDown").Value = 0;
+            });
             DateTime start = PickStart(setup);
             app.Ui(() =>
             {
@@ -106,6 +113,7 @@ namespace LMView.Tests.DeviceJobs
                 Assert.Equal("TESTBAT01", config.getBatchName().Trim());
                 Assert.Equal("TESTOP01", config.getOperatorName().Trim());
                 Assert.Equal(start, new DateTime(config.getStartTime()));
+                Assert.Equal(3, config.getInterval());
                 Assert.Equal(12.5, config.getlstTempAlarmConfig()[0].getSetPoint());
                 Assert.Equal(4, config.getlstRHAlarmConfig().Count);
             }

@@ -114,6 +114,17 @@ namespace LMView.Tests.Reports
         }
 
         [Fact]
+        public void StabilityIsTheSpreadOverTimeAndUniformityTheSpreadAcrossChannels()
+        {
+            Class.PDFReport report = Fill(new Class.PDFReport(), new[] { ReportConstants.ReportType.STABILITY_UNIFORMITY_REPORT });
+
+            string text = ReportData.PdfText(report.GenerateReport());
+
+            // Record averages run 22.5 to 27.5 (stability 5); both channels average 25 (uniformity 0).
+            Assert.Matches(@"27.50\s+22.50\s+5.00\s+25.00\s+25.00\s+0.00", text);
+        }
+
+        [Fact]
         public void SummaryHasHumidityColumnsWhenAnyLoggerRecordsHumidity()
         {
             Class.PDFReport report = Fill(new Class.PDFReport(), new[] { ReportConstants.ReportType.SUMMARY_REPORT });

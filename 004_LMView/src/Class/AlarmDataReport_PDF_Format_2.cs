@@ -251,7 +251,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                ReportLogger.Write("AlarmDataReport_PDF_Format_2 @ Generate() Exception : " + ex.ToString());
             }
             
 

@@ -258,8 +258,10 @@ namespace LMView.Class
                     }
                 }
             }
-            catch (Exception )
-            { }
+            catch (Exception ex)
+            {
+                ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate(Document) Exception : " + ex.ToString());
+            }
         }
 
         /// <summary>

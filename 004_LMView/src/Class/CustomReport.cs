@@ -190,7 +190,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                ReportLogger.Write("CustomReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
         }
     }
@@ -300,7 +300,7 @@ namespace LMView.Class
             }
             catch (Exception ex)
             {
-
+                ReportLogger.Write("CustomReport_PDF_Format_2 @ Generate() Exception : " + ex.ToString());
             }
         }
 

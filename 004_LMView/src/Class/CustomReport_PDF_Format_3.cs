@@ -140,8 +140,9 @@ namespace LMView.Class
                     document.Add(chapter);
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
             }
         }
 
@@ -283,8 +284,9 @@ namespace LMView.Class
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ GenerateDataTagReport() Exception : " + ex.ToString());
             }
         }
 

@@ -257,9 +257,10 @@ namespace LMView.Class
             }
 
 
-            // If there was a problem in generating the report, the exception is ignored.
-            catch (Exception)
+            // A problem in generating the report is written to the report log.
+            catch (Exception ex)
             {
+                ReportLogger.Write("IntervalCalculationsReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
         }
 

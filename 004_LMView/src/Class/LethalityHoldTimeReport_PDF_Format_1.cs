@@ -207,8 +207,9 @@ namespace LMView.Class
                 // in the output.
                 generateF0Graph(bISF0FhReport, selectedChannelsF0Statistics);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                ReportLogger.Write("LethalityHoldTimeReport_PDF_Format_1 @ GenerateReport() Exception : " + ex.ToString());
             }
         }
 

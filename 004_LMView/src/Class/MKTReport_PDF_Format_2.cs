@@ -117,7 +117,7 @@ namespace LMView.Class
             }
             catch (Exception e)
             {
-
+                ReportLogger.Write("MKTReport_PDF_Format_2 @ Generate() Exception : " + e.ToString());
             }
         }
 

@@ -137,7 +137,7 @@ namespace LMView.Class
             }
             catch (Exception e)
             {
-
+                ReportLogger.Write("MKTReport_PDF_Format_3 @ Generate() Exception : " + e.ToString());
             }
         }
 

@@ -328,11 +328,11 @@ namespace LMView.Class
                 double avgMax = listOfAverageMax.Count > 0 ? listOfAverageMax.Max() : 0;
                 double avgMinstability = listOfAveragemin.Count > 0 ? listOfAveragemin.Min() : 0;
                 double avgMaxstability = listOfAveragemin.Count > 0 ? listOfAveragemin.Max() : 0;
-                // Stability is the spread of channel averages over the batch, and uniformity is
-                // the spread of record averages. Channel averages of 19.8, 20.1 and 20.6 give a
-                // stability of 0.8.
-                double stability = avgMax - avgMin;
-                double uniformity = avgMaxstability - avgMinstability;
+                // Stability is the spread of record averages over time, and uniformity is the
+                // spread of channel averages across the channels. Channel averages of 19.8, 20.1
+                // and 20.6 give a uniformity of 0.8.
+                double stability = avgMaxstability - avgMinstability;
+                double uniformity = avgMax - avgMin;
 
                 // ***********************Stability Uniformity values
 
@@ -354,11 +354,11 @@ namespace LMView.Class
                 headers[5] = "Uniformity";
                 this.ReportFormat.createTableHeaders(StabilityUniformity_Values, headers);
 
-                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMax), false, ReportConstants.TABLE_HEADER_FONT, default(Color?), 0, 1, 5, 8f, 1);
-                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMin), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
-                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, stability), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
-                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMaxstability), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
+                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMaxstability), false, ReportConstants.TABLE_HEADER_FONT, default(Color?), 0, 1, 5, 8f, 1);
                 this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMinstability), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
+                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, stability), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
+                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMax), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
+                this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, avgMin), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
                 this.ReportFormat.createCell(StabilityUniformity_Values, string.Format(this.ReportInputs.GetPrecision, uniformity), false, ReportConstants.TABLE_TEXT_FONT, default(Color?), 0, 1, 5, 8f, 1);
 
                 document.Add(StabilityUniformity_Values);
