@@ -188,6 +188,17 @@ namespace LMView.Tests.DataJobs
             DataTable grid = Grid();
             Assert.Equal(Times(d1.BatchDateTime[1], d1.BatchDateTime[2]), grid.Rows.Cast<DataRow>().Select(r => (string)r["Date And Time"]));
             Assert.Equal(d1.BatchDateTime[1], fx.Run(() => window.getLittleMasterTableModel().filterMinDateTime));
+            // The graph the HTML report prints (LittleMasterReport.printChart) spans the window,
+            // padded by one interval at each end.
+            ZedGraph.Scale x = fx.Run(() =>
+            {
+                LMGraph graph = new LMGraph(window.littleMasterMain, window.getLittleMasterTableModel());
+                graph.chartLoad();
+                return graph.getChart().GraphPane.XAxis.Scale;
+            });
+            double first = new ZedGraph.XDate(d1.BatchDateTime[1]), last = new ZedGraph.XDate(d1.BatchDateTime[2]);
+            Assert.Equal(first - (last - first), x.Min, 9);
+            Assert.Equal(last + (last - first), x.Max, 9);
         }
 
         [Fact]
