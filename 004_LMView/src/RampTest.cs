@@ -17,17 +17,9 @@ namespace LMView
 
         private void btnRampTestStart_Click(object sender, EventArgs e)
         {
-            // Only this device type skips batch setup; its ramp-test reply is checked as below.
-            if (Constants.LMDeviceType == Constants.LMType.LMDispo)
-            {
-                string result = refObject.objModbus.RampTest();
-                if (!result.StartsWith("4C54"))
-                {
-                    MyMessageBox.ShowBox("Error during Ramp test. Try again.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
-                    return;
-                }
-            }
-            else
+            // Only LMDispo skips batch setup; every device type then has its ramp-test reply
+            // checked.
+            if (Constants.LMDeviceType != Constants.LMType.LMDispo)
             {
                 // Characters 1-2 of the product code must be digits, or double.Parse throws before
                 // any batch is set up.
@@ -66,15 +58,15 @@ namespace LMView
                 {
                     MessageBox.Show("Error during batch configuration.", "Error", MessageBoxButtons.OK);
                 }
-                string result = refObject.objModbus.RampTest();
-                // Only the reply ":604C54" counts as started: UserDefinedFunction returns the hex of
-                // the reply from byte 2 (after address 60 and function code), zero padded, so it
-                // starts with "4C54". Any other reply reports an error and returns.
-                if (!result.StartsWith("4C54"))
-                {
-                    MyMessageBox.ShowBox("Error during Ramp test. Try again.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
-                    return;
-                }
+            }
+            string result = refObject.objModbus.RampTest();
+            // Only the reply ":604C54" counts as started: UserDefinedFunction returns the hex of
+            // the reply from byte 2 (after address 60 and function code), zero padded, so it
+            // starts with "4C54". Any other reply reports an error and returns.
+            if (!result.StartsWith("4C54"))
+            {
+                MyMessageBox.ShowBox("Error during Ramp test. Try again.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
+                return;
             }
             MyMessageBox.ShowBox("Ramp test started sucessfully.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
 

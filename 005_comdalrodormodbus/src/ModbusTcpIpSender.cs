@@ -205,10 +205,7 @@ namespace com.dalrodor.modbus
                     }
                     var byteArrCrc16 = ByteUtility.GetTruncatedBytesStartFrom(byteArrPacket, byteArrPacket.Length - 2, 2);
                     // The CRC is computed and ordered as CreateBytes does for the request.
-                    int iCrc16 = ModbusUtility.GetCrc16(ByteUtility.GetTruncatedBytes(byteArrPacket, byteArrPacket.Length - 2));
-                    byte[] byteArrCalcCrc16 = new byte[] { (byte)(iCrc16 >> 8), (byte)iCrc16 };
-                    if (ModbusConstants.bBigEndian == false)
-                        byteArrCalcCrc16 = ByteUtility.ReverseBytes(byteArrCalcCrc16);
+                    byte[] byteArrCalcCrc16 = GetNextGenCrc16(ByteUtility.GetTruncatedBytes(byteArrPacket, byteArrPacket.Length - 2));
                     if (byteArrCalcCrc16[0] != byteArrCrc16[0] || byteArrCalcCrc16[1] != byteArrCrc16[1])
                     {
                         modbusTcpIpSenderLogger.Info("@ReadData, IpAddress: " + objConnectionInfo.IpAddress + ", DeviceAddress: " + objDalrodorModbusPDU.GetDeviceAddress() + ", CRC does not match. Response CRC : " + ByteUtility.ByteArrayToString(byteArrCrc16));
@@ -221,6 +218,21 @@ namespace com.dalrodor.modbus
                 else
                     return byteArrPacket;
             }
+        }
+
+        /// <summary>
+        /// The two CRC bytes of a NextGen packet: split high byte first, then swapped unless
+        /// bBigEndian is set, so the CRC byte order is the opposite of the header byte order.
+        /// </summary>
+        private static byte[] GetNextGenCrc16(byte[] byteArrData)
+        {
+            int iCrc16 = ModbusUtility.GetCrc16(byteArrData);
+            byte[] byteArrCrc16 = new byte[] { (byte)(iCrc16 >> 8), (byte)iCrc16 };
+            if (ModbusConstants.bBigEndian == false)
+            {
+                byteArrCrc16 = ByteUtility.ReverseBytes(byteArrCrc16);
+            }
+            return byteArrCrc16;
         }
 
         /// <summary>
@@ -347,16 +359,7 @@ namespace com.dalrodor.modbus
                 byteArrByteCountAndMessageType[0] = (byte)iTotalPacketBCount;
                 byteArrByteCountAndMessageType[1] = (byte)objDalrodorModbusPDU.GetIdentifier();
                 byte[] byteArrByteCountMessageTypeSerialNumberAndData = ByteUtility.Combine(byteArrByteCountAndMessageType, byteArrSerialNumber, byteArrData);
-                int iCrc16 = ModbusUtility.GetCrc16(byteArrByteCountMessageTypeSerialNumberAndData);
-                byte[] byteArrCrc16 = new byte[2];
-                // The CRC is split high byte first, then swapped unless bBigEndian is set, so the
-                // CRC byte order is the opposite of the header byte order.
-                byteArrCrc16[0] = (byte)(iCrc16 >> 8);
-                byteArrCrc16[1] = (byte)iCrc16;
-                if (ModbusConstants.bBigEndian == false)
-                {
-                    byteArrCrc16 = ByteUtility.ReverseBytes(byteArrCrc16);
-                }
+                byte[] byteArrCrc16 = GetNextGenCrc16(byteArrByteCountMessageTypeSerialNumberAndData);
 
                 byteArrMessage = ByteUtility.Combine(byteArrByteCountMessageTypeSerialNumberAndData, byteArrCrc16);
                 usLength = Convert.ToUInt16(byteArrMessage.Length);

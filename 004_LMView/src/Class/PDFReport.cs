@@ -202,14 +202,11 @@ namespace LMView.Class
                         if (!objReportInputs.IsCombineReport)
                             objHeaderFooter.SetHeader(document);
 
-                        // Index key is the report name, or "name - note" unless the note is
-                        // "Default". The entry points to the next page: with the writer on page 3,
-                        // the index shows 4. A repeated key makes Add throw, which ends generation
-                        // through the catch below.
-                        if (objStage.Note == "Default")
-                            dicIndexList.Add(objReportType.ReportName, writer.PageNumber + 1);
-                        else
-                            dicIndexList.Add(objReportType.ReportName + " - " + objStage.Note, writer.PageNumber + 1);
+                        // The entry points to the next page: with the writer on page 3, the index
+                        // shows 4. A repeated key makes Add throw, which ends generation through
+                        // the catch below.
+                        string sIndexKey = GetIndexKey(objStage, objReportType);
+                        dicIndexList.Add(sIndexKey, writer.PageNumber + 1);
 
                         int iPageNumber = writer.PageNumber;
 
@@ -249,12 +246,7 @@ namespace LMView.Class
                         // A section that did not move the writer to a new page gets no index
                         // entry.
                         if (iPageNumber == iNewPageNumber)
-                        {
-                            if (objStage.Note == "Default")
-                                dicIndexList.Remove(objReportType.ReportName);
-                            else
-                                dicIndexList.Remove(objReportType.ReportName + " - " + objStage.Note);
-                        }
+                            dicIndexList.Remove(sIndexKey);
                     }
                 }
 
@@ -301,6 +293,14 @@ namespace LMView.Class
                 ReportLogger.Write("PDFReport @ GenerateReport() ------------------------ Return " + pdfByteArray.Length.ToString() + " bytes");
 
             return pdfByteArray;
+        }
+
+        /// <summary>
+        /// Index key of a section: the report name, or "name - note" unless the note is "Default".
+        /// </summary>
+        private static string GetIndexKey(Stage objStage, ReportTypes objReportType)
+        {
+            return objStage.Note == "Default" ? objReportType.ReportName : objReportType.ReportName + " - " + objStage.Note;
         }
 
         /// <summary>
@@ -352,9 +352,7 @@ namespace LMView.Class
                         // IsCombineReport.
                         objHeaderFooter.SetHeader(document);
 
-                        // Index keys follow GenerateReport: the stage note is added unless it is
-                        // "Default".
-                        string sIndexKey = objStage.Note == "Default" ? objReportType.ReportName : objReportType.ReportName + " - " + objStage.Note;
+                        string sIndexKey = GetIndexKey(objStage, objReportType);
                         dicIndexList.Add(sIndexKey, writer.PageNumber + 1);
 
                         int iPageNumber = writer.PageNumber;
